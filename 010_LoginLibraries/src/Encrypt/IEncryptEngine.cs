@@ -1,0 +1,8 @@
+namespace Login.Libraries.Encrypt
+{
+    public interface IEncryptEngine
+    {
+        string Encrypt(string inputValue);
+        string Decrypt(string encryptedValue);
+    }
+}
