@@ -10,7 +10,7 @@ using Login.Libraries.Versioning;
 
 namespace Login.Libraries.Reader
 {
-    public class GalviFen
+    public class VSIIniReader
     {
         [DllImport("kernel32.dll", CharSet = CharSet.Ansi, EntryPoint = "GetPrivateProfileSectionNamesA")]
         private static extern int GetSectionNamesListA(byte[] lpszReturnBuffer, int nSize, string lpFileName);
@@ -48,7 +48,7 @@ namespace Login.Libraries.Reader
 
         /**
          * This is how to use this class:
-         * GalviFen.GetSections("C:\\Path\\To\\My\\File.ini") // filename is the path to the ini file.
+         * VSIIniReader.GetSections("C:\\Path\\To\\My\\File.ini") // filename is the path to the ini file.
          * Returns: A list of the section names
          */
         public static ArrayList GetSections(String Filename)
@@ -72,7 +72,7 @@ namespace Login.Libraries.Reader
 
         /**
          * This is how to use this class:
-         * GalviFen.GetValue("FACEBOOK", "ID", "C:\\Path\\To\\My\\File.ini", "Unknown" /* IF OMITTED, DEFAULT VALUE IS EMPTY! *);
+         * VSIIniReader.GetValue("FACEBOOK", "ID", "C:\\Path\\To\\My\\File.ini", "Unknown" /* IF OMITTED, DEFAULT VALUE IS EMPTY! *);
          * Returns: The Value of the Key defined.
          */
         public static String GetValue(String Section, String Key, String Filename, string DefaultValue)

@@ -8,7 +8,7 @@ using Login.Libraries.LicenseHandler.Enums;
 using System.Globalization;
 namespace Login.Libraries.LicenseHandler
 {
-    public class IxtaDor
+    public class VSILicenseHandler
     {
         public JALDANIXLicenseInfo LicenseInformation = new JALDANIXLicenseInfo();
 
@@ -28,12 +28,12 @@ namespace Login.Libraries.LicenseHandler
                                                         "Start date"};
 
 
-        public IxtaDor(string LicenseFile)
+        public VSILicenseHandler(string LicenseFile)
         {
             OpenLicenseFile(LicenseFile);
         }
 
-        public IxtaDor()
+        public VSILicenseHandler()
         { }
 
         public void OpenLicenseFile(string LicenseFile)
