@@ -84,6 +84,14 @@ namespace CCLWizard
             InitializeComponent();
         }
 
+        [STAThread]
+        static void Main()
+        {
+            CCLWizard wizard = new CCLWizard();
+            wizard.ShowDialog();
+            Console.WriteLine(wizard.Output);
+        }
+
         private void btnCancel_Click(object sender, EventArgs e)
         {
             this.Close();

@@ -604,6 +604,8 @@ namespace SFConnect
                 TokenRequest.ContentType = "application/vnd.citrix.requesttoken+xml";
                 TokenRequest.ContentLength = PostData.Length;
                 TokenRequest.Accept = "application/vnd.citrix.requesttokenresponse+xml, text/xml, application/vnd.citrix.authenticateresponse-1+xml";
+                // The 300 with the protocol choices is read here: Mono would follow it as a redirect and fail
+                TokenRequest.AllowAutoRedirect = false;
 
                 PostStream = TokenRequest.GetRequestStream();
                 PostStream.Write(PostData, 0, PostData.Length);
@@ -876,7 +878,9 @@ namespace SFConnect
             ProcessStartInfo startInfo = new ProcessStartInfo();
             startInfo.FileName = TEMP + Filename;
             p.StartInfo = startInfo;
-            p.Start();
+            try { p.Start(); }
+            // Mono's shell open stops before the opener of the file type (xdg-open), so it is started here
+            catch (System.ComponentModel.Win32Exception) { Process.Start("xdg-open", "\"" + TEMP + Filename + "\""); }
         }
         private static AuthHeader ParseAuthHeader(string WWWHeader)
         {

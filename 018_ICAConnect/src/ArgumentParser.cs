@@ -54,7 +54,12 @@ namespace ICAConnect
 			InvalidArguments = 1,
 			NotEnoughArguments = 2,
 			InvalidConfiguration = 3,
-			ArgumentAlreadyUsed = 4
+			ArgumentAlreadyUsed = 4,
+			ArgumentFileNotFound = 5,
+			/// <summary>
+			/// RDPConnect's name for OK.
+			/// </summary>
+			ArgumentParseOk = OK
 		}
 
 		// Private arguments dictionary
@@ -224,7 +229,7 @@ namespace ICAConnect
 							foreach (String ValidValue in entry.ValidValues)
 							{
 								// Valid?
-								if (ValidValue.Trim().ToLower() == Value.Trim().ToLower())
+								if (Value != null && ValidValue.Trim().ToLower() == Value.Trim().ToLower())
 								{
 									// Valid
 									bValidArgument = true;

@@ -292,6 +292,69 @@ namespace ICAConnect
 			}
 		}
 
+		// Main
+		static Int32 Main(String[] args)
+		{
+			// Arguments
+			CmdParser.AddArgument("server", true, "", true, "The server (or XML broker with /uselb) to connect to, optionally with its XML port (SERVER:PORT)", "SERVER");
+			CmdParser.AddArgument("application", true, "", false, "The published application to start", "APPLICATION");
+			CmdParser.AddArgument("user", true, "", false, "Username to log on with (can be DOMAIN\\USER)", "USER");
+			CmdParser.AddArgument("password", true, "", false, "Password to log on with", "PASSWORD");
+			CmdParser.AddArgument("domain", true, "", false, "Domain to log on to", "DOMAIN");
+			CmdParser.AddArgument("color", true, "", false, "The color depth of the session (default 16bit)", "COLOR");
+			CmdParser.AddArgument("resolution", true, "", false, "The window size, split by x (default 1024x768)", "SIZE");
+			CmdParser.AddArgument("lbtype", true, "", false, "The load balancing (browser) protocol (default http)", "TYPE");
+			CmdParser.AddArgument("encryption", true, "", false, "The encryption level (default basic)", "LEVEL");
+			CmdParser.AddArgument("xmlport", true, "", false, "The XML service port", "PORT");
+			CmdParser.AddArgument("uselb", false, "", false, "Let the XML broker given by /server choose the server (load balancing)", "");
+			CmdParser.AddArgument("silent", false, "", false, "Do not display messages", "");
+			CmdParser.AddArgument("seamless", false, "", false, "Start the session seamless", "");
+
+			// Parse
+			CmdResult = CmdParser.ParseArguments(args);
+			if (CmdParser.DisplayHelp)
+			{
+				// Help
+				DisplayHelp(false);
+				return 0;
+			}
+			if (CmdResult.Status == ArgumentParser.ArgumentError.OK) { ParseArguments(); }
+			if (CmdResult.Status != ArgumentParser.ArgumentError.OK)
+			{
+				// Invalid
+				DisplayHelp(true);
+				return (Int32)CmdResult.Status;
+			}
+
+			// ICA client
+			WFICALib.ICAClient ICA = new WFICALib.ICAClient();
+			ICA.Address = sServer;
+			ICA.Application = sPublishedApp;
+			ICA.UseLoadBalancing = bUseLB;
+			ICA.BrowserProtocol = sLBType;
+			ICA.XMLPort = iXMLPort;
+			ICA.Username = sUsername;
+			ICA.Password = sPassword;
+			ICA.Domain = sDomain;
+			ICA.Color = sColor;
+			ICA.Resolution = sResolution;
+			ICA.Encryption = sEncryption;
+			ICA.Seamless = bSeamless;
+
+			// Events
+			ICA.OnConnecting += ICA_OnConnecting;
+			ICA.OnConnect += ICA_OnConnect;
+			ICA.OnConnectFailed += ICA_OnConnectFailed;
+			ICA.OnLogon += ICA_OnLogon;
+			ICA.OnLogonFailed += ICA_OnLogonFailed;
+			ICA.OnDisconnect += ICA_OnDisconnect;
+
+			// Connect and wait
+			ICA.Connect();
+			while (bDone == false) { System.Threading.Thread.Sleep(100); }
+			return iExitCode;
+		}
+
 		// On disconnect
 		private static void ICA_OnDisconnect()
 		{

@@ -1,3 +1,4 @@
+using Login.ControlLibrary.Controls;
 namespace SessionMonitor
 {
     partial class frmMain

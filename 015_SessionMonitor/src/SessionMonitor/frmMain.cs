@@ -10,6 +10,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Trinet.Networking;
+using Login.ControlLibrary.Controls;
 
 namespace SessionMonitor
 {
@@ -59,6 +60,7 @@ namespace SessionMonitor
         public bool InvalidArgument = false;
         
         private bool SessionMonitorStarted = false;
+        private bool ClosingMonitor = false;
         private string AppPath = Path.GetDirectoryName(Application.ExecutablePath);
         private Dictionary<string, int> CounterCache = new Dictionary<string, int>();
 
@@ -255,7 +257,7 @@ namespace SessionMonitor
             btnAction.Enabled = false;
             Application.DoEvents();
             //lock the button so no one presses it twice
-            string HeartbeatFile = this.JALDANIXShare + Path.DirectorySeparatorChar + "_JALDANIX_Configuration" + Path.DirectorySeparatorChar + "_SessionMonitorStatus" + Path.DirectorySeparatorChar + "Running.txt";
+            string HeartbeatFile = this.JALDANIXShare + Path.DirectorySeparatorChar + "_VSI_Configuration" + Path.DirectorySeparatorChar + "_SessionMonitorStatus" + Path.DirectorySeparatorChar + "Running.txt";
 
             if (File.Exists(HeartbeatFile))
             {
@@ -321,16 +323,16 @@ namespace SessionMonitor
                 else if (AppPath.StartsWith(@"\\"))
                 {
                     // On a UNC path the share root is taken as the folder above
-                    // \_JALDANIX_Binaries\Launcher. If the executable is somewhere else, the path
+                    // \_VSI_Binaries\Launcher. If the executable is somewhere else, the path
                     // is left unchanged.
-                    JALDANIXShare = AppPath.Replace(@"\_JALDANIX_Binaries\Launcher", "");
+                    JALDANIXShare = AppPath.Replace(@"\_VSI_Binaries\Launcher", "");
                     LocalShare();
                 }
                 //if there is no ini file and the path is local, the application path is used
                 else
                 {
 
-                    JALDANIXShare = AppPath.Replace(@"\_JALDANIX_Binaries\Launcher", "");
+                    JALDANIXShare = AppPath.Replace(@"\_VSI_Binaries\Launcher", "");
                 }
             }
             catch(Exception ex)
@@ -455,6 +457,9 @@ namespace SessionMonitor
 
         private void CloseSessionMonitor()
         {
+            // Mono's Application.Exit raises FormClosing again, which calls this again; .NET ignores the inner Exit.
+            if (ClosingMonitor) return;
+            ClosingMonitor = true;
             SetAction("Waiting for threads to finish");
             StopSessionMonitorThreads(false);
             JALDANIXShare = this.txtJALDANIXShare.Text;
@@ -471,7 +476,7 @@ namespace SessionMonitor
 
         private void Heartbeat()
         {
-            string Path = JALDANIXShare + System.IO.Path.DirectorySeparatorChar + "_JALDANIX_Configuration" + System.IO.Path.DirectorySeparatorChar + "_SessionMonitorStatus";
+            string Path = JALDANIXShare + System.IO.Path.DirectorySeparatorChar + "_VSI_Configuration" + System.IO.Path.DirectorySeparatorChar + "_SessionMonitorStatus";
             bool IsDirAvailable = false;
             try
             {
@@ -668,7 +673,7 @@ namespace SessionMonitor
                 {
                     // The path is rebuilt on every pass because ActivetestName can change while
                     // the thread runs. A missing folder is counted as 0.
-                    string MonitorPath = JALDANIXShare + System.IO.Path.DirectorySeparatorChar + "_JALDANIX_Logfiles" + System.IO.Path.DirectorySeparatorChar + ActivetestName + System.IO.Path.DirectorySeparatorChar + "Monitor" + System.IO.Path.DirectorySeparatorChar + LogFileType;
+                    string MonitorPath = JALDANIXShare + System.IO.Path.DirectorySeparatorChar + "_VSI_Logfiles" + System.IO.Path.DirectorySeparatorChar + ActivetestName + System.IO.Path.DirectorySeparatorChar + "Monitor" + System.IO.Path.DirectorySeparatorChar + LogFileType;
                     int fcount = 0;
                     if (Directory.Exists(MonitorPath))
                     {
@@ -695,9 +700,9 @@ namespace SessionMonitor
 
                     if (WriteCount)
                     {
-                        if (Directory.Exists(JALDANIXShare + System.IO.Path.DirectorySeparatorChar + "_JALDANIX_Logfiles" + System.IO.Path.DirectorySeparatorChar + ActivetestName + System.IO.Path.DirectorySeparatorChar + "Monitor"))
+                        if (Directory.Exists(JALDANIXShare + System.IO.Path.DirectorySeparatorChar + "_VSI_Logfiles" + System.IO.Path.DirectorySeparatorChar + ActivetestName + System.IO.Path.DirectorySeparatorChar + "Monitor"))
                         {
-                            string filepath = JALDANIXShare + System.IO.Path.DirectorySeparatorChar + "_JALDANIX_Logfiles" + System.IO.Path.DirectorySeparatorChar + ActivetestName + System.IO.Path.DirectorySeparatorChar + "Monitor" + System.IO.Path.DirectorySeparatorChar + LogFileType + ".log";
+                            string filepath = JALDANIXShare + System.IO.Path.DirectorySeparatorChar + "_VSI_Logfiles" + System.IO.Path.DirectorySeparatorChar + ActivetestName + System.IO.Path.DirectorySeparatorChar + "Monitor" + System.IO.Path.DirectorySeparatorChar + LogFileType + ".log";
                             FileStream streamname = null;
                             bool excep = true;
                             // Retries every 100 ms until the log can be opened for writing, for
@@ -707,10 +712,8 @@ namespace SessionMonitor
                             {
                                 try
                                 {
-                                    // OpenOrCreate does not truncate. Writing a shorter number
-                                    // over a longer one leaves the old trailing digits in place,
-                                    // for example 9 written over 12 reads as 92.
-                                    streamname = File.Open(filepath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read);
+                                    // Create truncates, so a shorter number leaves no old digits behind.
+                                    streamname = File.Open(filepath, FileMode.Create, FileAccess.Write, FileShare.Read);
                                     if (streamname != null)
                                     {
                                         excep = false;

@@ -5,13 +5,11 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Collections;
 
-using Login.Libraries.VSIIniReader;
 using Login.ControlLibrary.Controls;
 using Login.Libraries.VSIRoamingData;
 using Login.Libraries.DataTypes;
 using Login.Libraries.DataTypes.Enums;
 using MideZa_Management_Suite.Forms;
-using MideZa_Management_Suite.Classes;
 using MideZa_Management_Suite.Forms.SubForms;
 using MideZa_Management_Suite.Forms.PopUps;
 
@@ -27,11 +25,12 @@ namespace MideZa_Management_Suite
 
         public frmMain()
         {
-            InitializeComponent();
-
             // Must be set before any ActiveDataSet access, including the EULA check below and
-            // every handler in this form.
+            // every handler in this form (Mono lays out the menu, and so loads the first page,
+            // while InitializeComponent resumes layout).
             DataManager.Instance.ActiveDataSetName = "Main";
+
+            InitializeComponent();
 
             // Throws if the "EULAAgreed" setting is missing or not an integer; only 0 shows the
             // agreement dialog, and any other number skips it.

@@ -1,5 +1,4 @@
-using Login.Libraries.JALDANIXManagementLibrary;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
 using Login.ControlLibrary.Controls;
 using System;
 using System.ComponentModel;

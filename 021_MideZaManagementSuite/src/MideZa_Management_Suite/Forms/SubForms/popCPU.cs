@@ -2,8 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Login.Libraries.JALDANIXManagementLibrary;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
 using Login.ControlLibrary.Controls;
 
 namespace MideZa_Management_Suite.Forms.SubForms

@@ -9,7 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Login.ControlLibrary.Controls;
 using Login.Libraries.Management;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
 using Login.Libraries.DataTypes;
 
 namespace MideZa_Management_Suite.Forms.SubForms

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Login.ControlLibrary.Controls;
 
-using Login.Libraries.AlriRo.DataTypes;
 using Login.Libraries.VSIRoamingData;
 
 namespace MideZa_Management_Suite.Forms.SubForms
@@ -238,6 +237,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
             this.btnAddLaunchersHome.TabIndex = 5;
             this.btnAddLaunchersHome.Text = "btnAddLaunchersHome";
             this.btnAddLaunchersHome.UseVisualStyleBackColor = true;
+            this.btnAddLaunchersHome.Click += new System.EventHandler(this.btnAddLaunchers_Click);
             this.btnAddLaunchersHome.Click += new System.EventHandler(this.btn_Click);
             // 
             // lblHomeUseButtons

@@ -4,7 +4,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
 
     using Login.ControlLibrary.Controls;
     using Login.Libraries.DataTypes.Enums;
-    using Login.Libraries.JALDANIXRoamingData;
+    using Login.Libraries.VSIRoamingData;
     using System;
     using System.Windows.Forms;
 

@@ -1,4 +1,4 @@
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
 using MideZa_Management_Suite.Properties;
 using System;
 using System.IO;
@@ -258,12 +258,12 @@ public class subInfraDataServersList : Login.ControlLibrary.Controls.AbstractSub
     private void addDataServer()
     {
         // A new entry is enabled and points at the content folder under the configured share. For
-        // example, "\\srv\share" becomes "\\srv\share\_JALDANIX_Content".
+        // example, "\\srv\share" becomes "\\srv\share\_VSI_Content".
         JALDANIXDataServer item = new JALDANIXDataServer
         {
             enabled = true,
             Name = "Default",
-            Value = DataManager.Instance.ActiveDataSet.RegistrySettings.JALDANIXShare + "\\_JALDANIX_Content"
+            Value = DataManager.Instance.ActiveDataSet.RegistrySettings.VSIShare + "\\_VSI_Content"
         };
         DataManager.Instance.ActiveDataSet.DataServers.ServerList.Add(item);
         repopulate();

@@ -5,8 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Login.Libraries.VSIRoamingData;
 using Login.ControlLibrary.Controls;
-using VSILicenseHandler;
-using LoggingHandler;
 
 namespace MideZa_Management_Suite.Forms.SubForms
 {

@@ -4,10 +4,9 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 
 using Login.ControlLibrary.Controls;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
 using Login.Libraries.Reader;
 using MideZa_Management_Suite.Forms.Wizards.CLWizard;
-using MideZa_Management_Console.Classes;
 
 namespace MideZa_Management_Suite.Forms.SubForms {
     public partial class subTestSetupConnection : AbstractSubForm {

@@ -10,13 +10,14 @@ using Login.Libraries.DataTypes.Enums;
 using Login.Libraries.LicenseHandler.Enums;
 using Login.Libraries.Management;
 using Login.Libraries.Reader;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
 using MideZa_Management_Suite.Forms.PopUps;
 using System.Net;
 using System.IO;
 using System.Drawing;
 using MideZa_Management_Suite.Properties;
 using AlriRo;
+using JALDANIXVersion = Login.Libraries.LicenseHandler.Enums.VSIVersion;
 
 namespace MideZa_Management_Suite.Forms.SubForms
 {
@@ -157,7 +158,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
             cbScenario.DropDownStyle = ComboBoxStyle.DropDownList;
             cbScenario.Location = new System.Drawing.Point(125, 1);
             cbScenario.Items.Add("Test");
-            cbScenario.Enabled = DataManager.Instance.ActiveDataSet.JALDANIXLicense.LicenseInformation.Version ==
+            cbScenario.Enabled = DataManager.Instance.ActiveDataSet.VSILicense.LicenseInformation.Version ==
                                  JALDANIXVersion.JALDANIXEnterPrise;
             cbScenario.Visible = false;
 

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
 
 
 namespace MideZa_Management_Suite.Forms.SubForms

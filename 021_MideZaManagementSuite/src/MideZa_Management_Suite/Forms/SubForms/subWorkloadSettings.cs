@@ -4,12 +4,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Login.ControlLibrary.Controls;
-using Login.ControlLibrary.Functions;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using Login.Libraries.DataTypes;
-using Login.Libraries.Logging;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
 using Login.Libraries.LicenseHandler.Enums;
 using Login.Libraries.DataTypes.Enums;
 
@@ -329,7 +327,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
                         }
                     }
                     
-                    JALDANIXVersion version = DataManager.Instance.ActiveDataSet.JALDANIXLicense.LicenseInformation.Version;
+                    JALDANIXVersion version = DataManager.Instance.ActiveDataSet.VSILicense.LicenseInformation.Version;
 
                     control.Enabled = !disabled;
                     // Inputs never start further left than x = 300, and they are lifted 3 pixels

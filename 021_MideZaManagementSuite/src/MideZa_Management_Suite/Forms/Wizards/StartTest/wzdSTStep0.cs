@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
 using Login.StartTest.Validation;
 using Login.Validation;
 

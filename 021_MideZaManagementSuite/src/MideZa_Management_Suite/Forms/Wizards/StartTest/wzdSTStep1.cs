@@ -1,6 +1,6 @@
 using Login.Libraries.Management;
 using Login.Libraries.Reader;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
 using Login.Libraries.DataTypes;
 using Login.Libraries.DataTypes.Enums;
 using System;

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using System.IO;
 using Login.Libraries;
 using Login.Libraries.Management;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
 using Login.Libraries.Management.Enums;
 
 namespace MideZa_Management_Suite.Forms.Wizards.StartTest
@@ -80,7 +80,7 @@ namespace MideZa_Management_Suite.Forms.Wizards.StartTest
         /// </summary>
         private AutoCompleteStringCollection getTestNames()
         {
-            string[] directories = Directory.GetDirectories(DataManager.Instance.ActiveDataSet.RegistrySettings.JALDANIXShare
+            string[] directories = Directory.GetDirectories(DataManager.Instance.ActiveDataSet.RegistrySettings.VSIShare
                 + Path.DirectorySeparatorChar + "_JALDANIX_Logfiles");
             AutoCompleteStringCollection testNames = new AutoCompleteStringCollection();
             foreach (string s in directories)
@@ -144,7 +144,7 @@ namespace MideZa_Management_Suite.Forms.Wizards.StartTest
                         // The description is written into the new test's log directory only after
                         // StartTest succeeded. File.CreateText overwrites any existing
                         // description.txt there.
-                        StreamWriter descpFile = File.CreateText(DataManager.Instance.ActiveDataSet.RegistrySettings.JALDANIXShare
+                        StreamWriter descpFile = File.CreateText(DataManager.Instance.ActiveDataSet.RegistrySettings.VSIShare
                             + Path.DirectorySeparatorChar + "_JALDANIX_Logfiles"
                             + Path.DirectorySeparatorChar + DataManager.Instance.ActiveDataSet.WizardStartTest.testName
                             + Path.DirectorySeparatorChar + "description.txt");

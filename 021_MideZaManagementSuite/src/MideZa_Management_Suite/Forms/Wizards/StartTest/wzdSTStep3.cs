@@ -1,7 +1,7 @@
 using Login.ControlLibrary.Controls;
 using Login.Libraries.Management;
 using Login.Libraries.Reader;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
 using System;
 using System.ComponentModel;
 using System.Drawing;

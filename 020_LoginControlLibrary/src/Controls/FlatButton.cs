@@ -8,7 +8,7 @@ using System.ServiceProcess;
 using System.Net.NetworkInformation;
 using System.Security.Principal;
 
-namespace SessionMonitor {
+namespace Login.ControlLibrary.Controls {
   public class FlatButton : Button {
     public FlatButton() {
       // ForeColor is used as the face fill, not the text colour. Text is always drawn in a fixed
