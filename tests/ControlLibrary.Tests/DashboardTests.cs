@@ -71,8 +71,14 @@ namespace ControlLibrary.Tests
                 chrtLogon.AddValue(2000);
                 Bitmap b = Ui.Paint(chrtLogon);
                 Assert.True(Count(b, line) > one * 10);
-                // The largest value reaches the top of the plot, the first one stays lower.
-                Assert.True(Ui.Same(line, b.GetPixel(chrtLogon.Width / 2, 5)) || Ui.Same(line, b.GetPixel(chrtLogon.Width / 2, 6)));
+                // The axis runs up to the largest value: 8000 reaches the top of the plot, 2000 a
+                // quarter of its height.
+                int top = b.Height, bottom = 0;
+                for (int x = 0; x < b.Width; x++)
+                    for (int y = 0; y < b.Height; y++)
+                        if (Ui.Same(b.GetPixel(x, y), line)) { top = System.Math.Min(top, y); bottom = System.Math.Max(bottom, y); }
+                Assert.InRange(top, 0, 8);
+                Assert.InRange(bottom, 50, 62);
             }
         }
     }

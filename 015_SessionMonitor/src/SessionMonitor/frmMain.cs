@@ -682,8 +682,8 @@ namespace SessionMonitor
                     }
 
                     bool WriteCount = false;
-                    // CounterCache is one Dictionary shared by all six counting threads without a
-                    // lock; each thread uses only its own key.
+                    // CounterCache is one Dictionary shared by all six counting threads, so it is locked.
+                    lock (CounterCache)
                     if (CounterCache.ContainsKey(LogFileType))
                     {
                         if (CounterCache[LogFileType] != fcount)
