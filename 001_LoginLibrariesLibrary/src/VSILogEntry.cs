@@ -75,7 +75,7 @@ namespace Login.Libraries.Library
                         pbpath += System.IO.Path.DirectorySeparatorChar;
                     }
 
-                    String[] lines = File.ReadAllLines(Directory.GetFiles(pbpath+System.IO.Path.DirectorySeparatorChar+"Results" + System.IO.Path.DirectorySeparatorChar + "VSIMAX" + System.IO.Path.DirectorySeparatorChar)[0]);
+                    String[] lines = File.ReadAllLines(Directory.GetFiles(pbpath+System.IO.Path.DirectorySeparatorChar+"Results" + System.IO.Path.DirectorySeparatorChar + "VSImax" + System.IO.Path.DirectorySeparatorChar)[0]);
                     
                     if (lines[0].Contains("GUID"))
                     {

@@ -13,17 +13,28 @@ using Login.Libraries.Library.Enums;
 using Login.Libraries.Library.Structures;
 using Login.Libraries.LicenseHandler;
 using Login.Libraries.LicenseHandler.Enums;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
+// The JALDANIX names of this file stand for the VSI types of this library and 010.
+using JALDANIXLicenseHandler = Login.Libraries.LicenseHandler.VSILicenseHandler;
+using JALDANIXLogEntry = Login.Libraries.Library.VSILogEntry;
+using JALDANIXDataMultiplier = Login.Libraries.Library.VSIDataMultiplier;
+using JALDANIXMultipliersType = Login.Libraries.Library.Enums.VSIMultipliersType;
+using JALDANIXCalculationType = Login.Libraries.Library.Enums.VSICalculationType;
+using JALDANIXMaxDynamicValue = Login.Libraries.Library.VSIMaxDynamicValue;
+using JALDANIXDataCorrection = Login.Libraries.Library.VSIDataCorrection;
+using JALDANIXDatabaseManager = Login.Libraries.Library.VSIDatabaseManager;
+using JALDANIXMultiplayerData = Login.Libraries.Library.VSIMultiplayerData;
+using JALDANIXMax = Login.Libraries.Library.Structures.VSIMax;
 
 namespace Login.Libraries.Library
 {
     public class WelriTia
     {
-        public const string JALDANIXIndexColumnName = "JALDANIXIndex";
-        public const string JALDANIXAverageColumnName = "JALDANIXIndex_Calculation";
+        public const string JALDANIXIndexColumnName = "VSIIndex";
+        public const string JALDANIXAverageColumnName = "VSIIndex_Calculation";
 
         public const string JALDANIXSessionSamplesName = "session_samples";
-        public const string JALDANIXSamplesName = "jaldanix_samples";
+        public const string JALDANIXSamplesName = "vsi_samples";
 
         public const string TempTablePrefix = "##Tmp_LogEntryID#";
 
@@ -49,7 +60,7 @@ namespace Login.Libraries.Library
 
         private string _LocalCacheLocation = @"%APPDATA%\VSI";
         
-        private string _LocalCacheFile = "JALDANIXLocalCache.mdb";
+        private string _LocalCacheFile = "VSILocalCache.mdb";
 
         private ArrayList _LogCache = new ArrayList();
 
@@ -66,7 +77,7 @@ namespace Login.Libraries.Library
         public WelriTia(string LocalCacheLocation, string LocalChaheFilepParam, bool OverRide)
         {
             // The license comes from the shared roaming data set, replacing the field initialiser.
-            JALDANIXLicense = Roamingdata.Instance.ActiveDataSet.JALDANIXLicense;
+            JALDANIXLicense = Roamingdata.Instance.ActiveDataSet.VSILicense;
             
             try
             {
@@ -182,7 +193,7 @@ namespace Login.Libraries.Library
             return Count;
         }
 
-        public int JALDANIXAverageAtSession(JALDANIXLogEntry LogEntry, int sessionNr)
+        public int VSIAverageAtSession(JALDANIXLogEntry LogEntry, int sessionNr)
         {
             string TableName = _DBManager.GetTemporaryTableName(LogEntry);
             int Count = (int) _DBManager.ExecuteScalar("SELECT MIN(`session_count`) FROM `" + TableName + "`");
@@ -195,11 +206,11 @@ namespace Login.Libraries.Library
                 {
                     // An exact match is tried first. A missing or NULL value makes the cast throw,
                     // and the nearest session is used instead, with the lower one winning a tie.
-                    Average = (int) _DBManager.ExecuteScalar("SELECT `JALDANIXIndex_Calculation` FROM `" + TableName + "` WHERE (`session_count` = " + sessionNr + ")");
+                    Average = (int) _DBManager.ExecuteScalar("SELECT `VSIIndex_Calculation` FROM `" + TableName + "` WHERE (`session_count` = " + sessionNr + ")");
                 }
                 catch (Exception)
                 {
-                    Average = (int)_DBManager.ExecuteScalar("SELECT TOP 1 `JALDANIXIndex_Calculation` FROM `" + TableName + "` WHERE 1 ORDER BY ABS((`session_count` - " + sessionNr + ")) ASC, `session_count` ASC");
+                    Average = (int)_DBManager.ExecuteScalar("SELECT TOP 1 `VSIIndex_Calculation` FROM `" + TableName + "` WHERE 1 ORDER BY ABS((`session_count` - " + sessionNr + ")) ASC, `session_count` ASC");
                     return Average;
                 }
                 return Average;
@@ -224,7 +235,7 @@ namespace Login.Libraries.Library
         public double getBaseLine(JALDANIXLogEntry LogEntry, int SampleCount, int RemoveTopValues, int RemoveBottomValues, int Multiply, int Absolute)
         {
             // Only the first 200 sessions in session order are read, whatever SampleCount is.
-            string QueryString = "SELECT TOP " + 200 + " JALDANIXIndex_Calculation FROM `" + _DBManager.GetTemporaryTableName(LogEntry) + "` ORDER BY session_count ASC";
+            string QueryString = "SELECT TOP " + 200 + " VSIIndex_Calculation FROM `" + _DBManager.GetTemporaryTableName(LogEntry) + "` ORDER BY session_count ASC";
                     OleDbDataReader tmpReader = _DBManager.ExecuteReader(QueryString);
                     
                     ArrayList sessionValues = new ArrayList();
@@ -275,14 +286,14 @@ namespace Login.Libraries.Library
                     return ((double)sum / (double)samples);
         }
 
-        public JALDANIXMaxDynamicValue GetDynamicJALDANIXMaxValue(JALDANIXLogEntry LogEntry, int SampleCount, int removeTopSamples, int removeBottomValues, int Multiply, int Absolute)
+        public JALDANIXMaxDynamicValue GetDynamicVSIMaxValue(JALDANIXLogEntry LogEntry, int SampleCount, int removeTopSamples, int removeBottomValues, int Multiply, int Absolute)
         {
             List<JALDANIXLogEntry> entries = new List<JALDANIXLogEntry>();
             entries.Add(LogEntry);
-            return GetDynamicJALDANIXMaxValue(entries, SampleCount, removeTopSamples, removeBottomValues, Multiply, Absolute);
+            return GetDynamicVSIMaxValue(entries, SampleCount, removeTopSamples, removeBottomValues, Multiply, Absolute);
         }
 
-        public JALDANIXMaxDynamicValue GetDynamicJALDANIXMaxValue(List<JALDANIXLogEntry> LogEntries, int SampleCount, int removeTopSamples, int removeBottomValues, int Multiply, int Absolute)
+        public JALDANIXMaxDynamicValue GetDynamicVSIMaxValue(List<JALDANIXLogEntry> LogEntries, int SampleCount, int removeTopSamples, int removeBottomValues, int Multiply, int Absolute)
         {
             JALDANIXMaxDynamicValue result = new JALDANIXMaxDynamicValue();
             result.CalculatedValue = 0;
@@ -341,7 +352,7 @@ namespace Login.Libraries.Library
                 lastSessionWhereString = "";
             }
 
-            string QueryString = "SELECT JALDANIXIndex_Calculation FROM `" + _DBManager.GetTemporaryTableName(LogEntry) + "` " + lastSessionWhereString + " ORDER BY session_count ASC";
+            string QueryString = "SELECT VSIIndex_Calculation FROM `" + _DBManager.GetTemporaryTableName(LogEntry) + "` " + lastSessionWhereString + " ORDER BY session_count ASC";
             OleDbDataReader tmpReader = _DBManager.ExecuteReader(QueryString);
 
             ArrayList sessionValues = new ArrayList();
@@ -375,11 +386,11 @@ namespace Login.Libraries.Library
             return ((double)sum / (double)samples);
         }
 
-        public JALDANIXMax GetJALDANIXMax(JALDANIXLogEntry LogEntry, int Limit, int LimitCount)
+        public JALDANIXMax GetVSIMax(JALDANIXLogEntry LogEntry, int Limit, int LimitCount)
         {
             List<JALDANIXLogEntry> tmpLogEntries = new List<JALDANIXLogEntry>();
             tmpLogEntries.Add(LogEntry);
-            return GetJALDANIXMax(tmpLogEntries, Limit, LimitCount);
+            return GetVSIMax(tmpLogEntries, Limit, LimitCount);
         }
 
         public void CreateEmptyTables(JALDANIXLogEntry logEntry, string DataLine)
@@ -404,12 +415,12 @@ namespace Login.Libraries.Library
 
             string insertSQLInit = "";
 
-            insertSQLInit += ", `JALDANIXIndex_min` INT";
-            insertSQLInit += ", `JALDANIXIndex_avg` INT";
-            insertSQLInit += ", `JALDANIXIndex_max` INT";
+            insertSQLInit += ", `VSIIndex_min` INT";
+            insertSQLInit += ", `VSIIndex_avg` INT";
+            insertSQLInit += ", `VSIIndex_max` INT";
             insertSQLInit += ", `session_samples` INT";
-            insertSQLInit += ", `JALDANIXIndex_Calculation` INT";
-            insertSQLInit += ", `jaldanix_samples` INT";
+            insertSQLInit += ", `VSIIndex_Calculation` INT";
+            insertSQLInit += ", `vsi_samples` INT";
 
             ArrayList tmpColumns = new ArrayList();
             foreach (string column in _DBManager.GetColumnsForTable(_DBManager.GetTemporaryTableName(logEntry) + "_RawData"))
@@ -453,12 +464,12 @@ namespace Login.Libraries.Library
 
             string insertSQLInit = "";
 
-            insertSQLInit += ", `JALDANIXIndex_min` INT";
-            insertSQLInit += ", `JALDANIXIndex_avg` INT";
-            insertSQLInit += ", `JALDANIXIndex_max` INT";
+            insertSQLInit += ", `VSIIndex_min` INT";
+            insertSQLInit += ", `VSIIndex_avg` INT";
+            insertSQLInit += ", `VSIIndex_max` INT";
             insertSQLInit += ", `session_samples` INT";
-            insertSQLInit += ", `JALDANIXIndex_Calculation` INT";
-            insertSQLInit += ", `jaldanix_samples` INT";
+            insertSQLInit += ", `VSIIndex_Calculation` INT";
+            insertSQLInit += ", `vsi_samples` INT";
 
             ArrayList tmpColumns = new ArrayList();
             foreach (string column in Columns)
@@ -485,7 +496,7 @@ namespace Login.Libraries.Library
             _DBManager.ExecuteNonQuery("CREATE TABLE `" + LogTableName + "`(`session_count` INT" + insertSQLInit + ")");
         }
 
-        public JALDANIXMax GetJALDANIXMax(List<JALDANIXLogEntry> LogEntries, int Limit, int LimitCount)
+        public JALDANIXMax GetVSIMax(List<JALDANIXLogEntry> LogEntries, int Limit, int LimitCount)
         {
             JALDANIXMax JALDANIXMaxValue;
             JALDANIXMaxValue = new JALDANIXMax();
@@ -505,7 +516,7 @@ namespace Login.Libraries.Library
                     // The last row read is the LimitCount-th session, in session order, whose
                     // value reaches Limit. With LimitCount 6, that is the sixth session at or
                     // above the threshold.
-                    OleDbDataReader tmpReader = _DBManager.ExecuteReader("SELECT TOP " + LimitCount.ToString() + " session_count, JALDANIXIndex_Calculation FROM `" + TableName + "` WHERE (JALDANIXIndex_Calculation >= " + Limit + ") ORDER BY session_count ASC");
+                    OleDbDataReader tmpReader = _DBManager.ExecuteReader("SELECT TOP " + LimitCount.ToString() + " session_count, VSIIndex_Calculation FROM `" + TableName + "` WHERE (VSIIndex_Calculation >= " + Limit + ") ORDER BY session_count ASC");
                     while (tmpReader.Read())
                     {
                         CurrentMaxSession = (int)tmpReader["session_count"];
@@ -516,7 +527,7 @@ namespace Login.Libraries.Library
 
                     // From that session, this looks back LimitCount lower sessions. The last row
                     // read is the lowest of them, and it becomes the reported maximum.
-                    tmpReader = _DBManager.ExecuteReader("SELECT TOP " + LimitCount.ToString() + " session_count, JALDANIXIndex_Calculation FROM `" + TableName + "` WHERE ( session_count < " + CurrentMaxSession + ") ORDER BY session_count DESC");
+                    tmpReader = _DBManager.ExecuteReader("SELECT TOP " + LimitCount.ToString() + " session_count, VSIIndex_Calculation FROM `" + TableName + "` WHERE ( session_count < " + CurrentMaxSession + ") ORDER BY session_count DESC");
                     while (tmpReader.Read())
                     {
                         CurrentMaxSession = (int)tmpReader["session_count"];
@@ -530,7 +541,7 @@ namespace Login.Libraries.Library
                     // false.
                     if (CurrentMaxSession == 0)
                     {
-                        tmpReader = _DBManager.ExecuteReader("SELECT TOP " + LimitCount.ToString() + " session_count, JALDANIXIndex_Calculation FROM `" + TableName + "` ORDER BY session_count DESC");
+                        tmpReader = _DBManager.ExecuteReader("SELECT TOP " + LimitCount.ToString() + " session_count, VSIIndex_Calculation FROM `" + TableName + "` ORDER BY session_count DESC");
                         while (tmpReader.Read())
                         {
                             CurrentMaxSession = (int)tmpReader["session_count"];
@@ -551,7 +562,7 @@ namespace Login.Libraries.Library
                         {
                             JALDANIXMaxReaced = (DateTime)tmpObject;
                         }
-                        JALDANIXMaxValue.JALDANIXMaxReached = JALDANIXMaxReaced;
+                        JALDANIXMaxValue.VSIMaxReached = JALDANIXMaxReaced;
                         string querySessions = "";
                         // Sessions are identified by GUID unless SessionMonitor is set, in which
                         // case they are identified by username. Only the username form fills
@@ -651,7 +662,7 @@ namespace Login.Libraries.Library
 
             try
             {
-                tmpReader = _DBManager.ExecuteReader("SELECT JALDANIXIndex_Calculation FROM `" + _DBManager.GetTemporaryTableName(LogEntry) + "` WHERE (session_count = " + SessionCount + ")");
+                tmpReader = _DBManager.ExecuteReader("SELECT VSIIndex_Calculation FROM `" + _DBManager.GetTemporaryTableName(LogEntry) + "` WHERE (session_count = " + SessionCount + ")");
                 while (tmpReader.Read())
                 {
 
@@ -1108,23 +1119,23 @@ namespace Login.Libraries.Library
                 List<JALDANIXDataMultiplier> multipliers;
                 if (LogVersion == 5)
                 {
-                    multipliers = ReadJALDANIXMultipliers(JALDANIXMultipliersType.v41);
+                    multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.v41);
                 }
                 else if (LogVersion == 4)
                 {
-                    multipliers = ReadJALDANIXMultipliers(JALDANIXMultipliersType.v4);
+                    multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.v4);
                 }
                 else if (LogVersion == 3)
                 {
-                    multipliers = ReadJALDANIXMultipliers(JALDANIXMultipliersType.v3);
+                    multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.v3);
                 }
                 else if (LogVersion == 2)
                 {
-                    multipliers = ReadJALDANIXMultipliers(JALDANIXMultipliersType.Current);
+                    multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.Current);
                 }
                 else
                 {
-                    multipliers = ReadJALDANIXMultipliers(JALDANIXMultipliersType.Legacy);
+                    multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.Legacy);
                 }
                 
 
@@ -1512,12 +1523,12 @@ namespace Login.Libraries.Library
         private void CreateCalculatedTable(string LogTableName)
         {
             string SQL_Insert_Columns = "";
-            SQL_Insert_Columns += ", `JALDANIXIndex_min` INT";
-            SQL_Insert_Columns += ", `JALDANIXIndex_avg` INT";
-            SQL_Insert_Columns += ", `JALDANIXIndex_max` INT";
+            SQL_Insert_Columns += ", `VSIIndex_min` INT";
+            SQL_Insert_Columns += ", `VSIIndex_avg` INT";
+            SQL_Insert_Columns += ", `VSIIndex_max` INT";
             SQL_Insert_Columns += ", `session_samples` INT";
-            SQL_Insert_Columns += ", `JALDANIXIndex_Calculation` INT";
-            SQL_Insert_Columns += ", `jaldanix_samples` INT";
+            SQL_Insert_Columns += ", `VSIIndex_Calculation` INT";
+            SQL_Insert_Columns += ", `vsi_samples` INT";
 
             ArrayList CalculationColumns = CreateCalculationColumns(LogTableName);
 
@@ -1605,16 +1616,16 @@ namespace Login.Libraries.Library
             switch (LogVersion)
             {
                 case 6:
-                    multipliers = ReadJALDANIXMultipliers(JALDANIXMultipliersType.VSTR);
+                    multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.VSTR);
                     break;
 				case 5:
-                    multipliers = ReadJALDANIXMultipliers(JALDANIXMultipliersType.v41);
+                    multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.v41);
                     break;
                 case 4:
-                    multipliers = ReadJALDANIXMultipliers(JALDANIXMultipliersType.v4);
+                    multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.v4);
                     break;
                 default:
-                    multipliers = ReadJALDANIXMultipliers(JALDANIXMultipliersType.v3);
+                    multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.v3);
                     break;
             }
 
@@ -1686,7 +1697,7 @@ namespace Login.Libraries.Library
 
         private int GetSessionMinSamples(JALDANIXCalculationType type, int LogVersion)
         {
-            int SessionMinSamples = int.Parse(AllSettings["JALDANIXMaxDynamicSamples"].ToString());
+            int SessionMinSamples = int.Parse(AllSettings["VSIMaxDynamicSamples"].ToString());
             if (JALDANIXCalculationType.JALDANIXMax4 == type)
             {
                 switch (LogVersion)
@@ -1701,7 +1712,7 @@ namespace Login.Libraries.Library
                         SessionMinSamples = int.Parse(AllSettings["VSTRMinSamples"].ToString());
                         break;
                     default:
-                        SessionMinSamples = int.Parse(AllSettings["JALDANIXMaxDynamicSamples"].ToString());
+                        SessionMinSamples = int.Parse(AllSettings["VSIMaxDynamicSamples"].ToString());
                         break;
                 }
             }
@@ -1918,7 +1929,7 @@ namespace Login.Libraries.Library
                         caluclatedAverage = Convert.ToInt32(Math.Round(Convert.ToDouble(ci.TotalValue) / Convert.ToDouble(values.Count), System.MidpointRounding.AwayFromZero));
                     }
 
-                    _DBManager.ExecuteNonQuery("UPDATE `" + LogTableName + "` SET `JALDANIXIndex_min` = " + ci.MinValue + ", `JALDANIXIndex_avg` = " + caluclatedAverage + ", `JALDANIXIndex_max` = " + ci.MaxValue + " WHERE (`session_count` = " + session + ")");
+                    _DBManager.ExecuteNonQuery("UPDATE `" + LogTableName + "` SET `VSIIndex_min` = " + ci.MinValue + ", `VSIIndex_avg` = " + caluclatedAverage + ", `VSIIndex_max` = " + ci.MaxValue + " WHERE (`session_count` = " + session + ")");
                 }
 
 
@@ -2010,19 +2021,19 @@ namespace Login.Libraries.Library
                         AddLogEntry("session_count " + allSessions[i] + ": Total average = " + totalCalculation.ToString() + ", divide by " + samples.ToString(), 3);
                     }
 
-                    int JALDANIXIndex_Calculation = 0;
+                    int VSIIndex_Calculation = 0;
                     if (samples > 0)
                     {
                         // Integer division truncates the average. 1999 over 2 samples gives 999.
-                        JALDANIXIndex_Calculation = totalCalculation / samples;
-                        AddLogEntry("session_count " + allSessions[i] + ": Calculated average = " + JALDANIXIndex_Calculation.ToString(), 3);
+                        VSIIndex_Calculation = totalCalculation / samples;
+                        AddLogEntry("session_count " + allSessions[i] + ": Calculated average = " + VSIIndex_Calculation.ToString(), 3);
 
                         // Only a positive average is written. Sessions that give 0 keep a NULL
-                        // JALDANIXIndex_Calculation, and the NOT NULL filter in GetMaxSessions and
+                        // VSIIndex_Calculation, and the NOT NULL filter in GetMaxSessions and
                         // the empty-value checks in the baseline readers rely on that.
-                        if (JALDANIXIndex_Calculation > 0)
+                        if (VSIIndex_Calculation > 0)
                         {
-                            _DBManager.ExecuteNonQuery("UPDATE `" + LogTableName + "` SET `JALDANIXIndex_Calculation` = " + JALDANIXIndex_Calculation + ",`jaldanix_samples` = " + samples + " WHERE (`session_count` = " + allSessions[i].ToString() + ")");
+                            _DBManager.ExecuteNonQuery("UPDATE `" + LogTableName + "` SET `VSIIndex_Calculation` = " + VSIIndex_Calculation + ",`vsi_samples` = " + samples + " WHERE (`session_count` = " + allSessions[i].ToString() + ")");
                         }
                     }
                     AddLogEntry("Done processing session_count " + allSessions[i], 3);
@@ -2037,47 +2048,47 @@ namespace Login.Libraries.Library
                         // and the bottom arguments.
                         if((int)AllSettings["V4SkipBasephase"] != 1)
                         {
-                            RetVal = GetDynamicJALDANIXMaxValue(LogEntry, (int)AllSettings["V4BaseLineSessions"], (int)AllSettings["V4RemoveTopBaseLineValues"], (int)AllSettings["V4RemoveBottomBaseLineValues"], (int)AllSettings["V4Multiplayer"], (int)AllSettings["V4Tolerance"]);
+                            RetVal = GetDynamicVSIMaxValue(LogEntry, (int)AllSettings["V4BaseLineSessions"], (int)AllSettings["V4RemoveTopBaseLineValues"], (int)AllSettings["V4RemoveBottomBaseLineValues"], (int)AllSettings["V4Multiplayer"], (int)AllSettings["V4Tolerance"]);
                         }
                         else
                         {
-                            RetVal = GetDynamicJALDANIXMaxValue(LogEntry, (int)AllSettings["V4BaseLineSessionsEntireTest"], (int)AllSettings["V4RemoveBottomBaseLineValuesEntireTest"], (int)AllSettings["V4RemoveBottomBaseLineValuesEntireTest"], (int)AllSettings["V4Multiplayer"], (int)AllSettings["V4Tolerance"]);
+                            RetVal = GetDynamicVSIMaxValue(LogEntry, (int)AllSettings["V4BaseLineSessionsEntireTest"], (int)AllSettings["V4RemoveBottomBaseLineValuesEntireTest"], (int)AllSettings["V4RemoveBottomBaseLineValuesEntireTest"], (int)AllSettings["V4Multiplayer"], (int)AllSettings["V4Tolerance"]);
                         }
                     }
                     else if (LogEntry.LogVersion == 5)
                     {
                         if ((int)AllSettings["V41SkipBasephase"] != 1)
                         {
-                            RetVal = GetDynamicJALDANIXMaxValue(LogEntry, (int)AllSettings["V41BaseLineSessions"], (int)AllSettings["V41RemoveTopBaseLineValues"], (int)AllSettings["V41RemoveBottomBaseLineValues"], (int)AllSettings["V41Multiplayer"], (int)AllSettings["V41Tolerance"]);
+                            RetVal = GetDynamicVSIMaxValue(LogEntry, (int)AllSettings["V41BaseLineSessions"], (int)AllSettings["V41RemoveTopBaseLineValues"], (int)AllSettings["V41RemoveBottomBaseLineValues"], (int)AllSettings["V41Multiplayer"], (int)AllSettings["V41Tolerance"]);
                         }
                         else
                         {
-                            RetVal = GetDynamicJALDANIXMaxValue(LogEntry, (int)AllSettings["V41BaseLineSessionsEntireTest"], (int)AllSettings["V41RemoveBottomBaseLineValuesEntireTest"], (int)AllSettings["V41RemoveBottomBaseLineValuesEntireTest"], (int)AllSettings["V41Multiplayer"], (int)AllSettings["V41Tolerance"]);
+                            RetVal = GetDynamicVSIMaxValue(LogEntry, (int)AllSettings["V41BaseLineSessionsEntireTest"], (int)AllSettings["V41RemoveBottomBaseLineValuesEntireTest"], (int)AllSettings["V41RemoveBottomBaseLineValuesEntireTest"], (int)AllSettings["V41Multiplayer"], (int)AllSettings["V41Tolerance"]);
                         }
                     }
                     else if (LogEntry.LogVersion == 6)
                     {
                         if ((int)AllSettings["VSTRSkipBasephase"] != 1)
                         {
-                            RetVal = GetDynamicJALDANIXMaxValue(LogEntry, (int)AllSettings["VSTRBaseLineSessions"], (int)AllSettings["VSTRRemoveTopBaseLineValues"], (int)AllSettings["VSTRRemoveBottomBaseLineValues"], (int)AllSettings["VSTRMultiplayer"], (int)AllSettings["VSTRTolerance"]);
+                            RetVal = GetDynamicVSIMaxValue(LogEntry, (int)AllSettings["VSTRBaseLineSessions"], (int)AllSettings["VSTRRemoveTopBaseLineValues"], (int)AllSettings["VSTRRemoveBottomBaseLineValues"], (int)AllSettings["VSTRMultiplayer"], (int)AllSettings["VSTRTolerance"]);
                         }
                         else
                         {
-                            RetVal = GetDynamicJALDANIXMaxValue(LogEntry, (int)AllSettings["VSTRBaseLineSessionsEntireTest"], (int)AllSettings["VSTRRemoveBottomBaseLineValuesEntireTest"], (int)AllSettings["VSTRRemoveBottomBaseLineValuesEntireTest"], (int)AllSettings["VSTRMultiplayer"], (int)AllSettings["VSTRTolerance"]);
+                            RetVal = GetDynamicVSIMaxValue(LogEntry, (int)AllSettings["VSTRBaseLineSessionsEntireTest"], (int)AllSettings["VSTRRemoveBottomBaseLineValuesEntireTest"], (int)AllSettings["VSTRRemoveBottomBaseLineValuesEntireTest"], (int)AllSettings["VSTRMultiplayer"], (int)AllSettings["VSTRTolerance"]);
 
                         }
                     } 
                 } 
                 else 
                 {
-                    RetVal = GetDynamicJALDANIXMaxValue(LogEntry, (int)AllSettings["JALDANIXMaxDynamicSamples"], 0, 0, (int)AllSettings["JALDANIXMaxDynamicMultiply"], (int)AllSettings["JALDANIXMaxDynamicAbsolute"]);
+                    RetVal = GetDynamicVSIMaxValue(LogEntry, (int)AllSettings["VSIMaxDynamicSamples"], 0, 0, (int)AllSettings["VSIMaxDynamicMultiply"], (int)AllSettings["VSIMaxDynamicAbsolute"]);
                 }
 
                 JALDANIXMax JALDANIXMaxValue;
                 JALDANIXMaxValue = new JALDANIXMax();
                 // The saturation search uses the dynamic threshold, so it must run after the
                 // baseline has been computed.
-                JALDANIXMaxValue = GetJALDANIXMax(LogEntry, RetVal.CalculatedValue, (int)AllSettings["VSImaxExceedCount"]);
+                JALDANIXMaxValue = GetVSIMax(LogEntry, RetVal.CalculatedValue, (int)AllSettings["VSImaxExceedCount"]);
 
                 string ActiveSessionDir = "_ActiveSessionsRunning";
                 string ActiveSessionFileName = "ActiveSession.log";
@@ -2127,10 +2138,10 @@ namespace Login.Libraries.Library
                 // dates are formatted with an explicit pattern.
                 Application.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture("en-gb");
                 string insertLogsSummarycommand =
-                    "INSERT INTO `LogsSummary` (`TestName`,`DateTime`,`BaseLine`,`JALDANIXMax`,`Uncorrected`,`JALDANIXMaxDynamic`, `LaunchedSeesions`, `ActiveSessions`, `JALDANIXMaxReached`, `JALDANIXMaxReachedBool`) VALUES('"
+                    "INSERT INTO `LogsSummary` (`TestName`,`DateTime`,`BaseLine`,`VSIMax`,`Uncorrected`,`VSIMaxDynamic`, `LaunchedSeesions`, `ActiveSessions`, `VSIMaxReached`, `VSIMaxReachedBool`) VALUES('"
                     + EscapeSqlText(LogEntry.Name) + "',#" + minDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "#," + RetVal.BaselineValue.ToString() + "," +
                     (JALDANIXMaxValue.Sessions > 0 ? JALDANIXMaxValue.Sessions - JALDANIXMaxValue.Correction : 0).ToString() + "," + JALDANIXMaxValue.Sessions.ToString() + "," +
-                    RetVal.CalculatedValue.ToString() + ", " + LaunchedSessions.ToString() + "," + ActiveSessions.ToString() + ", #" + JALDANIXMaxValue.JALDANIXMaxReached.ToString("yyyy-MM-dd HH:mm:ss") + "#, " + (JALDANIXMaxValue.Reached ? "1" : "0") + " )";
+                    RetVal.CalculatedValue.ToString() + ", " + LaunchedSessions.ToString() + "," + ActiveSessions.ToString() + ", #" + JALDANIXMaxValue.VSIMaxReached.ToString("yyyy-MM-dd HH:mm:ss") + "#, " + (JALDANIXMaxValue.Reached ? "1" : "0") + " )";
                 _DBManager.ExecuteNonQuery(insertLogsSummarycommand);
                 Application.CurrentCulture = tmpCultureInfo;
 
@@ -2249,7 +2260,7 @@ namespace Login.Libraries.Library
 
         #region Multipliers
 
-        public List<JALDANIXDataMultiplier> ReadJALDANIXMultipliers(JALDANIXMultipliersType MultipliersType)
+        public List<JALDANIXDataMultiplier> ReadVSIMultipliers(JALDANIXMultipliersType MultipliersType)
         {
             List<JALDANIXDataMultiplier> retVal = new List<JALDANIXDataMultiplier>();
 
@@ -2693,15 +2704,15 @@ namespace Login.Libraries.Library
             {
                 if (logVersion == 6)
                 {
-                    multipliers = ReadJALDANIXMultipliers(JALDANIXMultipliersType.VSTR);
+                    multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.VSTR);
                 }
                 else if (logVersion == 5)
                 {
-                    multipliers = ReadJALDANIXMultipliers(JALDANIXMultipliersType.v41);
+                    multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.v41);
                 }
                 else if (logVersion == 4)
                 {
-                    multipliers = ReadJALDANIXMultipliers(JALDANIXMultipliersType.v4);
+                    multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.v4);
                 }
             }
                 JALDANIXDataMultiplier multiplier = multipliers.Find(x => x.Name.Equals(metric));

@@ -7,7 +7,6 @@ using Login.Libraries.VSIRoamingData;
 using Login.Libraries.DataTypes;
 using Login.Libraries.Reader;
 using Login.Libraries.Management.Enums;
-using Login.LicenseService;
 using Login.Libraries.DataTypes.Enums;
 using System.Xml;
 using System.Text;
@@ -329,7 +328,7 @@ namespace Login.Libraries.Management
 				{
 					foreach (string testFile in Directory.GetFiles(VSIShare, "*.IsActiveTest"))
 					{
-						string[] path = testFile.Split('\\');
+						string[] path = testFile.Split(Path.DirectorySeparatorChar);
 
 						if ((path[path.Count<String>() - 1]).StartsWith("!!!_"))
 						{
@@ -589,7 +588,7 @@ namespace Login.Libraries.Management
 				foreach (string launcherFile in Directory.GetFiles(statusDir, "*.txt", SearchOption.AllDirectories))
 				{
 					string launcherDir = launcherFile.Replace(statusDir + Path.DirectorySeparatorChar, "");
-					string[] launcherDirs = launcherDir.Split('\\');
+					string[] launcherDirs = launcherDir.Split(Path.DirectorySeparatorChar);
 					string currentLauncher = launcherDirs[1].Replace(".txt", "");
 					if (currentLauncher.ToLower() == Launcher.Name.ToLower())
 					{

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Xml;
 using System.Windows.Forms;
-using Login.Libraries.ErrorHandler;
 using Login.Libraries.DataTypes;
 
 namespace Login.Libraries

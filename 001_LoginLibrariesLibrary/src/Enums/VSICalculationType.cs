@@ -8,6 +8,9 @@ namespace Login.Libraries.Library.Enums
 		VSIMax4			= 1,
 		Dynamic			= 2,
 		Classic			= 3,
-        VSIMaxTime      = 4
+        VSIMaxTime      = 4,
+        // Averaging several tests (CombineData); JALDANIXMax4 is VSIMax4 as 001 spells it.
+        Average         = 5,
+        JALDANIXMax4    = VSIMax4
     }
 }

@@ -19,7 +19,7 @@ namespace Login.Libraries.VSIRoamingData
     {
         public Dictionary<string, VSIObjectMLTDetail> MLTDictionary;
         public Hashtable TestConfigurationTooltips = new Hashtable(); 
-        private string path = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\"));
+        private string path = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
         
         public MLT()
         {

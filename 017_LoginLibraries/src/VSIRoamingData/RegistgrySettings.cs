@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Login.Libraries.Utilities;
 using Login.Libraries.Reader;
 using Login.Libraries.DataTypes;
 using Login.Libraries.DataTypes.Enums;
 using System.IO;
-using Login.Libraries.Enums;
 using System.Windows.Forms;
 
 namespace Login.Libraries.VSIRoamingData

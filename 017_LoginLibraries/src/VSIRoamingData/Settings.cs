@@ -128,7 +128,7 @@ namespace Login.Libraries.VSIRoamingData
       /// </summary>
       public void ResetToDefaultWorkloadSettings(ArrayList ValidSettings)
       {
-         if (DataManager.Instance.ActiveDataSet.RunningMode == Enums.VSIRunningMode.Benchmarking)
+         if (DataManager.Instance.ActiveDataSet.RunningMode == VSIRunningMode.Benchmarking)
          {
             foreach (VSISetting setting in ValidSettings)
             {

@@ -4,9 +4,7 @@ using System.Threading;
 using Login.Libraries.Reader;
 using Login.Libraries.DataTypes;
 using System.Runtime;
-using Login.Libraries.Utilities;
 using System.Windows.Forms;
-using Login.Libraries.License;
 
 namespace Login.Libraries.VSIRoamingData
 {
@@ -62,7 +60,7 @@ namespace Login.Libraries.VSIRoamingData
                 if (!File.Exists(VSIShare + Path.DirectorySeparatorChar + "VSI.PrepTest"))
                 {
                     // Check for Active Test
-                    string[] files = Directory.GetFiles(VSIShare, "*.isactivetest");
+                    string[] files = Directory.GetFiles(VSIShare, "*.IsActiveTest");
                     for (int i = 0; i < files.Length; i++)
                     {
                         string file = files[i];

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Login.Libraries.Reader;
 using Login.Libraries.DataTypes;
 using System.IO;
-using Login.Libraries.ErrorHandler;
 using Login.Libraries.Encrypt;
 
 namespace Login.Libraries.VSIRoamingData

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Login.Libraries.Reader;
 using Login.Libraries.DataTypes;
-using Login.Libraries.ErrorHandler;
 using Login.Libraries.Encrypt;
 
 namespace Login.Libraries.VSIRoamingData

@@ -8,7 +8,7 @@ namespace Login.StartTest.Validation
         internal override bool Validate()
         {
 
-            foreach (Libraries.DataTypes.VSISetting cWorkloadSetting in this.dataManager.ActiveDataSet.ConfigurationSettings.WorkloadSettings)
+            foreach (Libraries.DataTypes.JALDANIXSetting cWorkloadSetting in this.dataManager.ActiveDataSet.ConfigurationSettings.WorkloadSettings)
             {
                 //+++++++ Validate values of office application+++++++
                 if (cWorkloadSetting.ID.Equals("Office_version") && cWorkloadSetting.Value.ToString().Equals("0"))

@@ -194,7 +194,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
             // identity rather than by row index.
             foreach (DataGridViewRow row in dgDataServers.SelectedRows)
             {
-                DataManager.Instance.ActiveDataSet.WebServers.WebServerList.Remove(row.Cells[0].Tag as AlriRo.VSIWebServer);
+                DataManager.Instance.ActiveDataSet.WebServers.WebServerList.Remove(row.Cells[0].Tag as AlriRo.JALDANIXWebServer);
                 // Rebuilding the grid clears all rows, including the selected ones that this loop
                 // is still going through.
                 repopulate();
@@ -203,7 +203,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
 
         private void addWebServer()
         {
-            AlriRo.VSIWebServer newEntry = new AlriRo.VSIWebServer();
+            AlriRo.JALDANIXWebServer newEntry = new AlriRo.JALDANIXWebServer();
             newEntry.enabled = true;
             newEntry.Name = "Default";
             // The default path is the share from the registry settings plus a fixed subfolder; for

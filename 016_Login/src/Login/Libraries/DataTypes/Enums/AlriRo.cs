@@ -7,7 +7,38 @@ namespace Login.Libraries.DataTypes.Enums
         NotRunning = 0,
         Express = 1,
         Pro = 2,
-        Benchmarking = 4
+        Benchmarking = 4,
+
+        // The same modes under the spellings the callers use. The edition modes are set from the
+        // licence (Data.SelectRunningMode); the restricted pages (official workloads only, no
+        // mashup, no script editing) belong to the free edition. Stand_Alone, OfficeWorker and
+        // Remote name no mode that this code sets.
+        VSILite = Express,
+        PlanningModule = Express,
+        ClientBased = Express,
+        LMV = Express,
+        VSIPro = Pro,
+        ExpressPro = Pro,
+        DEFAULT = Pro,
+        ServerBased = Pro,
+        Console = Pro,
+        BenchMark = Benchmarking,
+        Benchmark = Benchmarking,
+        Stand_Alone = NotRunning,
+        OfficeWorker = NotRunning,
+        Remote = NotRunning
+    }
+
+    /// <summary>
+    /// The running-mode bits a workload setting is editable in (its SettingLevel), compared
+    /// bitwise with the running mode: groups in both editions, developer settings (language,
+    /// Office, debugging) also in benchmarking mode, administator settings only in Pro.
+    /// </summary>
+    public static class VSIIconsEnum
+    {
+        public const int groups = (int)(JALDANIXRunningMode.Express | JALDANIXRunningMode.Pro);
+        public const int developer = (int)(JALDANIXRunningMode.Express | JALDANIXRunningMode.Pro | JALDANIXRunningMode.Benchmarking);
+        public const int administator = (int)JALDANIXRunningMode.Pro;
     }
 
     /// <summary>
@@ -22,6 +53,31 @@ namespace Login.Libraries.DataTypes.Enums
         Select = 4,
         HiddenSelect = 8,
         Password = 16,
+
+        // The same types under the spellings the callers use (workload settings, command-line
+        // wizard definitions and their controls).
+        Text = String,
+        TypeString = String,
+        FreeText = String,
+        TextBox = String,
+        Numeric = Int,
+        Numbers = Int,
+        Standard = Int,
+        TypeNumeric = Int,
+        NumericUpDown = Int,
+        Boolean = Bool,
+        Combo = Bool,
+        TypeBool = Bool,
+        CheckBox = Bool,
+        Selection = Select,
+        TypeSelect = Select,
+        ComboBox = Select,
+        Option = HiddenSelect,
+        PasswordAndHide = HiddenSelect,
+        HiddenSettings = HiddenSelect,
+        None = HiddenSelect,
+        TypePassword = Password,
+        HiddenTextBox = Password,
     }
 
     /// <summary>
@@ -37,14 +93,27 @@ namespace Login.Libraries.DataTypes.Enums
     public enum SettingVersion
     {
         Express,
-        Pro
+        Pro,
+
+        STANDARD = Express,
+        LPT = Pro
     }
 
     public enum SettingLocation
     {
         Setting,
         GUI,
-        Logon
+        Logon,
+
+        // Global.ini [Settings], [GUI] and [Logon] under the spellings the callers use; engine and
+        // launcher settings (Benchmark_Mode among them) are read from [Settings].
+        SettingsFile = Setting,
+        ENGINE = Setting,
+        LAUNCHER = Setting,
+        Launcher = Setting,
+        Lazy = Setting,
+        GUIFile = GUI,
+        LogonFile = Logon
     }
 
     /// <summary>
@@ -55,7 +124,18 @@ namespace Login.Libraries.DataTypes.Enums
         UseDefault = 1,
         CustomValue = 2,
         DontSave = 3,
-        UseBenchmark = 4
+        UseBenchmark = 4,
+
+        // The same states under the spellings the callers use: the default written, the value
+        // set by the user, the benchmarking default, and separators that are never written.
+        File = UseDefault,
+        Default = UseDefault,
+        Active = CustomValue,
+        Custom = CustomValue,
+        NotDefault = CustomValue,
+        NotLocked = CustomValue,
+        Benchmarking = UseBenchmark,
+        Seperator = DontSave
     }
 
     public enum JALDANIXLaunchType
@@ -101,24 +181,42 @@ namespace Login.Libraries.DataTypes.Enums
         Prep = 1,
         OK = 2,
         Fail = 4,
-        Error = 8
+        Error = 8,
+
+        // The launcher's status file under _LauncherStatus: none found, in Prep, in OK, in Fail;
+        // agentfail is the agent's own error.
+        Unknown = 0,
+        Waiting = Prep,
+        waiting = Prep,
+        Ready = OK,
+        ready = OK,
+        NotAvailable = Fail,
+        fail = Fail,
+        agentfail = Error
     }
 
     public enum LauncherPrepStatus
     {
         Waiting = 0,
         OK = 1,
-        Error = 2
+        Error = 2,
+
+        waiting = Waiting,
+        ready = OK,
+        error = Error
     }
 
-    public enum JALDANIXConnectionType
+    public enum VSIConnectionType
     {
         RDP = 1,
         XenApp = 2,
         ICA = 4,
         VMware = 8,
         Custom = 16,
-        CustomCSV = 32
+        CustomCSV = 32,
+
+        // A custom command line with its own syntax.
+        NameWithSyntax = Custom
     }
 
     public enum JALDANIXConnect
