@@ -11,8 +11,6 @@ namespace NorreVan
     using System.Windows.Forms;
     using System.Windows.Forms.DataVisualization.Charting;
     using System.Xml;
-    using NorreVan.FormBoxClasses;
-    using NorreVan.FormUtilities;
     using NorreVan.Forms;
     using Login.Libraries.Library;
 

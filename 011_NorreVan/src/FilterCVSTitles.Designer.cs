@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Linq;
-using NorreVan.Utilities;
 using System.Collections.Generic;
-using NorreVan.SearchFilter;
 
 namespace NorreVan
 {

@@ -14,9 +14,9 @@ namespace NorreVan
     /// <summary>
     /// Holds the log chosen in the open dialog together with the way to open it.
     /// </summary>
-    public class JALDANIXOpenLog
+    public class VSIOpenLog
     {
-        public JALDANIXLogEntry SelectedLog;
+        public VSILogEntry SelectedLog;
         public OpenType OpenType;
     }
 }

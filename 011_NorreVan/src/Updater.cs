@@ -2,7 +2,10 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Login.Libraries.Library;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
+// The JALDANIX names of this file stand for the VSI types of 001.
+using JALDANIXDataMultiplier = Login.Libraries.Library.VSIDataMultiplier;
+using JALDANIXMultiplayerData = Login.Libraries.Library.VSIMultiplayerData;
 
 namespace NorreVan
 {

@@ -136,6 +136,7 @@ namespace NorreVan {
             this.ValidSettings.Add("VSIMaxDynamicSamplesLowest", 200);
             this.ValidSettings.Add("VSIMaxDynamicAbsolute", 0xbb8);
             this.ValidSettings.Add("VSIMaxDynamicMultiply", 0x7d);
+            this.ValidSettings.Add("VSIMaxDeviation", 0);
             this.ValidSettings.Add("ChartSaveWidth", 0x400);
             this.ValidSettings.Add("ChartSaveHeight", 0x300);
             this.ValidSettings.Add("VSICalculationType", 1);
@@ -436,24 +437,13 @@ namespace NorreVan {
         }
 
         /// <summary>
-        /// Size and position are stored as "width;height" and "x;y" text, or "WS_MAXIMIZE" when
-        /// maximized. The position is kept only for a normal window.
+        /// The window state goes to the local INI, where ApplicationSettings reads it at the next
+        /// start: maximized, or normal for any other state.
         /// </summary>
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (this.WindowState == FormWindowState.Maximized)
-            {
-                this.SaveSettings("WindowSize", "WS_MAXIMIZE");
-            }
-            else
-            {
-                this.SaveSettings("WindowSize", this.Width + ";" + this.Height);
-                // Negative coordinates, such as those of a window dragged partly off the left or
-                // top edge, are clamped to 0 so the next start opens on screen.
-                int positionX = Math.Max(this.Location.X, 0);
-                int positionY = Math.Max(this.Location.Y, 0);
-                this.SaveSettings("WindowPosition", positionX + ";" + positionY);
-            }
+            Roamingdata.Instance.ActiveDataSet.ApplicationSettings.WindowSize = (this.WindowState == FormWindowState.Maximized) ? FormWindowState.Maximized : FormWindowState.Normal;
+            Roamingdata.Instance.ActiveDataSet.ApplicationSettings.SaveSettings();
         }
 
         /// <summary>
@@ -675,7 +665,7 @@ namespace NorreVan {
                     {
                         // Logs from the share are processed before charting, while previously
                         // saved tests are reopened straight from their saved data file.
-                        if (log.OpenType == OpenType.VSIShare)
+                        if (log.OpenType == OpenType.Normal)
                         {
                             selectedVSI.Add(log.SelectedLog);
                         }
@@ -690,8 +680,10 @@ namespace NorreVan {
                     {
                         this.SaveSettings("VSIShare", loadDialog.VSIShare);
                     }
-                    this.SaveSettings("DialogSize", loadDialog.Width + ";" + loadDialog.Height);
-                    this.SaveSettings("ShowDialogAtStartup", loadDialog.ShowAtStartup);
+                    // Dialog size and the start-up flag live in the local INI that ApplicationSettings reads.
+                    Roamingdata.Instance.ActiveDataSet.ApplicationSettings.DialogSize = loadDialog.Size;
+                    Roamingdata.Instance.ActiveDataSet.ApplicationSettings.ShowDialogAtStartup = (loadDialog.ShowAtStartup == 1);
+                    Roamingdata.Instance.ActiveDataSet.ApplicationSettings.SaveSettings();
                     this.SaveSettings("RecurseVSIShare", loadDialog.RecurseFolder);
                     loadDialog.Dispose();
                     if ((selectedVSI.Count > 0) && (this.LoadVSILogs(selectedVSI) == DialogResult.OK))
@@ -1135,7 +1127,15 @@ namespace NorreVan {
 
         private void helpToolStripMenuItemDocumentation_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("http://www.vendor.example/documentation");
+            try
+            {
+                System.Diagnostics.Process.Start("http://www.vendor.example/documentation");
+            }
+            catch (Win32Exception)
+            {
+                // Mono's shell open on Linux gives up before it reaches the opener.
+                System.Diagnostics.Process.Start("xdg-open", "http://www.vendor.example/documentation");
+            }
 
         }
 

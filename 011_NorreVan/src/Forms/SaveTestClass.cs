@@ -16,8 +16,8 @@ namespace NorreVan.Forms
     public class SaveTestClass : frmProgress
     {
         public Hashtable Settings;
-        public JALDANIXLogEntry SelectedLog;
-        public List<JALDANIXLogEntry> SelectedLogs;
+        public VSILogEntry SelectedLog;
+        public List<VSILogEntry> SelectedLogs;
         public string PathToSave = "";
         public string FileName = "";
 
@@ -46,7 +46,7 @@ namespace NorreVan.Forms
 
             // Only SelectedLogs get their folders copied; SelectedLog is saved to the database
             // only.
-            foreach (JALDANIXLogEntry log in SelectedLogs)
+            foreach (VSILogEntry log in SelectedLogs)
             {
                 DirectoryCopy(log.Path, PathToSave + Path.DirectorySeparatorChar + log.Name, true);
             }
@@ -108,7 +108,7 @@ namespace NorreVan.Forms
             var savedb = new WelriTia(PathToSave, FileName, true);
             var origdb = new WelriTia(Settings["LocalCacheLocation"].ToString());
 
-            var logs = new List<JALDANIXLogEntry>();
+            var logs = new List<VSILogEntry>();
             savedb.clearSelectedLogs();
             logs.AddRange(SelectedLogs);
             // SelectedLog goes last, so logs[0] is the first entry of SelectedLogs, or SelectedLog
@@ -126,7 +126,7 @@ namespace NorreVan.Forms
             // times, a TableCombine log twice, and the end adds one more.
             progressBar1.Maximum = ((logs.Count - 1) * 7) + 2 + 2;
 
-            foreach (JALDANIXLogEntry l in logs)
+            foreach (VSILogEntry l in logs)
             {
                 var collumns = origdb.GetColumnsForTable(origdb.GetTemporaryTableName(l) + "_RawData");
                 var columnsString = "DateTime";

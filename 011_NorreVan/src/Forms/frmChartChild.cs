@@ -12,7 +12,6 @@ using Login.Libraries.Library;
 using System.Collections;
 using Login.Libraries.Reader;
 using System.IO;
-using NorreVan.forms;
 using Microsoft.Win32;
 namespace NorreVan.Forms
 {
@@ -498,9 +497,11 @@ namespace NorreVan.Forms
                     }
                     tabDetailedGrafiek.recalculateCharts();
                     detailedGrafiek.addNewChart(tabDetailedGrafiek, false);
-                    if (!chartDictionary.Contains(new KeyValuePair<string, ChartClass>(VSIMaxAverageChart.chartDisplayName, VSIMaxAverageChart)))
+                    // Keyed by the tab name, which Save as Image looks up; every metric chart has the
+                    // same display name.
+                    if (!chartDictionary.ContainsKey(graph))
                     {
-                        chartDictionary.Add(tabDetailedGrafiek.chartDisplayName, tabDetailedGrafiek);
+                        chartDictionary.Add(graph, tabDetailedGrafiek);
                     }
                     TabControl.TabPages.Add(detailedGrafiek.tabPage);
 
@@ -598,7 +599,7 @@ namespace NorreVan.Forms
             {
                 if (LogFileFolder.GetFiles("description.txt").Length == 1)
                 {
-                    using (StreamReader sr = new StreamReader(SelectedLog.Path + "..\\description.txt"))
+                    using (StreamReader sr = new StreamReader(SelectedLog.Path + Path.DirectorySeparatorChar + "description.txt"))
                     {
                         String test = sr.ReadToEnd(); // Read the description
                         if (test != "") //If description isn't empty, set description lable in form

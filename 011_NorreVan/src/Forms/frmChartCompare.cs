@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
 
-using NorreVan.Logic;
 using System.Drawing.Imaging;
-using NorreVan.Libraries.Report;
 using Login.Libraries.Library;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Threading;
@@ -19,12 +17,12 @@ namespace NorreVan.Forms
     {
         Dictionary<String,ChartClass> chartDictionary = new Dictionary<String, ChartClass>();
         internal String SenderChart = "";            //the chart on which any actions are performed at that moment
-        public JALDANIXLogEntry SelectedLog = new JALDANIXLogEntry(); // SOA test already use this thing as global
-        public List<JALDANIXOpenLog> SelectedLogs = new List<JALDANIXOpenLog>();  //the main logEntry for the TabPageControl
+        public VSILogEntry SelectedLog = new VSILogEntry(); // SOA test already use this thing as global
+        public List<VSIOpenLog> SelectedLogs = new List<VSIOpenLog>();  //the main logEntry for the TabPageControl
         public Hashtable Settings = new Hashtable();
         public bool beta;
         /// <summary>
-        /// Stores the caller's table as given; DrawData and DrawJALDANIXMaxData pass it on to every
+        /// Stores the caller's table as given; DrawData and DrawVSIMaxData pass it on to every
         /// data preparation and chart they build.
         /// </summary>
         public frmChartCompare(Hashtable settings)
@@ -46,8 +44,8 @@ namespace NorreVan.Forms
                 firstLogVersion = SelectedLogs[0].SelectedLog.LogVersion;
             }
             int ilgs = 0;
-            List<JALDANIXLogEntry> LogEntries = new List<JALDANIXLogEntry>();
-            foreach (JALDANIXOpenLog el in SelectedLogs)
+            List<VSILogEntry> LogEntries = new List<VSILogEntry>();
+            foreach (VSIOpenLog el in SelectedLogs)
             {
                 //check to make sure logs are of the same set up
                 if (ilgs > 0 && firstLogVersion != el.SelectedLog.LogVersion)
@@ -104,32 +102,32 @@ namespace NorreVan.Forms
 
         internal void SaveImage(string SelectedChart)
         {
-            (chartDictionary["comapre"]).SaveImage();
+            (chartDictionary["Compare"]).SaveImage();
         }
         #endregion
 
         //this function draws data of the VSImax charts
-        public int DrawJALDANIXMaxData()
+        public int DrawVSIMaxData()
         {
             TabPageControl tpc = new TabPageControl("VSImax v4 - Overlay");
-            ChartClass cc = new ChartClass("JALDANIXMax", "VSImax v4", false);
+            ChartClass cc = new ChartClass("VSIMax", "VSImax v4", false);
             cc.Settings = Settings;
             cc.initializeComponents();
             int counter = 0;
-            foreach (JALDANIXOpenLog el in SelectedLogs)
+            foreach (VSIOpenLog el in SelectedLogs)
             {
                 DataPreperation dp2 = new DataPreperation(false);
                 dp2.SelectedLog = el.SelectedLog;
                 dp2.Settings = Settings;
                 cc.SelectedLog = el.SelectedLog;
-                DataSet jaldanixDS = dp2.SetAllData("JALDANIXMax");
+                DataSet jaldanixDS = dp2.SetAllData("VSIMax");
                 // Loops until the query yields rows; a log that never returns any keeps this loop
                 // on the UI thread without end.
                 while(jaldanixDS.Tables[0].Rows.Count == 0)
                 {
-                    jaldanixDS = dp2.SetAllData("JALDANIXMax");
+                    jaldanixDS = dp2.SetAllData("VSIMax");
                 }
-                cc.AddJALDANIXData(jaldanixDS.Tables[0], "session_count", counter, el.SelectedLog.Name);
+                cc.AddVSIData(jaldanixDS.Tables[0], "session_count", counter, el.SelectedLog.Name);
                 // Any negative result stops the overlay midway, so earlier logs' lines stay
                 // unadded to a tab and -1 reaches the caller.
                 int sFunction = cc.AddMultipleLinesAndSuch(counter);

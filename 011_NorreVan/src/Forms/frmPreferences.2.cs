@@ -6,7 +6,10 @@ using Login.Libraries.Library;
 using Login.Libraries.Library.Enums;
 using Login.Libraries.LicenseHandler;
 using Login.Libraries.LicenseHandler.Enums;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
+// The JALDANIX names of this file stand for the VSI types of 001 and 010.
+using JALDANIXVersion = Login.Libraries.LicenseHandler.Enums.VSIVersion;
+using JALDANIXMultipliersType = Login.Libraries.Library.Enums.VSIMultipliersType;
 
 namespace NorreVan.Forms
 {
@@ -76,7 +79,7 @@ namespace NorreVan.Forms
                 the_tbShare.Width = 210;
                 // The cast requires the stored value to be a string. A null value leaves the box
                 // empty; any other type throws.
-                the_tbShare.Text = (string)Settings["JALDANIXShare"];
+                the_tbShare.Text = (string)Settings["VSIShare"];
                 the_tbShare.TextChanged += SettingChanged_Handler;
                 Button the_btnShare = new Button();
                 the_btnShare.Text = "&Browse";
@@ -94,7 +97,7 @@ namespace NorreVan.Forms
                 // width, so both text boxes start in the same column.
                 the_tbLic.Location = new Point(LeftPosition + the_lblShare.Width, the_lblShare.Location.Y + the_lblShare.Height + 5 - 2);
                 the_tbLic.Width = 210;
-                the_tbLic.Text = (string)Settings["JALDANIXLicense"];
+                the_tbLic.Text = (string)Settings["VSILicense"];
                 the_tbLic.TextChanged += SettingChanged_Handler;
 
                 Button the_btnLic = new Button();
@@ -384,7 +387,7 @@ namespace NorreVan.Forms
                 the_UDVSIMax.ValueChanged += SettingChanged_Handler;
                 // A fixed VSImax value is only editable while dynamic VSImax is off. The setting
                 // uses 1 to mean on.
-                the_UDVSIMax.Enabled = ((int)Settings["JALDANIXMaxDynamic"] != 1);
+                the_UDVSIMax.Enabled = ((int)Settings["VSIMaxDynamic"] != 1);
 
                 Label the_lblJALDANIXMaxExceedC = new Label();
                 the_lblJALDANIXMaxExceedC.Text = "VSImax exceed count:";
@@ -420,7 +423,7 @@ namespace NorreVan.Forms
                 the_UDVSIMaxAverageS.Minimum = 1;
                 the_UDVSIMaxAverageS.Maximum = 1000000;
                 the_UDVSIMaxAverageS.Width = 75;
-                the_UDVSIMaxAverageS.Value = (int)Settings["JALDANIXAverageSamples"];
+                the_UDVSIMaxAverageS.Value = (int)Settings["VSIAverageSamples"];
                 if (JALDANIXLicense.LicenseInformation.Version == JALDANIXVersion.Enterprise)
                 {
                     the_UDVSIMaxAverageS.ValueChanged += SettingChanged_Handler;
@@ -952,7 +955,7 @@ namespace NorreVan.Forms
                 the_cbJALDANIXMaxDynamic.AutoSize = true;
                 the_cbJALDANIXMaxDynamic.Location = new Point(LeftPosition, TopPosition);
                 the_cbJALDANIXMaxDynamic.Name = "cbJALDANIXMaxDynamic";
-                the_cbJALDANIXMaxDynamic.Checked = ((int)Settings["JALDANIXMaxDynamic"] == 1);
+                the_cbJALDANIXMaxDynamic.Checked = ((int)Settings["VSIMaxDynamic"] == 1);
                 // The dynamic checkbox is enabled in every edition. Its handler toggles the
                 // dependent controls.
                 the_cbJALDANIXMaxDynamic.CheckedChanged += cbJALDANIXMaxDynamic_CheckedChanged;
@@ -964,7 +967,7 @@ namespace NorreVan.Forms
                 the_cbJALDANIXMaxTypeAsk.Name = "cbJALDANIXMaxTypeAsk";
                 if (JALDANIXLicense.LicenseInformation.Version == JALDANIXVersion.Enterprise)
                 {
-                    the_cbJALDANIXMaxTypeAsk.Checked = ((int)Settings["JALDANIXMaxTypeAsk"] == 1);
+                    the_cbJALDANIXMaxTypeAsk.Checked = ((int)Settings["VSIMaxTypeAsk"] == 1);
                     // On Enterprise this second handler goes on the dynamic checkbox, not on the
                     // ask checkbox, so changes to "Ask me" alone are not reported through
                     // SettingChanged_Handler.
@@ -1005,7 +1008,7 @@ namespace NorreVan.Forms
                 the_udSessSamples.Minimum = 0;
                 the_udSessSamples.Maximum = 99999;
                 the_udSessSamples.Width = 50;
-                the_udSessSamples.Value = (int)Settings["JALDANIXMaxDynamicSamples"];
+                the_udSessSamples.Value = (int)Settings["VSIMaxDynamicSamples"];
                 if (JALDANIXLicense.LicenseInformation.Version == JALDANIXVersion.Enterprise)
                 {
                     the_udSessSamples.ValueChanged += SettingChanged_Handler;
@@ -1025,7 +1028,7 @@ namespace NorreVan.Forms
                 the_udSessMinSamples.Minimum = 0;
                 the_udSessMinSamples.Maximum = 99999;
                 the_udSessMinSamples.Width = 50;
-                the_udSessMinSamples.Value = (int)Settings["JALDANIXMaxDynamicSamplesLowest"];
+                the_udSessMinSamples.Value = (int)Settings["VSIMaxDynamicSamplesLowest"];
                 if (JALDANIXLicense.LicenseInformation.Version == JALDANIXVersion.Enterprise)
                 {
                     the_udSessMinSamples.ValueChanged += SettingChanged_Handler;
@@ -1047,7 +1050,7 @@ namespace NorreVan.Forms
                 the_udMultiPercentage.Minimum = 100;
                 the_udMultiPercentage.Maximum = 99999;
                 the_udMultiPercentage.Width = 50;
-                the_udMultiPercentage.Value = (int)Settings["JALDANIXMaxDynamicMultiply"];
+                the_udMultiPercentage.Value = (int)Settings["VSIMaxDynamicMultiply"];
                 if (JALDANIXLicense.LicenseInformation.Version == JALDANIXVersion.Enterprise)
                 {
                     the_udMultiPercentage.ValueChanged += SettingChanged_Handler;
@@ -1067,7 +1070,7 @@ namespace NorreVan.Forms
                 the_udAbsAdd.Minimum = 0;
                 the_udAbsAdd.Maximum = 99999;
                 the_udAbsAdd.Width = 50;
-                the_udAbsAdd.Value = (int)Settings["JALDANIXMaxDynamicAbsolute"];
+                the_udAbsAdd.Value = (int)Settings["VSIMaxDynamicAbsolute"];
                 if (JALDANIXLicense.LicenseInformation.Version == JALDANIXVersion.Enterprise)
                 {
                     the_udAbsAdd.ValueChanged += SettingChanged_Handler;

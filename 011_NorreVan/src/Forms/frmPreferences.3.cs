@@ -2,6 +2,11 @@ using Login.Libraries.LicenseHandler;
 using Login.Libraries.LicenseHandler.Enums;
 using Login.Libraries.Library;
 using Login.Libraries.Library.Enums;
+// The JALDANIX names of this file stand for the VSI types of 001 and 010.
+using JALDANIXVersion = Login.Libraries.LicenseHandler.Enums.VSIVersion;
+using JALDANIXDataMultiplier = Login.Libraries.Library.VSIDataMultiplier;
+using JALDANIXMultipliersType = Login.Libraries.Library.Enums.VSIMultipliersType;
+using JALDANIXMultiplayerData = Login.Libraries.Library.VSIMultiplayerData;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -52,6 +57,22 @@ namespace NorreVan.Forms
             SettingChanged_Handler(sender, e);
             CheckBox cb = sender as CheckBox;
             Form.ActiveForm.Controls["gbDynamicJALDANIXMax"].Enabled = cb.Checked;
+        }
+        /// <summary>
+        /// Skipping the base phase swaps the base-line controls for the entire-test ones.
+        /// </summary>
+        private void cbSkipBasephase_CheckChanged(object sender, EventArgs e)
+        {
+            SettingChanged_Handler(sender, e);
+            bool skip = ((CheckBox)sender).Checked;
+            foreach (Control c in new Control[] { lblVSImaxExceed, nrBaseLineSessions, lblVSImaxSamplesTop, nrBaselineSamplesperSessionTop, lblVSImaxSamplesBottom, nrBaselineSamplesperSessionBottom })
+            {
+                c.Visible = !skip;
+            }
+            foreach (Control c in new Control[] { lblLowestSamplesEntireTest, nrBaseLineSessionsEntireTest, lblVSImaxSamplesBottomEntireTest, nrBaselineSamplesperSessionBottomEntireTest })
+            {
+                c.Visible = skip;
+            }
         }
         private void dgMultipliers_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {

@@ -3,31 +3,19 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using NorreVan.Classes.NorreVan;
-using VSIIniReader;
 using System.Collections;
 using Login.Libraries.LicenseHandler.Enums;
 using Login.Libraries.VSIRoamingData;
 using Login.Libraries;
-using Login.Libraries.VSIRoamingData.TableAdapters;
 using Login.Libraries.Library;
-using VSI_DataManager.WindowLayoutRoamingDataTableAdapters;
 using System.Windows;
 using Login.Libraries.LicenseHandler;
-using Login.Libraries.LicenseHandler.Classes;
-using NorreVan.Classes;
+using Login.Libraries.Reader;
 
 namespace NorreVan.Forms
 {
     public partial class frmPreferences : Form
     {
-        Hashtable Settings = null;
-        Hashtable DataCorrection = null;
-        String CurrentPage = "";
-        internal VSILicenseHandler VSILicense = new VSILicenseHandler();
-
-       
-
         /// <summary>
         /// save the settings that are on the form
         /// </summary>
@@ -41,7 +29,7 @@ namespace NorreVan.Forms
 
                 // The splash screen option is only stored under a VSI4 license. For other versions
                 // the stored value stays as it was.
-                if (this.VSILicense.LicenseInformation.Version == VSIVersion.VSI4)
+                if (this.JALDANIXLicense.LicenseInformation.Version == VSIVersion.VSI4)
                 {
                     Roamingdata.Instance.ActiveDataSet.ApplicationSettings.ShowSplashScreen = ((CheckBox)Form.ActiveForm.Controls["cbSplash"]).Checked;
                 }
@@ -52,9 +40,9 @@ namespace NorreVan.Forms
 
                 // The share path goes to both the settings table and the roaming data set, and the
                 // two must hold the same text.
-                this.Settings["VSIShare"] = ((TextBox)Form.ActiveForm.Controls["txtVSIShare"]).Text;
-                Roamingdata.Instance.ActiveDataSet.VSIShare = ((TextBox)Form.ActiveForm.Controls["txtVSIShare"]).Text;
-                this.Settings["VSILicense"] = ((TextBox)Form.ActiveForm.Controls["txtVSILicense"]).Text;
+                this.Settings["VSIShare"] = ((TextBox)Form.ActiveForm.Controls["txtJALDANIXShare"]).Text;
+                Roamingdata.Instance.ActiveDataSet.VSIShare = ((TextBox)Form.ActiveForm.Controls["txtJALDANIXShare"]).Text;
+                this.Settings["VSILicense"] = ((TextBox)Form.ActiveForm.Controls["txtJALDANIXLicense"]).Text;
                 GroupBox localcache = (GroupBox)Form.ActiveForm.Controls["gbLocalCache"];
                 this.Settings["LocalCacheLocation"] = ((TextBox)localcache.Controls["txtCacheLocation"]).Text;
 
@@ -128,7 +116,7 @@ namespace NorreVan.Forms
             {
                 // The VSImax and data correction values for this page are only written under a
                 // VSI4 license.
-                if (this.VSILicense.LicenseInformation.Version == VSIVersion.VSI4)
+                if (this.JALDANIXLicense.LicenseInformation.Version == VSIVersion.VSI4)
                 {
                     this.Settings["VSImaxValue"] = Convert.ToInt32(((NumericUpDown)Form.ActiveForm.Controls["nrVSImaxValue"]).Value);
                     this.Settings["VSImaxExceedCount"] = Convert.ToInt32(((NumericUpDown)Form.ActiveForm.Controls["nrVSImaxExceed"]).Value);
@@ -153,7 +141,7 @@ namespace NorreVan.Forms
             {
                 // The checkbox is stored as 1 or 0. The grid replaces the whole custom multiplier
                 // list, in row order.
-                if (this.VSILicense.LicenseInformation.Version == VSIVersion.VSI4)
+                if (this.JALDANIXLicense.LicenseInformation.Version == VSIVersion.VSI4)
                 {
                     this.Settings["UseCustomMultipliers"] = ((CheckBox)Form.ActiveForm.Controls["cbUseCustom"]).Checked ? 1 : 0;
 
@@ -206,7 +194,7 @@ namespace NorreVan.Forms
             {
                 // Same handling as the multipliers4 page, but the values go to the V41 keys and
                 // list.
-                if (this.VSILicense.LicenseInformation.Version == VSIVersion.VSI4)
+                if (this.JALDANIXLicense.LicenseInformation.Version == VSIVersion.VSI4)
                 {
                     this.Settings["UseCustomMultipliers41"] = ((CheckBox)Form.ActiveForm.Controls["cbUseCustom"]).Checked ? 1 : 0;
 
@@ -254,7 +242,7 @@ namespace NorreVan.Forms
             {
                 // Same handling as the multipliers4 page, but the values go to the STR keys and
                 // list.
-                if (this.VSILicense.LicenseInformation.Version == VSIVersion.VSI4)
+                if (this.JALDANIXLicense.LicenseInformation.Version == VSIVersion.VSI4)
                 {
                     this.Settings["UseCustomMultipliersSTR"] = ((CheckBox)Form.ActiveForm.Controls["cbUseCustom"]).Checked ? 1 : 0;
 
@@ -299,11 +287,11 @@ namespace NorreVan.Forms
             else if (this.CurrentPage == "vsimaxdynamic")
             {
                 // The flags are stored as 1 or 0 even when the group box below is absent.
-                this.Settings["VSIMaxDynamic"] = ((CheckBox)Form.ActiveForm.Controls["cbVSIMaxDynamic"]).Checked ? 1 : 0;
-                this.Settings["VSIMaxTypeAsk"] = ((CheckBox)Form.ActiveForm.Controls["cbVSIMaxTypeAsk"]).Checked ? 1 : 0;
+                this.Settings["VSIMaxDynamic"] = ((CheckBox)Form.ActiveForm.Controls["cbJALDANIXMaxDynamic"]).Checked ? 1 : 0;
+                this.Settings["VSIMaxTypeAsk"] = ((CheckBox)Form.ActiveForm.Controls["cbJALDANIXMaxTypeAsk"]).Checked ? 1 : 0;
                 // The "as" cast gives null instead of throwing when the group box is missing. In
                 // that case the dynamic values keep their earlier entries.
-                GroupBox gpdynamic = Form.ActiveForm.Controls["gbDynamicVSIMax"] as GroupBox;
+                GroupBox gpdynamic = Form.ActiveForm.Controls["gbDynamicJALDANIXMax"] as GroupBox;
                 if (gpdynamic != null)
                 {
                     this.DataCorrection["VSIMaxDynamicSamples"] = Convert.ToInt32(((NumericUpDown)gpdynamic.Controls["nrSessionSamples"]).Value);
@@ -327,7 +315,7 @@ namespace NorreVan.Forms
                 this.Settings["V4BaseLineSessionsEntireTest"] = Convert.ToInt32(((NumericUpDown)this.Controls["V4BaseLineSessionsEntireTest"]).Value);
                 this.Settings["V4RemoveBottomBaseLineValuesEntireTest"] = Convert.ToInt32(((NumericUpDown)this.Controls["V4RemoveBottomBaseLineValuesEntireTest"]).Value);
 
-                GroupBox gpv4 = (GroupBox)this.Controls["gbDynamicVSIMax"];
+                GroupBox gpv4 = (GroupBox)this.Controls["gbDynamicJALDANIXMax"];
                 this.Settings["V4Tolerance"] = Convert.ToInt32(((NumericUpDown)gpv4.Controls["V4Tolerance"]).Value);
                 this.Settings["V4MinSamples"] = Convert.ToInt32(((NumericUpDown)gpv4.Controls["V4MinSamples"]).Value);
                 // This line always stores the spinner as V4ProcentigeSamples. When the time option
@@ -368,7 +356,7 @@ namespace NorreVan.Forms
                 this.Settings["V41BaseLineSessionsEntireTest"] = Convert.ToInt32(((NumericUpDown)this.Controls["V41BaseLineSessionsEntireTest"]).Value);
                 this.Settings["V41RemoveBottomBaseLineValuesEntireTest"] = Convert.ToInt32(((NumericUpDown)this.Controls["V41RemoveBottomBaseLineValuesEntireTest"]).Value);
 
-                GroupBox gpv4 = (GroupBox)this.Controls["gbDynamicVSIMax"];
+                GroupBox gpv4 = (GroupBox)this.Controls["gbDynamicJALDANIXMax"];
                 this.Settings["V41Tolerance"] = Convert.ToInt32(((NumericUpDown)gpv4.Controls["V41Tolerance"]).Value);
                 this.Settings["V41MinSamples"] = Convert.ToInt32(((NumericUpDown)gpv4.Controls["V41MinSamples"]).Value);
                 // Unlike the V4 page, only one of the two keys is written here. The other key
@@ -406,7 +394,7 @@ namespace NorreVan.Forms
                 this.Settings["VSTRBaseLineSessionsEntireTest"] = Convert.ToInt32(((NumericUpDown)this.Controls["VSTRBaseLineSessionsEntireTest"]).Value);
                 this.Settings["VSTRRemoveBottomBaseLineValuesEntireTest"] = Convert.ToInt32(((NumericUpDown)this.Controls["VSTRRemoveBottomBaseLineValuesEntireTest"]).Value);
 
-                GroupBox gpv4 = (GroupBox)this.Controls["gbDynamicVSIMax"];
+                GroupBox gpv4 = (GroupBox)this.Controls["gbDynamicJALDANIXMax"];
                 this.Settings["VSTRTolerance"] = Convert.ToInt32(((NumericUpDown)gpv4.Controls["VSTRTolerance"]).Value);
                 this.Settings["VSTRMinSamples"] = Convert.ToInt32(((NumericUpDown)gpv4.Controls["VSTRMinSamples"]).Value);
                 this.Settings["VSTRProcentigeSamples"] = Convert.ToInt32(((NumericUpDown)gpv4.Controls["VSTRProcentigeSamples"]).Value);
@@ -440,6 +428,27 @@ namespace NorreVan.Forms
             }
         }
 
+        /// <summary>
+        /// Takes the shown page into the tables, then writes every changed value to [Analyzer] of
+        /// the share's AnalyzerSettings.ini, which frmMain reads again after the dialog.
+        /// </summary>
+        private void StoreSettings()
+        {
+            SaveSettings();
+            string iniFile = this.Settings["VSIShare"] + @"\_VSI_Configuration\AnalyzerSettings.ini";
+            foreach (Hashtable[] tables in new[] { new[] { this.Settings, this.OriginalSettings }, new[] { this.DataCorrection, this.OriginalDataCorrection } })
+            {
+                foreach (string key in tables[0].Keys)
+                {
+                    if (!object.Equals(tables[0][key], tables[1][key]))
+                    {
+                        VSIIniReader.WriteValue("Analyzer", key, tables[0][key].ToString(), iniFile);
+                        tables[1][key] = tables[0][key];
+                    }
+                }
+            }
+            btnApply.Enabled = false;
+        }
 
         /// <summary>
         /// event fired when the user clicks on apply

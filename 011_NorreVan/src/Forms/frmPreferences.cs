@@ -1,6 +1,5 @@
 using Login.Libraries.LicenseHandler;
-using Login.Libraries.Utilities;
-using Login.Libraries.JALDANIXRoamingData;
+using Login.Libraries.VSIRoamingData;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -69,7 +68,7 @@ namespace NorreVan.Forms
         private ArrayList OriginalMultipliers = new ArrayList();
         private ArrayList OriginalLegacyMultipliers = new ArrayList();
 
-        internal JALDANIXLicenseHandler JALDANIXLicense = new JALDANIXLicenseHandler();
+        internal VSILicenseHandler JALDANIXLicense = new VSILicenseHandler();
 
         public frmPreferences()
         {
@@ -77,7 +76,7 @@ namespace NorreVan.Forms
             Roamingdata.Instance.ActiveDataSet.SelectLicense();
             // The licence must be selected on the active data set before it is read here, and both
             // happen before InitializeComponent.
-            JALDANIXLicense = Roamingdata.Instance.ActiveDataSet.JALDANIXLicense;
+            JALDANIXLicense = Roamingdata.Instance.ActiveDataSet.VSILicense;
 
             InitializeComponent();
         }

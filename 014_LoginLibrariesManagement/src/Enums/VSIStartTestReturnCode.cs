@@ -25,5 +25,17 @@ namespace Login.Libraries.Management.Enums
         /// An unknown error has occured while starting the test.
         /// </summary>
         Unknown = 16,
+
+        // The same return codes under the spellings the console and the start-test wizard use.
+        Success = OK,
+        Sucessful = OK,
+        ActiveTest = TestRunning,
+        ActiveTestRunning = TestRunning,
+        ExistTestname = TestnameExists,
+        DirectoryAlreadyExists = TestnameExists,
+        Exists = DirectoryNotCreated,
+        CouldNotCreateLogDirectory = DirectoryNotCreated,
+        UnknownError = Unknown,
+        UnKnownError = Unknown,
     }
 }//namespace

@@ -102,7 +102,7 @@ namespace Login.Libraries.VSIRoamingData
             String running = Application.StartupPath;
 
             // Example: a startup path of C:\Share\_VSI_ManagementConsole gives C:\Share.
-            running = running.Replace("\\_VSI_ManagementConsole", "");
+            running = running.Replace(Path.DirectorySeparatorChar + "_VSI_ManagementConsole", "");
             return running;
         }
 

@@ -236,19 +236,19 @@ namespace Login.Libraries.VSIRoamingData
                 string[] it = Directory.GetFiles(DataManager.Instance.ActiveDataSet.RegistrySettings.VSIShare + Path.DirectorySeparatorChar + "_VSI_Workloads" + Path.DirectorySeparatorChar + "Official Workloads");
                 string[] ct = Directory.GetFiles(DataManager.Instance.ActiveDataSet.RegistrySettings.VSIShare + Path.DirectorySeparatorChar + "_VSI_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads");
                 string tSelectedWorkload = VSIIniReader.GetValue("Settings", "Workload", iniGlobalfile);
-                // With no saved workload the default is "knowledgeworker". Names are lowercased so
-                // they can be compared with the lowercased file paths.
+                // With no saved workload the default is "knowledgeworker". The saved name is
+                // lowercased and compared with each workload's lowercased name.
                 tSelectedWorkload = String.IsNullOrEmpty(tSelectedWorkload) ? "knowledgeworker" : tSelectedWorkload.ToLower();
                 bool wasSelected = false;
                 Workload w = null;
                 for (int i = 0; i < it.Length;i++)
                 {
-                    w = new Workload(it[i].ToLower(),true);
+                    w = new Workload(it[i],true);
                     // The basephase and profilecreate files are left out of the selectable list.
-                    if(!w.name.Equals("basephase")&&!w.name.Equals("profilecreate"))
+                    if(!w.name.ToLower().Equals("basephase")&&!w.name.ToLower().Equals("profilecreate"))
                     {
                         workloads.Add(w);
-                        if(!wasSelected&&w.name.Equals(tSelectedWorkload))
+                        if(!wasSelected&&w.name.ToLower().Equals(tSelectedWorkload))
                         {
                             wasSelected = true;
                             DataManager.Instance.ActiveDataSet.TestSetupScenario.sSelectedWorkload = w.fileName;
@@ -261,9 +261,9 @@ namespace Login.Libraries.VSIRoamingData
                 {
                     // Custom files are all added without a filter, and are built without the
                     // second argument used for official ones.
-                    w = new Workload(ct[i].ToLower());
+                    w = new Workload(ct[i]);
                     workloads.Add(w);
-                    if (!wasSelected && w.name.Equals(tSelectedWorkload))
+                    if (!wasSelected && w.name.ToLower().Equals(tSelectedWorkload))
                     {
                         wasSelected = true;
                         DataManager.Instance.ActiveDataSet.TestSetupScenario.sSelectedWorkload = w.fileName;
@@ -286,8 +286,8 @@ namespace Login.Libraries.VSIRoamingData
                 {
                     for (int i = 0; i < it.Length; i++)
                     {
-                        w = new Workload(it[i].ToLower(), true);
-                        if (!wasSelected && w.name.Equals("knowledgeworker"))
+                        w = new Workload(it[i], true);
+                        if (!wasSelected && w.name.ToLower().Equals("knowledgeworker"))
                         {
                             wasSelected = true;
                             DataManager.Instance.ActiveDataSet.TestSetupScenario.sSelectedWorkload = w.fileName;

@@ -29,9 +29,9 @@ namespace Login.Libraries.DataTypes
         private void newWorkload(string _path, bool official)
         {
             path = _path;
-            // Keeps the text after the last backslash, for example "C:\w\Heavy.v2.xml" gives
-            // "Heavy.v2.xml". A path with no backslash keeps the whole string.
-            fileName = _path.Split('\\')[_path.Split('\\').Length - 1];
+            // Keeps the text after the last backslash or slash, for example "C:\w\Heavy.v2.xml"
+            // gives "Heavy.v2.xml". A path with neither keeps the whole string.
+            fileName = _path.Split('\\', '/')[_path.Split('\\', '/').Length - 1];
             // Keeps the text before the first dot, so "Heavy.v2.xml" becomes "Heavy", and a name
             // starting with a dot becomes empty.
             name = fileName.Split('.')[0];
