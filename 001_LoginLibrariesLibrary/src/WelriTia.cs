@@ -1992,8 +1992,10 @@ namespace Login.Libraries.Library
                             {
                                 // This removes the Top highest values from the end of the sorted
                                 // list. With 50 values and Top 3, k runs 49, 48, 47, and each
-                                // index is still valid after the removal above it.
-                                for (int k = values.Count - 1; k >= values.Count - 1 - (Convert.ToInt32(Top) - 1); k--)
+                                // index is still valid after the removal above it. The last index
+                                // is taken before the loop, as the list shrinks inside it.
+                                int lastTop = values.Count - 1 - (Convert.ToInt32(Top) - 1);
+                                for (int k = values.Count - 1; k >= lastTop; k--)
                                 {
                                     AddLogEntry("session_count " + allSessions[i] + ": Stripping top value " + values[k].ToString(), 4);
                                     values.RemoveAt(k);

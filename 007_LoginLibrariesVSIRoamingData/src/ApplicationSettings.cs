@@ -86,7 +86,7 @@ namespace Login.Libraries.VSIRoamingData
             string directoryName = Application.StartupPath;
             // For example an install in S:\Share\_VSI_Binaries\Analyzer gives S:\Share. If that
             // part is not in the path, the startup folder itself is returned.
-            directoryName = directoryName.Replace("\\_VSI_Binaries\\Analyzer", "");
+            directoryName = directoryName.Replace(System.IO.Path.DirectorySeparatorChar + "_VSI_Binaries" + System.IO.Path.DirectorySeparatorChar + "Analyzer", "");
             return directoryName;
         }
 

@@ -55,7 +55,7 @@ namespace Analyzer.Tests
             {
                 Directory.CreateDirectory(Path.Combine(log.Path, "Results", folder));
                 File.WriteAllLines(Path.Combine(log.Path, "Results", folder, "1@user01@PC2.csv"),
-                    new[] { V4Header, Time(1) + ",1,1,800,0,0", Time(2) + ",1,1,1200,0,0" });
+                    new[] { V4Header }.Concat(Enumerable.Range(1, 6).Select(i => Time(i) + ",1,1," + (i % 2 == 1 ? 800 : 1200) + ",0,0")));
             }
 
             WelriTia lib = NewLibrary();
@@ -71,7 +71,7 @@ namespace Analyzer.Tests
             int baseline = lib.GetLogBaseLineCustomTableId(log);
             int custom = lib.GetCustomTableID(log, "Custom");
             Assert.True(baseline > 0 && custom > 0 && baseline != custom);
-            Assert.Equal(2, Scalar(lib, "SELECT COUNT(*) FROM `" + table + "_CustomTable" + custom + "_RawData`"));
+            Assert.Equal(6, Scalar(lib, "SELECT COUNT(*) FROM `" + table + "_CustomTable" + custom + "_RawData`"));
             Assert.Equal(500.0, Call(() => lib.getBaseLine(log, 2, 0, 0, baseline)));
         }
 

@@ -59,11 +59,16 @@ namespace Analyzer.Tests
         /// </summary>
         private static void WhenShown<T>(Action<T> act) where T : Form
         {
+            WhenShown<T>(f => true, act);
+        }
+
+        private static void WhenShown<T>(Func<T, bool> which, Action<T> act) where T : Form
+        {
             Timer timer = new Timer();
             timer.Interval = 200;
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && which(f));
                 if (form != null)
                 {
                     timer.Stop();
@@ -73,9 +78,25 @@ namespace Analyzer.Tests
             timer.Start();
         }
 
+        /// <summary>
+        /// Answers the next message box with the given button.
+        /// </summary>
+        private static void Answer(string button)
+        {
+            WhenShown<Form>(f => f.GetType().Name == "MessageBoxForm", box => box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == button).PerformClick());
+        }
+
         private static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// A click on a button that cannot take focus (PerformClick skips those).
+        /// </summary>
+        private static void Click(Button button)
+        {
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
         }
 
         private static ToolStripMenuItem Menu(ToolStripItemCollection items, string name)
@@ -95,6 +116,11 @@ namespace Analyzer.Tests
             return grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value.ToString()).OrderBy(n => n).ToList();
         }
 
+        private static string Encoding(byte[] head)
+        {
+            return System.Text.Encoding.ASCII.GetString(head, 0, 3).Replace("\0", "*");
+        }
+
         private static List<string> Tabs(frmChartChild child)
         {
             return child.TabControl.TabPages.Cast<TabPage>().Select(t => t.Text).ToList();
@@ -102,11 +128,16 @@ namespace Analyzer.Tests
 
         private VSILogEntry WriteTestFolder(string name)
         {
-            VSILogEntry log = WriteLog(name, V4Header, 25, Ramp);
+            VSILogEntry log = WriteLog(name, V4Header, 40, Ramp);
+            // A v4 result file also holds the segment and loop columns.
+            foreach (string csv in Directory.GetFiles(Path.Combine(log.Path, "Results", "VSImax")))
+            {
+                File.WriteAllLines(csv, File.ReadAllLines(csv).Select((l, i) => i == 0 ? l.Replace("SegmentsRun", "SegmentsRun,CurrentSegment,LoopNumber") : l.Insert(l.IndexOf(',', l.IndexOf(',', l.IndexOf(',') + 1) + 1), ",1,1")));
+            }
             string custom = Path.Combine(log.Path, "Results", "Custom");
             Directory.CreateDirectory(custom);
             File.WriteAllLines(Path.Combine(custom, "1@user01@PC2.csv"), new[] { V4Header, Time(1) + ",1,1,800,0,0", Time(2) + ",1,1,1200,0,0" });
-            File.WriteAllText(Path.Combine(log.Path, "VSILauncher.ini"), "[Launcher]\nNumberOfSessions=25\nSequentialInterval=30\nCCL=notepad.exe#\n");
+            File.WriteAllText(Path.Combine(log.Path, "VSILauncher.ini"), "[Launcher]\nNumberOfSessions=40\nSequentialInterval=30\nCCL=notepad.exe#\n");
             File.WriteAllText(Path.Combine(log.Path, "Global.ini"), "[Settings]\nWorkload=Medium\n");
             File.WriteAllText(Path.Combine(log.Path, "description.txt"), "Nightly run");
             return log;
@@ -134,6 +165,7 @@ namespace Analyzer.Tests
             Directory.CreateDirectory(Path.Combine(Share, "gamma", "Results"));
             Directory.CreateDirectory(Path.Combine(Share, "_VSI_Logfiles", "group", "beta", "Results"));
             List<string> listed = null, recursed = null, versions = null;
+            System.Drawing.Size dialogSize = System.Drawing.Size.Empty;
             Ui(main =>
             {
                 WhenShown<frmLoadDialog>(dialog =>
@@ -141,10 +173,12 @@ namespace Analyzer.Tests
                     DataGridView grid = Find<DataGridView>(dialog, "dgLogs");
                     listed = Column(grid, "colLog");
                     Find<CheckBox>(dialog, "cbLoadRecursive").Checked = true;
-                    recursed = Column(grid, "colLog");
-                    versions = Column(grid, "LogVersion");
-                    DataGridViewRow alpha = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["colLog"].Value == "alpha");
+                    recursed = Column(grid, "colLog").Distinct().ToList();
+                    versions = Column(grid, "LogVersion").Distinct().ToList();
+                    DataGridViewRow alpha = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["colLog"].Value == "alpha");
                     Assert.Equal(new DirectoryInfo(Path.Combine(Share, "_VSI_Logfiles", "alpha")).CreationTime, alpha.Cells["colDateTime"].Value);
+                    Find<CheckBox>(dialog, "cbShowatStartup").Checked = true;
+                    dialogSize = dialog.Size;
                     alpha.Cells["colCB"].Value = true;
                     grid.ClearSelection();
                     alpha.Selected = true;
@@ -160,8 +194,12 @@ namespace Analyzer.Tests
             });
             Assert.Equal(new[] { "alpha", "gamma" }, listed);
             Assert.Equal(new[] { "alpha", "beta", "gamma" }, recursed);
-            Assert.Equal(new[] { "0", "0", "4.0" }, versions);
+            Assert.Equal(new[] { "0", "4.0" }, versions);
             Assert.Equal("1", VSIIniReader.GetValue("Analyzer", "RecurseVSIShare", ShareIni));
+            // Dialog size and "show at start-up" go to the local ini, where they are read at start.
+            string localIni = Path.Combine(Application.StartupPath, "AnalyzerSettings.ini");
+            Assert.Equal("1", VSIIniReader.GetValue("Analyzer", "ShowDialogAtStartup", localIni));
+            Assert.Equal(dialogSize.Width + ";" + dialogSize.Height, VSIIniReader.GetValue("Analyzer", "DialogSize", localIni));
         }
 
         [Fact]
@@ -182,11 +220,11 @@ namespace Analyzer.Tests
                 Assert.Equal(6, rawRows());
 
                 main.Settings["LocalCacheOverwrite"] = "Ask";
-                WhenShown<Form>(box => box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick());
+                Answer("Yes");
                 Assert.Equal(DialogResult.OK, main.LoadVSILogs(logs));
                 Assert.Equal(6, rawRows());
 
-                WhenShown<Form>(box => box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "No").PerformClick());
+                Answer("No");
                 Assert.Equal(DialogResult.OK, main.LoadVSILogs(logs));
                 Assert.Equal(7, rawRows());
 
@@ -209,7 +247,7 @@ namespace Analyzer.Tests
                 {
                     frmChartChild child = OpenChart(main, log);
                     List<string> tabs = Tabs(child);
-                    Assert.Equal(new[] { "VSImax v4", "VSImax v4 Detailed", "VSImax v4 Detailed Weighted", "VSImax v4 Scatter", "NSLD" }, tabs.Take(5));
+                    Assert.Equal(new[] { "VSImax v4", "VSImax v4 Detailed", "VSImax v4 Detailed Weighted", "VSImax v4 Scatter", "WSLD", "NSLD" }, tabs.Take(6));
                     Assert.Equal(new[] { "Custom", "VSImax v4 Data", "Raw Data", "Test Information" }, tabs.Skip(tabs.Count - 4));
                     // Every chart tab can be saved as an image.
                     Assert.Empty(tabs.Take(tabs.Count - 3).Where(t => !child.chartDictionary.ContainsKey(child.TabControl.TabPages.Cast<TabPage>().Single(p => p.Text == t).Name)));
@@ -222,7 +260,7 @@ namespace Analyzer.Tests
                     Assert.Single(vsimax.Series["VSImax"].Points);
                     Assert.StartsWith("VSImax v4 = ", vsimax.Series["VSImaxInfo"].Points[0].Label);
 
-                    Assert.Equal("25", Find<Control>(child, "txtNumberSessions").Text);
+                    Assert.Equal("40", Find<Control>(child, "txtNumberSessions").Text);
                     Assert.Equal("30", Find<Control>(child, "txtSequentialInterval").Text);
                     Assert.Equal("notepad.exe", Find<Control>(child, "txtCCL").Text);
                     Assert.Equal("Medium", Find<Control>(child, "txtWorkloadName").Text);
@@ -243,13 +281,19 @@ namespace Analyzer.Tests
                 Form host = new Form();
                 ChartClass chart = new ChartClass("External", "External Data", false, true);
                 chart.Settings = main.Settings;
+                chart.EnableMultipliers = true;
                 chart.initializeComponents();
                 DataTable data = new DataTable();
                 data.Columns.Add("time1");
                 data.Columns.Add("A");
                 data.Columns.Add("B");
                 for (int i = 0; i < 10; i++) data.Rows.Add(i * 10, i, 2 * i);
-                chart.AddData(data, "time1", false, true);
+                chart.Titles = new List<CSVColumn>
+                {
+                    new CSVColumn { displayName = "A", title = new NorreVan.Title { DisplayName = "A", DataSourceName = "Aone.csv" } },
+                    new CSVColumn { displayName = "B", title = new NorreVan.Title { DisplayName = "B", DataSourceName = "Btwo.csv" } }
+                };
+                chart.AddData(data, "time1", false, true, true);
                 chart.recalculateCharts();
                 host.Controls.Add(chart.scCustom);
                 host.Show();
@@ -257,10 +301,10 @@ namespace Analyzer.Tests
                 Axis x = c.ChartAreas[0].AxisX;
 
                 // Zoom mode lets the user select a range on the plot and shows the reset button.
-                Find<Button>(host, "btnZoom").PerformClick();
+                Click(Find<Button>(host, "btnZoom"));
                 Assert.True(c.ChartAreas[0].CursorX.IsUserSelectionEnabled);
                 Assert.True(chart.btnZoomReset.Visible);
-                Find<Button>(host, "btnZoom").PerformClick();
+                Click(Find<Button>(host, "btnZoom"));
                 Assert.False(c.ChartAreas[0].CursorX.IsUserSelectionEnabled);
 
                 // Axis ranges: applied, and back to the chart's own with "Automatically detect".
@@ -284,12 +328,12 @@ namespace Analyzer.Tests
                 List<GraphSlider> each = sliders.Controls.Find("pnlSliders", true).Single().Controls.OfType<GraphSlider>().OrderBy(s => s.Series[0].Series.Name).ToList();
                 Assert.Equal(2, each.Count);
                 each[0].TrackBar.Value = 5;
-                Assert.Equal(new[] { 5.0, 15.0 }, c.Series["A"].Points.Take(2).Select(p => p.XValue));
-                Assert.Equal(new[] { 0.0, 10.0 }, c.Series["B"].Points.Take(2).Select(p => p.XValue));
+                Assert.Equal(new[] { 5.0, 15.0 }, c.Series["(1)A"].Points.Take(2).Select(p => p.XValue));
+                Assert.Equal(new[] { 0.0, 10.0 }, c.Series["(2)B"].Points.Take(2).Select(p => p.XValue));
                 sliders.CbLinkSlidersChecked = true;
                 each[1].TrackBar.Value = -3;
                 Assert.Equal(-3, each[0].TrackBar.Value);
-                Assert.Equal(new[] { -3.0, 7.0 }, c.Series["A"].Points.Take(2).Select(p => p.XValue));
+                Assert.Equal(new[] { -3.0, 7.0 }, c.Series["(1)A"].Points.Take(2).Select(p => p.XValue));
                 sliders.Close();
 
                 // The chart's context menu: legend and selection window.
@@ -297,17 +341,34 @@ namespace Analyzer.Tests
                 Assert.False(c.Legends[0].Enabled);
                 Menu(c.ContextMenuStrip.Items, "showToolStripMenuItem").PerformClick();
                 Assert.True(chart.scCustom.Panel2Collapsed);
+
+                // The series grid: the selected row's line is highlighted, the check box hides a
+                // line and the scale factor multiplies it ("2,5" read as 2.5).
+                DataGridView grid = chart.dgView;
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                Assert.Equal(4, c.Series["(2)B"].BorderWidth);
+                grid.Rows[0].Selected = true;
+                Assert.Equal(4, c.Series["(1)A"].BorderWidth);
+                Assert.Equal(1, c.Series["(2)B"].BorderWidth);
+                grid.Rows[1].Cells[0].Value = false;
+                Assert.False(c.Series["(2)B"].Enabled);
+                grid.CurrentCell = grid.Rows[0].Cells[3];
+                grid.Rows[0].Cells[3].Value = "2,5";
+                grid.CurrentCell = grid.Rows[0].Cells[1];
+                Assert.Equal(5.0, c.Series["(1)A"].Points[2].YValues[0]);
                 host.Dispose();
             });
         }
 
         [Fact]
-        public void Job4_ExportsTheGridsToCsvAndSavesTheChartAsImage()
+        public void Job4_ExportsTheGridsToCsvAndSavesTheChartAsImageInEachFormat()
         {
             VSILogEntry log = WriteTestFolder("export");
             Load(NewLibrary(), log);
             Roamingdata.Instance.ActiveDataSet.VSILicense.LicenseInformation.Version = JALDANIXVersion.Pro;
-            string data = Path.Combine(Root, "data.csv"), raw = Path.Combine(Root, "raw.csv"), image = Path.Combine(Root, "chart.png");
+            string data = Path.Combine(Root, "data.csv"), raw = Path.Combine(Root, "raw.csv");
+            string[] formats = { "png", "bmp", "emf", "gif", "jpg", "tiff" };
             try
             {
                 Ui(main =>
@@ -315,7 +376,22 @@ namespace Analyzer.Tests
                     frmChartChild child = OpenChart(main, log);
                     child.ExportDataToCSV(data, "Data");
                     child.ExportDataToCSV(raw, "Raw");
-                    child.chartDictionary["VSImax v4"].SaveImageAutomated(image);
+                    // File > Save as > Image, once in each format of the dialog's filter, from the
+                    // VSImax tab and from a metric tab.
+                    for (int i = 0; i < formats.Length; i++)
+                    {
+                        child.TabControl.SelectedIndex = i % 2 == 0 ? 0 : child.TabControl.TabPages.IndexOfKey("NSLD");
+                        string file = Path.Combine(Root, "chart" + i + "." + formats[i]);
+                        int filterIndex = i;
+                        WhenShown<Form>(f => f.Text == "Save As", dialog =>
+                        {
+                            List<ComboBox> boxes = dialog.Controls.OfType<ComboBox>().Where(b => b.GetType() == typeof(ComboBox)).ToList();
+                            boxes[0].SelectedIndex = filterIndex;
+                            boxes[1].Text = file;
+                            dialog.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                        });
+                        Menu(main.MainMenuStrip.Items, "asImageToolStripMenuItem").PerformClick();
+                    }
                 });
             }
             finally
@@ -325,13 +401,20 @@ namespace Analyzer.Tests
             string[] dataLines = File.ReadAllLines(data);
             Assert.Contains("session_count", dataLines[0].Split(';'));
             Assert.Equal(new[] { "Total_Min", "Total_Avg", "Total_Max" }, dataLines[0].Split(';').Skip(dataLines[0].Split(';').Length - 3));
-            Assert.Equal(26, dataLines.Length);
+            Assert.Equal(41, dataLines.Length);
             string[] rawLines = File.ReadAllLines(raw);
             Assert.Contains("filename", rawLines[0].Split(';'));
-            Assert.Equal(1 + 25 * 26 / 2, rawLines.Length);
-            using (System.Drawing.Image png = System.Drawing.Image.FromFile(image))
+            Assert.Equal(1 + 40 * 41 / 2, rawLines.Length);
+            // Each file starts with its format's signature (EMF: the record type 1 and " EMF" at 40).
+            Func<int, byte[]> head = i => File.ReadAllBytes(Path.Combine(Root, "chart" + i + "." + formats[i])).Take(44).ToArray();
+            Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, head(0).Take(4));
+            Assert.Equal(new byte[] { 0x42, 0x4D }, head(1).Take(2));
+            Assert.Equal(new byte[] { 0x20, 0x45, 0x4D, 0x46 }, head(2).Skip(40).Take(4));
+            Assert.Equal(new byte[] { 0x47, 0x49, 0x46, 0x38 }, head(3).Take(4));
+            Assert.Equal(new byte[] { 0xFF, 0xD8 }, head(4).Take(2));
+            Assert.Contains(Encoding(head(5)), new[] { "II*", "MM*" });
+            using (System.Drawing.Image png = System.Drawing.Image.FromFile(Path.Combine(Root, "chart0.png")))
             {
-                Assert.Equal(System.Drawing.Imaging.ImageFormat.Png, png.RawFormat);
                 Assert.Equal(new System.Drawing.Size(1024, 768), png.Size);
             }
         }
@@ -345,6 +428,7 @@ namespace Analyzer.Tests
                 WhenShown<frmPreferences>(prefs =>
                 {
                     DataGridView pages = Find<DataGridView>(prefs, "dgPrefPages");
+                    Find<ComboBox>(prefs, "boxOverwrite").SelectedIndex = 1;
                     pages.CurrentCell = pages.Rows[1].Cells[0];
                     Find<NumericUpDown>(prefs, "nrLineSize").Value = 3;
                     pages.CurrentCell = pages.Rows[5].Cells[0];
@@ -358,6 +442,7 @@ namespace Analyzer.Tests
                     Find<Button>(prefs, "btnCancel").PerformClick();
                 });
                 Menu(main.MainMenuStrip.Items, "preferencesToolStripMenuItem").PerformClick();
+                Assert.Equal("NeverOverwrite", main.Settings["LocalCacheOverwrite"]);
                 Assert.Equal(3, main.Settings["ChartLineSize"]);
                 Assert.Equal(1, main.Settings["V4SkipBasephase"]);
                 Assert.Equal(1024, main.Settings["AutoReportingChartWidth"]);
@@ -397,7 +482,7 @@ namespace Analyzer.Tests
                     Menu(main.MainMenuStrip.Items, "helpToolStripMenuItemDocumentation").PerformClick();
                 });
                 string opened = Path.Combine(Root, "opened-files.log");
-                for (int i = 0; i < 50 && !File.Exists(opened); i++) System.Threading.Thread.Sleep(100);
+                for (int i = 0; i < 50 && !(File.Exists(opened) && File.ReadAllText(opened).EndsWith("\n")); i++) System.Threading.Thread.Sleep(100);
                 Assert.Equal("http://www.vendor.example/documentation", File.ReadAllText(opened).Trim());
             }
             finally

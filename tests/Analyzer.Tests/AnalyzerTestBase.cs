@@ -89,7 +89,7 @@ namespace Analyzer.Tests
             worker.IsBackground = true;
             worker.SetApartmentState(ApartmentState.STA);
             worker.Start();
-            Assert.True(worker.Join(TimeSpan.FromMinutes(3)), "The engine did not return (a message box is probably open).");
+            Assert.True(worker.Join(TimeSpan.FromMinutes(1)), "The engine did not return (a message box is probably open).");
             if (failure != null) throw new Exception("Engine failed: " + failure.Message, failure);
         }
 

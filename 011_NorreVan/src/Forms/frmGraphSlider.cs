@@ -97,7 +97,7 @@ namespace NorreVan.Forms
             this.pnlSliders.AutoScroll = true;
             this.pnlSliders.Location = new Point(0, 0);
             this.pnlSliders.Name = "pnlSliders";
-            this.pnlSliders.Size = new Size(560, 220);
+            this.pnlSliders.Size = new Size(660, 220);
             // 
             // cbLinkSliders
             // 
@@ -112,7 +112,7 @@ namespace NorreVan.Forms
             // 
             this.btnClose.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.btnClose.DialogResult = DialogResult.OK;
-            this.btnClose.Location = new Point(473, 228);
+            this.btnClose.Location = new Point(573, 228);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new Size(75, 23);
             this.btnClose.Text = "&Close";
@@ -120,7 +120,7 @@ namespace NorreVan.Forms
             // frmGraphSlider
             // 
             this.CancelButton = this.btnClose;
-            this.ClientSize = new Size(560, 260);
+            this.ClientSize = new Size(660, 260);
             this.Controls.Add(this.pnlSliders);
             this.Controls.Add(this.cbLinkSliders);
             this.Controls.Add(this.btnClose);

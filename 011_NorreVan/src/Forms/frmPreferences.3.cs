@@ -259,8 +259,9 @@ namespace NorreVan.Forms
         private void dgPrefPages_SelectionChanged(object sender, EventArgs e)
         {
             // FormLoaded stays false until Shown, so selection changes while the grid is being
-            // built neither save settings nor redraw a page.
-            if (FormLoaded)
+            // built neither save settings nor redraw a page. Mono also raises the event between
+            // deselecting the old row and selecting the new one, with nothing selected.
+            if (FormLoaded && dgPrefPages.SelectedCells.Count > 0)
             {
                 // Save the current page before drawing the next one, so its edits are not lost.
                 SaveSettings();

@@ -70,6 +70,11 @@ namespace NorreVan.Forms
 
         internal VSILicenseHandler JALDANIXLicense = new VSILicenseHandler();
 
+        // The pages are built on and read from "Form.ActiveForm", which is this dialog while it is
+        // shown; Mono without a window manager never has an active form, so the name points here.
+        private frmPreferences Form { get { return this; } }
+        private frmPreferences ActiveForm { get { return this; } }
+
         public frmPreferences()
         {
             //This is needed!

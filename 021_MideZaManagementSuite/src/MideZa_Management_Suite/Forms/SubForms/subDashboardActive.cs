@@ -84,12 +84,12 @@ namespace MideZa_Management_Suite.Forms.SubForms
             if (DataManager.Instance.ActiveDataSet.TestSettings.RunningTest)
             {
                 // Check for paused file
-                if (File.Exists(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString() + Path.DirectorySeparatorChar + "_JALDANIX_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Pause.txt"))
+                if (File.Exists(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString() + Path.DirectorySeparatorChar + "_VSI_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Pause.txt"))
                 {
                     this.bPaused = true;
                     // The pause file found at load is rewritten empty, and the local countdowns
                     // start frozen.
-                    File.Create(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString() + Path.DirectorySeparatorChar + "_JALDANIX_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Pause.txt").Close();
+                    File.Create(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString() + Path.DirectorySeparatorChar + "_VSI_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Pause.txt").Close();
                     this.btnDBPause.Text = "resume";
                 }
 
@@ -97,7 +97,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
                 pbNotRunning.Image = SystemIcons.Warning.ToBitmap();
 
                 // Get Started test items
-                this.StatusMessage = JALDANIXManagementLibrary.GetRunningTestInfo(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString());
+                this.StatusMessage = JALDANIXManagementLibrary.GetRunningTestInfo(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString());
                 // TestSettings is read once at load. Totals and timeouts do not follow changes
                 // made during the run.
                 this.TestSettings = DataManager.Instance.ActiveDataSet.TestSettings.ReadActiveTest();
@@ -109,7 +109,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
                 this.GetLogonTimes();
 
                 // Check paused
-                if (File.Exists(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString() + Path.DirectorySeparatorChar + "_JALDANIX_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Pause.txt"))
+                if (File.Exists(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString() + Path.DirectorySeparatorChar + "_VSI_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Pause.txt"))
                 {
                     btnDBPause.Text = "resume";
                 }
@@ -326,7 +326,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
             if (StatusMessage.LaunchedSessions >= TestSettings.TotalSessions)
             {
                 // All launched, calculate when the final session will be logged off
-                string sPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString();
+                string sPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString();
 
                 if (!sPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
@@ -334,7 +334,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
                 }
 
                 // Get last session launch
-                sPath = sPath + "_JALDANIX_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Monitor" + Path.DirectorySeparatorChar + "LaunchedSessions";
+                sPath = sPath + "_VSI_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Monitor" + Path.DirectorySeparatorChar + "LaunchedSessions";
 
                 if (Directory.Exists(sPath))
                 {
@@ -394,7 +394,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
 
                 try
                 {
-                    this.StatusMessage = JALDANIXManagementLibrary.GetRunningTestInfo(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString(), ActiveTestName);
+                    this.StatusMessage = JALDANIXManagementLibrary.GetRunningTestInfo(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString(), ActiveTestName);
                     GotStatus = true;
                 }
                 catch (Exception)
@@ -408,7 +408,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
                         Thread.Sleep(i * 10000);
                         try
                         {
-                            this.StatusMessage = JALDANIXManagementLibrary.GetRunningTestInfo(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString(), ActiveTestName);
+                            this.StatusMessage = JALDANIXManagementLibrary.GetRunningTestInfo(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString(), ActiveTestName);
                             GotStatus = true;
                             break;
                         }
@@ -467,14 +467,14 @@ namespace MideZa_Management_Suite.Forms.SubForms
                     {
                         // New error checking
                         // First workload
-                        string sPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString();
+                        string sPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString();
 
                         if (!sPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                         {
                             sPath = sPath + Path.DirectorySeparatorChar.ToString();
                         }
 
-                        sPath = sPath + "_JALDANIX_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Debug" + Path.DirectorySeparatorChar;
+                        sPath = sPath + "_VSI_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Debug" + Path.DirectorySeparatorChar;
 
                         if (Directory.Exists(sPath))
                         {
@@ -730,14 +730,14 @@ namespace MideZa_Management_Suite.Forms.SubForms
 
         private void GetLauncherStats()
         {
-            string sPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString();
+            string sPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString();
 
             if (!sPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
                 sPath = sPath + Path.DirectorySeparatorChar.ToString();
             }
 
-            sPath = sPath + "_JALDANIX_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Monitor" + Path.DirectorySeparatorChar + "LaunchedSessions";
+            sPath = sPath + "_VSI_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Monitor" + Path.DirectorySeparatorChar + "LaunchedSessions";
 
             if (Directory.Exists(sPath))
             {
@@ -809,14 +809,14 @@ namespace MideZa_Management_Suite.Forms.SubForms
         {
             try
             {
-                string sPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString();
+                string sPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString();
 
                 if (!sPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
                     sPath = sPath + Path.DirectorySeparatorChar.ToString();
                 }
 
-                sPath = sPath + "_JALDANIX_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Results" + Path.DirectorySeparatorChar + "LogonTimer";
+                sPath = sPath + "_VSI_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Results" + Path.DirectorySeparatorChar + "LogonTimer";
 
                 if (Directory.Exists(sPath))
                 {
@@ -1063,16 +1063,16 @@ namespace MideZa_Management_Suite.Forms.SubForms
         {
             // Pause.txt in the test's log folder is the pause switch. Its presence means paused,
             // and deleting it resumes. bPaused only freezes the local countdowns.
-            if (File.Exists(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString() + Path.DirectorySeparatorChar + "_JALDANIX_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Pause.txt"))
+            if (File.Exists(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString() + Path.DirectorySeparatorChar + "_VSI_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Pause.txt"))
             {
                 this.bPaused = false;
-                File.Delete(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString() + Path.DirectorySeparatorChar + "_JALDANIX_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Pause.txt");
+                File.Delete(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString() + Path.DirectorySeparatorChar + "_VSI_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Pause.txt");
                 this.btnDBPause.Text = DataManager.Instance.ActiveDataSet.MLT.UpdateText("btnDBPause");
             }
             else
             {
                 this.bPaused = true;
-                File.Create(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString() + Path.DirectorySeparatorChar + "_JALDANIX_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Pause.txt").Close();
+                File.Create(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString() + Path.DirectorySeparatorChar + "_VSI_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Pause.txt").Close();
                 this.btnDBPause.Text = DataManager.Instance.ActiveDataSet.MLT.UpdateText("btnDBPauseResume");
                 MessageBox.Show(DataManager.Instance.ActiveDataSet.MLT.UpdateText("msgWorkflowPausedText"), DataManager.Instance.ActiveDataSet.MLT.UpdateText("msgWorkflowPausedTitle"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -1091,14 +1091,14 @@ namespace MideZa_Management_Suite.Forms.SubForms
                 if (msg.LogoffChecked)
                 {
                     // Create logoff file
-                    string sPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString();
-                    sPath = sPath + Path.DirectorySeparatorChar + "_JALDANIX_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar+ "Logoff.txt";
+                    string sPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString();
+                    sPath = sPath + Path.DirectorySeparatorChar + "_VSI_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar+ "Logoff.txt";
 
                     // Logoff.txt is created before the test is stopped, so it is already in place
                     // when the stop takes effect.
                     File.Create(sPath).Close();
                 }
-                JALDANIXManagementLibrary.StopActiveTest(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString());
+                JALDANIXManagementLibrary.StopActiveTest(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString());
 
                 this.btnDBAbort.Enabled = false;
                 this.btnDBPause.Enabled = false;

@@ -88,7 +88,7 @@ namespace MideZa_Management_Suite.Forms.SubForms {
             {
                 DataManager.Instance.ActiveDataSet.WizardCommandLine.skipWelcomeScreen = frmWizard.CheckBoxStatus[1].Checked;
                 //Save this setting
-                JALDANIXIniReader.WriteValue("JALDANIX", "SkipCommandLineScreen", DataManager.Instance.ActiveDataSet.WizardCommandLine.skipWelcomeScreen ? "1" : "0", DataManager.Instance.ActiveDataSet.IniFile);
+                JALDANIXIniReader.WriteValue("VSI", "SkipCommandLineScreen", DataManager.Instance.ActiveDataSet.WizardCommandLine.skipWelcomeScreen ? "1" : "0", DataManager.Instance.ActiveDataSet.IniFile);
             }
 
             // The label and the save also run after a cancel, so both reflect the values as they

@@ -898,7 +898,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
                                                   ? webServer.Value = temp = webServer.Value + "\\"
                                                   : webServer.Value;
 
-                            if (!File.Exists(webServer.Value + "..\\_JALDANIX_Websites\\THEVERGE\\20\\index.html"))
+                            if (!File.Exists(webServer.Value + "..\\_VSI_Websites\\THEVERGE\\20\\index.html"))
                             {
                                 serverWithMissingContent += "- " + webServer.Name + Environment.NewLine;
                                 missing++;

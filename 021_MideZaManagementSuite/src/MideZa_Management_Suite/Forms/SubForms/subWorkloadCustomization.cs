@@ -15,15 +15,15 @@ namespace MideZa_Management_Suite.Forms.SubForms
         #region Fields
 
         /// <summary>
-        /// Both folder paths are built from the "JALDANIXShare" setting when the form is created.
+        /// Both folder paths are built from the "VSIShare" setting when the form is created.
         /// The copy, edit and rename handlers rebuild the custom path from the same setting instead
         /// of using this field.
         /// </summary>
-        private string customWorkloadFolder = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString()
-        + Path.DirectorySeparatorChar + "_JALDANIX_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads";
+        private string customWorkloadFolder = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString()
+        + Path.DirectorySeparatorChar + "_VSI_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads";
 
-        private string officialWorkloadFolder = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString()
-            + Path.DirectorySeparatorChar + "_JALDANIX_Workloads" + Path.DirectorySeparatorChar + "Official Workloads";
+        private string officialWorkloadFolder = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString()
+            + Path.DirectorySeparatorChar + "_VSI_Workloads" + Path.DirectorySeparatorChar + "Official Workloads";
 
         private Login.ControlLibrary.Controls.FlatButton btnEditWorkload;
         private Login.ControlLibrary.Controls.FormattedGridView formattedGridView1;
@@ -151,8 +151,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
                 // The base name here is followed by " - Copy.." and ".txt". For "Base" this gives
                 // "Base - Copy...txt", and on a clash it becomes "Base - Copy(1)...txt".
                 string fileToCreate = formattedGridView1.SelectedRows[0].Cells[0].Value.ToString().Split(new char[]{'.'})[0]+" - Copy.." + ".txt";
-                string relatedPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString()
-+ Path.DirectorySeparatorChar + "_JALDANIX_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads" + Path.DirectorySeparatorChar + fileToCreate;
+                string relatedPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString()
++ Path.DirectorySeparatorChar + "_VSI_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads" + Path.DirectorySeparatorChar + fileToCreate;
                 int i = 1;
                 string ind = "(" + i + ")";
                 string oldind = "";
@@ -160,8 +160,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
                 {
 
                     fileToCreate = fileToCreate.Replace("Copy"+oldind,"Copy"+ind);
-                    relatedPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString()
-    + Path.DirectorySeparatorChar + "_JALDANIX_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads" + Path.DirectorySeparatorChar + fileToCreate;
+                    relatedPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString()
+    + Path.DirectorySeparatorChar + "_VSI_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads" + Path.DirectorySeparatorChar + fileToCreate;
 
                     
                        
@@ -207,8 +207,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
                         // so on. For example, "Base - Copy.txt" exists, so the next name is "Base
                         // - Copy(1).txt".
                         string fileToCreate = formattedGridView1.SelectedRows[0].Cells[0].Value.ToString() + " - Copy" + ".txt";
-                        string relatedPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString()
-        + Path.DirectorySeparatorChar + "_JALDANIX_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads" + Path.DirectorySeparatorChar + fileToCreate;
+                        string relatedPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString()
+        + Path.DirectorySeparatorChar + "_VSI_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads" + Path.DirectorySeparatorChar + fileToCreate;
                         int i = 1;
                         string ind = "(" + i + ")";
                         string oldind = "";
@@ -218,8 +218,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
                             // oldind holds the previous suffix, so Replace swaps the last marker
                             // for the next one instead of stacking them.
                             fileToCreate = fileToCreate.Replace("Copy" + oldind, "Copy" + ind);
-                            relatedPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString()
-                                + Path.DirectorySeparatorChar + "_JALDANIX_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads" + Path.DirectorySeparatorChar + fileToCreate;
+                            relatedPath = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString()
+                                + Path.DirectorySeparatorChar + "_VSI_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads" + Path.DirectorySeparatorChar + fileToCreate;
 
 
 
@@ -301,8 +301,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
                         // not doubled when it is appended below.
                         if (frmName.textBox1.Text.EndsWith(".txt")) frmName.textBox1.Text=frmName.textBox1.Text.Replace(".txt","");
 
-                        string filename = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["JALDANIXShare"].ToString()
-            + Path.DirectorySeparatorChar + "_JALDANIX_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads" + Path.DirectorySeparatorChar + frmName.textBox1.Text+".txt";
+                        string filename = DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString()
+            + Path.DirectorySeparatorChar + "_VSI_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads" + Path.DirectorySeparatorChar + frmName.textBox1.Text+".txt";
                         // File.Move throws if a file with the target name already exists, and the
                         // grid row is updated only after the move succeeds.
                         File.Move(formattedGridView1.SelectedRows[0].Cells[1].Value.ToString(), filename);

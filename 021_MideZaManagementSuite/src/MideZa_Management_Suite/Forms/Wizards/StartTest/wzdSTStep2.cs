@@ -14,7 +14,7 @@ namespace MideZa_Management_Suite.Forms.Wizards.StartTest
         public frmWizard parentForm;
         /// <summary>
         /// Matches the characters that are not allowed in Windows file names. The test name becomes
-        /// a directory under _JALDANIX_Logfiles.
+        /// a directory under _VSI_Logfiles.
         /// </summary>
         string _filterRegexPattern = @"[\\/:\*\?""<>\|]";
 
@@ -75,13 +75,13 @@ namespace MideZa_Management_Suite.Forms.Wizards.StartTest
 
         /// <summary>
         /// Suggestions are the last path segment of each log directory, e.g.
-        /// "...\_JALDANIX_Logfiles\Run1" gives "Run1". Directory.GetDirectories throws if the share
+        /// "...\_VSI_Logfiles\Run1" gives "Run1". Directory.GetDirectories throws if the share
         /// path does not exist.
         /// </summary>
         private AutoCompleteStringCollection getTestNames()
         {
             string[] directories = Directory.GetDirectories(DataManager.Instance.ActiveDataSet.RegistrySettings.VSIShare
-                + Path.DirectorySeparatorChar + "_JALDANIX_Logfiles");
+                + Path.DirectorySeparatorChar + "_VSI_Logfiles");
             AutoCompleteStringCollection testNames = new AutoCompleteStringCollection();
             foreach (string s in directories)
             {
@@ -145,7 +145,7 @@ namespace MideZa_Management_Suite.Forms.Wizards.StartTest
                         // StartTest succeeded. File.CreateText overwrites any existing
                         // description.txt there.
                         StreamWriter descpFile = File.CreateText(DataManager.Instance.ActiveDataSet.RegistrySettings.VSIShare
-                            + Path.DirectorySeparatorChar + "_JALDANIX_Logfiles"
+                            + Path.DirectorySeparatorChar + "_VSI_Logfiles"
                             + Path.DirectorySeparatorChar + DataManager.Instance.ActiveDataSet.WizardStartTest.testName
                             + Path.DirectorySeparatorChar + "description.txt");
                         descpFile.Write(DataManager.Instance.ActiveDataSet.WizardStartTest.testDescription);

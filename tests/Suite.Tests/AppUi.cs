@@ -8,16 +8,19 @@ using Login.ControlLibrary.Controls;
 using Login.Libraries.VSIRoamingData;
 using MideZa_Management_Suite;
 
-namespace Suite.App.Tests
+namespace Suite.Tests
 {
     /// <summary>
-    /// The suite behind its licence check: the "dos" data set (loaded as the console loads it, on a
-    /// share folder made here) also serves as the main window's "Main" set, whose own load would
-    /// show the licence dialogs. Dialogs are driven from a timer while they run modally.
+    /// The suite behind its licence check: the "dos" data set (Suite.Load, as the console loads it)
+    /// also serves as the main window's "Main" set, whose own load would show the licence dialogs.
+    /// Dialogs are driven from a timer while they run modally.
     /// </summary>
-    public static class Ui
+    public static class AppUi
     {
-        public static string Share;
+        public static string Share
+        {
+            get { return Suite.Share; }
+        }
 
         public static Data Data
         {
@@ -26,22 +29,13 @@ namespace Suite.App.Tests
 
         public static void Load()
         {
-            if (Share != null)
-                return;
-            Share = Path.Combine(Path.GetTempPath(), "suite-app-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
-            foreach (string dir in new[] { "_VSI_Configuration/_CurrentTest", "_VSI_Configuration/_LauncherStatus/Prep", "_VSI_Configuration/_LauncherStatus/OK",
-                                           "_VSI_Configuration/_LauncherStatus/Fail", "_VSI_Workloads/Official Workloads", "_VSI_Workloads/Custom Workloads", "_VSI_Logfiles" })
-                Directory.CreateDirectory(Path.Combine(Share, dir));
-            File.WriteAllText(Path.Combine(Application.StartupPath, "VSI.ini"), "[VSI]\r\nVSIShare=" + Share + "\r\nCulture=en\r\nFirstRun=0\r\nEULAAgreed=1\r\n");
-
-            DataManager.Instance.ActiveDataSetName = "dos";
+            Suite.Load();
             var sets = (Dictionary<string, Data>)typeof(DataManager).GetField("_DataList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DataManager.Instance);
             sets["Main"] = sets["dos"];
         }
 
         public static frmMain Main()
         {
-            Load();
             frmMain main = new frmMain();
             main.Show();
             Application.DoEvents();
