@@ -102,6 +102,8 @@ namespace VSI_Managment_Suite_Console
                 // Throws on a wrong argument count, which lands in the catch below and prints the
                 // usage text.
                 vsiParameter = new VSIParameterFrameWork(_arguments, _vsiParams);
+                // A required switch that is not given prints the usage as a wrong count does.
+                if (vsiParameter.CheckArguments()) { HelpText(); return; }
 
                 #region Load profile
 
@@ -110,6 +112,7 @@ namespace VSI_Managment_Suite_Console
                     // Runs before the readiness checks below, so launchers, command line and
                     // Office version are judged on the loaded profile.
                     DataManager.Instance.ActiveDataSet.Profiles.loadProfile(vsiParameter.GetParamValue("profile"));
+                    DataManager.Instance.reloadSettings();
                 }
                 RunningMode mode = DataManager.Instance.ActiveDataSet.RunningMode;
 

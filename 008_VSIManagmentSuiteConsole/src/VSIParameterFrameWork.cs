@@ -39,8 +39,8 @@ namespace VSI_Managment_Suite_Console
 
         private void ParseParams()
         {
-            // Only the count is checked. Two arguments that name no switch pass, leaving the test
-            // name empty.
+            // Only the count is checked here. Two arguments that name no switch pass; CheckArguments
+            // then finds the required switch missing.
             if (_minArgumentCount > _arguments.Length || _arguments.Length > _maxArgumentCount)
             {
                 throw new Exception("Incorect number of arguments");

@@ -41,9 +41,11 @@ namespace AnalyzerConsole.Tests
             Share = Path.Combine(Root, "share");
             Cache = Path.Combine(Root, "cache");
             Directory.CreateDirectory(Path.Combine(Share, "_VSI_Configuration"));
-            // frmMain takes the share from the ini beside the program and the rest from the share's ini.
-            VSIIniReader.WriteValue("Analyzer", "VSIShare", Share, Path.Combine(Application.StartupPath, "AnalyzerSettings.ini"));
             VSIIniReader.WriteValue("Analyzer", "LocalCacheLocation", Cache, Path.Combine(Share, "_VSI_Configuration", "AnalyzerSettings.ini"));
+            // The share as the program's start-up reads it from the ini beside the program (the
+            // data set keeps it for the process and writes it back there with every frmMain).
+            Login.Libraries.VSIRoamingData.Roamingdata.Instance.ActiveDataSetName = "Main";
+            Login.Libraries.VSIRoamingData.Roamingdata.Instance.ActiveDataSet.VSIShare = Share;
         }
 
         public void Dispose()
@@ -95,7 +97,7 @@ namespace AnalyzerConsole.Tests
         /// own, so that a dialog left open or the query's wait for a row fails the test instead of
         /// holding it. Returns what Main writes to the console.
         /// </summary>
-        private static string Job(params string[] args)
+        private string Job(params string[] args)
         {
             StringWriter console = new StringWriter();
             Exception failure = null;
@@ -118,7 +120,7 @@ namespace AnalyzerConsole.Tests
             return console.ToString();
         }
 
-        private static void Job(string[] args, TextWriter console)
+        private void Job(string[] args, TextWriter console)
         {
             string graphPath = "";
             bool graphSet = false;
@@ -142,8 +144,11 @@ namespace AnalyzerConsole.Tests
                 }
             }
 
-            NorreVan.frmMain frmMain = new NorreVan.frmMain();
-            // (frmMain_Load and the Version2 check: not passed here.)
+            NorreVan.frmMain frmMain = NewMain();
+            // frmMain_Load selects the licence first, then shows the splash screen that holds the
+            // licence check, and Main goes on only for Version2: no licence here passes those two, so
+            // only the selection is made.
+            Login.Libraries.VSIRoamingData.Roamingdata.Instance.ActiveDataSet.SelectLicense();
 
             ArrayList logsToOpen = new ArrayList();
             string selectedFolder = frmMain.Settings["VSIShare"].ToString();
@@ -222,7 +227,7 @@ namespace AnalyzerConsole.Tests
                                 FileStream fs = File.Create(args[1]);
                                 fs.Close();
                                 StreamWriter stwr = File.AppendText(args[1]);
-                                stwr.WriteLine(Header);
+                                stwr.WriteLine("TestName,DataTime,BaseLine,VSIMax,Uncorrected,VSIMaxDynamic,LaunchedSessions,ActiveSessions,VSIMaxReached");
                                 stwr.Close();
                             }
                             StreamWriter stw = File.AppendText(args[1]);
@@ -253,6 +258,22 @@ namespace AnalyzerConsole.Tests
                     }
                     console.WriteLine("Error: " + e.Message);
                 }
+            }
+        }
+
+        /// <summary>
+        /// frmMain on this test's share. The ini beside the program is the test host's, which other
+        /// test runs may write at the same time: then it is built again.
+        /// </summary>
+        private NorreVan.frmMain NewMain()
+        {
+            for (int attempt = 1; ; attempt++)
+            {
+                VSIIniReader.WriteValue("Analyzer", "VSIShare", Share, Path.Combine(Application.StartupPath, "AnalyzerSettings.ini"));
+                NorreVan.frmMain main = new NorreVan.frmMain();
+                if ((string)main.Settings["VSIShare"] == Share || attempt == 10)
+                    return main;
+                main.Dispose();
             }
         }
 
@@ -340,6 +361,8 @@ namespace AnalyzerConsole.Tests
         [Fact]
         public void Start_WithoutArgumentsDoesNothing()
         {
+            // The key that the README's start command creates from the runtime this machine runs.
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v" + Environment.Version.Major).Close();
             string exe = typeof(OleDbConnection).Assembly.Location;
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\"");
             start.UseShellExecute = false;
@@ -348,9 +371,10 @@ namespace AnalyzerConsole.Tests
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (Process console = Process.Start(start))
             {
-                string output = console.StandardOutput.ReadToEnd() + console.StandardError.ReadToEnd();
-                Assert.True(console.WaitForExit(60000));
-                Assert.Equal("", output);
+                bool exited = console.WaitForExit(60000);
+                if (!exited) console.Kill();
+                Assert.True(exited);
+                Assert.Equal("", console.StandardOutput.ReadToEnd() + console.StandardError.ReadToEnd());
                 Assert.Equal(0, console.ExitCode);
             }
         }

@@ -209,7 +209,7 @@ namespace Suite.Tests
         public void TheShippedConnectionDefinitionReads()
         {
             if (Child.Start(this)) return;
-            string file = Directory.GetFiles(Path.Combine(Application.StartupPath, "DataFiles", "en", "ConnectionDefinitions")).Single();
+            string file = Path.Combine(Application.StartupPath, "DataFiles", "en", "ConnectionDefinitions", "RDP.xml");
             CLXmlReader names = new CLXmlReader(file);
             Assert.Equal("Microsoft RDP (RDPConnect)", names.readName());
             Assert.Equal(new[] { "Connection", "Display" }, names.pageNames.Select(p => p.name).ToArray());

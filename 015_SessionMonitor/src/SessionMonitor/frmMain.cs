@@ -332,7 +332,7 @@ namespace SessionMonitor
                 else
                 {
 
-                    JALDANIXShare = AppPath.Replace(@"\_VSI_Binaries\Launcher", "");
+                    JALDANIXShare = AppPath.Replace(Path.DirectorySeparatorChar + "_VSI_Binaries" + Path.DirectorySeparatorChar + "Launcher", "");
                 }
             }
             catch(Exception ex)

@@ -518,7 +518,7 @@ namespace Login.ControlLibrary.Controls
             FormToLoad.FormBorderStyle = FormBorderStyle.None;
             FormToLoad.Size = new System.Drawing.Size(this.pnlContent.ClientRectangle.Width, this.pnlContent.ClientRectangle.Height);
             FormToLoad.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
-            FormToLoad.Parent = this.pnlContent;
+            // The page gets its parent below (p): given pnlContent first as well, Mono makes its window twice and raises Load twice
             FormToLoad.MinimumSize = new Size(this._MinimumSize.Width, this._MinimumSize.Height);
 
             //return instance

@@ -1121,7 +1121,9 @@ namespace MideZa_Management_Suite.Forms.SubForms
                 ProcessStartInfo p = new ProcessStartInfo();
                 p.FileName = Logfile;
 
-                new Process() { StartInfo = p }.Start();
+                try { new Process() { StartInfo = p }.Start(); }
+                // Mono's shell open stops before the opener of the file type (xdg-open), so it is started here
+                catch (System.ComponentModel.Win32Exception) { Process.Start("xdg-open", "\"" + p.FileName + "\""); }
             }
         }
 
@@ -1129,9 +1131,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
         {
             if (File.Exists(Logfile))
             {
-                // The folder is cut at the last backslash, so Logfile must be a Windows path
-                // containing one.
-                string sPath = Logfile.Substring(0, Logfile.LastIndexOf('\\'));
+                // The folder is cut at the last directory separator.
+                string sPath = Logfile.Substring(0, Logfile.LastIndexOf(Path.DirectorySeparatorChar));
                 string sExplorer = Environment.GetEnvironmentVariable("WINDIR");
 
                 new Process() { StartInfo = { FileName = sExplorer + "\\explorer.exe", Arguments = "\"" + sPath + "\"" } }.Start();
@@ -1212,7 +1213,9 @@ namespace MideZa_Management_Suite.Forms.SubForms
                         ProcessStartInfo p = new ProcessStartInfo();
                         p.FileName = sPath + sFile;
 
-                        new Process() { StartInfo = p }.Start();
+                        try { new Process() { StartInfo = p }.Start(); }
+                        // Mono's shell open stops before the opener of the file type (xdg-open), so it is started here
+                        catch (System.ComponentModel.Win32Exception) { Process.Start("xdg-open", "\"" + p.FileName + "\""); }
                     }
                     else
                     {

@@ -118,7 +118,7 @@ namespace MideZa_Management_Suite.Forms.Wizards.StartTest
                 // before the new one is checked.
                 if (DataManager.Instance.ActiveDataSet.WizardStartTest.preTestStarted)
                 {
-                    JALDANIXManagementLibrary.StopActiveTest(DataManager.Instance.ActiveDataSet.WizardStartTest.testNameStarted);
+                    JALDANIXManagementLibrary.StopActiveTest(DataManager.Instance.ActiveDataSet.RegistrySettings.VSIShare);
                 }
                 bool myResult = true;
                 if (string.IsNullOrEmpty(DataManager.Instance.ActiveDataSet.WizardStartTest.testName))
@@ -127,9 +127,9 @@ namespace MideZa_Management_Suite.Forms.Wizards.StartTest
                     myResult = false;
 
                 }
-                else if (String.Compare(DataManager.Instance.ActiveDataSet.WizardStartTest.testName.Substring(0, Math.Min(4, DataManager.Instance.ActiveDataSet.WizardStartTest.testName.Length)).ToUpper(), "_JALDANIX") == 0)
+                else if (String.Compare(DataManager.Instance.ActiveDataSet.WizardStartTest.testName.Substring(0, Math.Min(4, DataManager.Instance.ActiveDataSet.WizardStartTest.testName.Length)).ToUpper(), "_VSI") == 0)
                 {
-                    MessageBox.Show("Test names starting with _jaldanix are not alowed.", "Error starting test", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    MessageBox.Show("Test names starting with _vsi are not alowed.", "Error starting test", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     myResult = false;
                 }
                 else
