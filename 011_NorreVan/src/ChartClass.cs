@@ -2475,7 +2475,7 @@ namespace NorreVan
                 chartDetailed.AddData(sourceData.Tables[0], "session_count");
                 chartDetailed.chart.Legends[0].Enabled = true;
 
-                WelriTia instance = new WelriTia();
+                WelriTia instance = new WelriTia(this.Settings["LocalCacheLocation"].ToString(), this.Settings["LocalCacheFile"].ToString(), false);
                 List<string> columns = new List<string>();
 
                 // Bookkeeping and identity columns are excluded, so that only the measured metric

@@ -13,6 +13,7 @@ namespace System.Data.OleDb
     {
         internal const string DateFormat = "yyyy-MM-dd HH:mm:ss";
         private static readonly Regex DateText = new Regex(@"^\d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2}$");
+        private static readonly Regex UsDateText = new Regex(@"^\d{1,2}/\d{1,2}/\d{4} \d{1,2}:\d{2}:\d{2}( [AP]M)?$");
         private const char Mark = '\u0001';
 
         /// <summary>
@@ -23,6 +24,7 @@ namespace System.Data.OleDb
             List<string> literals = new List<string>();
             StringBuilder code = new StringBuilder();
             parameterCount = 0;
+            bool insert = Regex.IsMatch(sql, @"^\s*INSERT\b", RegexOptions.IgnoreCase);
             for (int i = 0; i < sql.Length; i++)
             {
                 char c = sql[i];
@@ -37,7 +39,9 @@ namespace System.Data.OleDb
                         if (sql[end] == c) break;
                         text.Append(sql[end++]);
                     }
-                    code.Append(Literal(literals, "'" + text.ToString().Replace("'", "''") + "'"));
+                    // Jet stores a date given as text (a DateTime's ToString) as a date: kept in the one text form.
+                    string value = insert && UsDateText.IsMatch(text.ToString()) ? ParseDate(text.ToString()).ToString(DateFormat, CultureInfo.InvariantCulture) : text.ToString();
+                    code.Append(Literal(literals, "'" + value.Replace("'", "''") + "'"));
                     i = end;
                 }
                 else if (c == '`' || c == '[')

@@ -23,7 +23,7 @@ namespace Analyzer.Tests
     /// the check with the share and cache of the test, read from the local and share ini files as
     /// at start-up.
     /// </summary>
-    public class AnalyzerProgramTests : AnalyzerTestBase
+    public partial class AnalyzerProgramTests : AnalyzerTestBase
     {
         private string ShareIni
         {
@@ -38,6 +38,8 @@ namespace Analyzer.Tests
             VSIIniReader.WriteValue("Analyzer", "LocalCacheOverwrite", (string)Settings["LocalCacheOverwrite"], ShareIni);
             Roamingdata.Instance.ActiveDataSet.VSIShare = Share;
             Roamingdata.Instance.ActiveDataSet.ApplicationSettings.ShowDialogAtStartup = false;
+            // A file dialog makes its folder the working folder; the next test starts from this one.
+            string working = Environment.CurrentDirectory;
             Run(() =>
             {
                 frmMain main = new frmMain();
@@ -50,6 +52,7 @@ namespace Analyzer.Tests
                 finally
                 {
                     main.Dispose();
+                    Environment.CurrentDirectory = working;
                 }
             });
         }

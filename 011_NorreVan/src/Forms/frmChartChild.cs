@@ -695,6 +695,8 @@ namespace NorreVan.Forms
             }
             // Removes the "Loading..." placeholder page from the designer.
             TabControl.TabPages.Remove(tabPage1);
+            // Mono leaves the page that takes the removed one's place hidden.
+            TabControl.SelectedTab.Show();
 
             #region DataView Tab
             if (Roamingdata.Instance.ActiveDataSet.VSILicense.LicenseInformation.Version == Login.Libraries.LicenseHandler.Enums.VSIVersion.Pro || isExample)

@@ -82,6 +82,8 @@ namespace NorreVan.Forms
             // The placeholder page is only removed after the real tab is in place, so the control
             // never runs with no pages.
             tcMainChart.TabPages.Remove(tpGeneral);
+            // Mono leaves the page that takes the removed one's place hidden.
+            tcMainChart.SelectedTab.Show();
             return 0;
         }
 
