@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using AlriRo;
@@ -25,33 +26,48 @@ namespace Login.Libraries.VSIRoamingData
 
         public void loadDataServers()
         {
-            string ini = DataLocationsFile();
-            ServerList.Clear();
-            int count = int.Parse(VSIIniReader.GetValue(Section, "Count", ini, "0"));
-            for (int i = 1; i <= count; i++)
-            {
-                JALDANIXDataServer server = new JALDANIXDataServer();
-                server.Name = VSIIniReader.GetValue(Section, "Name" + i, ini, "");
-                server.Value = VSIIniReader.GetValue(Section, "Value" + i, ini, "");
-                server.enabled = VSIIniReader.GetValue(Section, "Enabled" + i, ini, "1") == "1";
-                ServerList.Add(server);
-            }
+            Load(Section, ServerList, (name, value, enabled) => new JALDANIXDataServer { Name = name, Value = value, enabled = enabled });
         }
 
         public void saveDataServers()
+        {
+            Save(save, Section, ServerList, server => (server.Name, server.Value, server.enabled));
+        }
+
+        /// <summary>
+        /// Reads a server list (data or web servers) from its section of DataLocations.ini.
+        /// </summary>
+        internal static void Load<T>(string section, List<T> list, Func<string, string, bool, T> entry)
+        {
+            string ini = DataLocationsFile();
+            list.Clear();
+            int count = int.Parse(VSIIniReader.GetValue(section, "Count", ini, "0"));
+            for (int i = 1; i <= count; i++)
+            {
+                list.Add(entry(VSIIniReader.GetValue(section, "Name" + i, ini, ""),
+                               VSIIniReader.GetValue(section, "Value" + i, ini, ""),
+                               VSIIniReader.GetValue(section, "Enabled" + i, ini, "1") == "1"));
+            }
+        }
+
+        /// <summary>
+        /// Writes a server list (data or web servers) to its section of DataLocations.ini, while save is true.
+        /// </summary>
+        internal static void Save<T>(bool save, string section, List<T> list, Func<T, (string Name, string Value, bool enabled)> entry)
         {
             string VSIShare = DataManager.Instance.ActiveDataSet.RegistrySettings.VSIShare;
             if (save && DataManager.Instance.ActiveDataSet.CreateConfigurationDirectory(VSIShare))
             {
                 string ini = DataLocationsFile();
                 // The section is rewritten as a whole, so removed entries leave nothing behind.
-                VSIIniReader.WriteValue(Section, null, null, ini);
-                VSIIniReader.WriteValue(Section, "Count", ServerList.Count.ToString(), ini);
-                for (int i = 1; i <= ServerList.Count; i++)
+                VSIIniReader.WriteValue(section, null, null, ini);
+                VSIIniReader.WriteValue(section, "Count", list.Count.ToString(), ini);
+                for (int i = 1; i <= list.Count; i++)
                 {
-                    VSIIniReader.WriteValue(Section, "Name" + i, ServerList[i - 1].Name, ini);
-                    VSIIniReader.WriteValue(Section, "Value" + i, ServerList[i - 1].Value, ini);
-                    VSIIniReader.WriteValue(Section, "Enabled" + i, ServerList[i - 1].enabled ? "1" : "0", ini);
+                    var server = entry(list[i - 1]);
+                    VSIIniReader.WriteValue(section, "Name" + i, server.Name, ini);
+                    VSIIniReader.WriteValue(section, "Value" + i, server.Value, ini);
+                    VSIIniReader.WriteValue(section, "Enabled" + i, server.enabled ? "1" : "0", ini);
                 }
             }
         }

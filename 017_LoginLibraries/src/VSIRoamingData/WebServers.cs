@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
 using AlriRo;
-using Login.Libraries.Reader;
 
 namespace Login.Libraries.VSIRoamingData
 {
@@ -25,35 +23,12 @@ namespace Login.Libraries.VSIRoamingData
 
         public void loadDataServers()
         {
-            string ini = DataServers.DataLocationsFile();
-            WebServerList.Clear();
-            int count = int.Parse(VSIIniReader.GetValue(Section, "Count", ini, "0"));
-            for (int i = 1; i <= count; i++)
-            {
-                JALDANIXWebServer server = new JALDANIXWebServer();
-                server.Name = VSIIniReader.GetValue(Section, "Name" + i, ini, "");
-                server.Value = VSIIniReader.GetValue(Section, "Value" + i, ini, "");
-                server.enabled = VSIIniReader.GetValue(Section, "Enabled" + i, ini, "1") == "1";
-                WebServerList.Add(server);
-            }
+            DataServers.Load(Section, WebServerList, (name, value, enabled) => new JALDANIXWebServer { Name = name, Value = value, enabled = enabled });
         }
 
         public void saveDataServers()
         {
-            string VSIShare = DataManager.Instance.ActiveDataSet.RegistrySettings.VSIShare;
-            if (save && DataManager.Instance.ActiveDataSet.CreateConfigurationDirectory(VSIShare))
-            {
-                string ini = DataServers.DataLocationsFile();
-                // The section is rewritten as a whole, so removed entries leave nothing behind.
-                VSIIniReader.WriteValue(Section, null, null, ini);
-                VSIIniReader.WriteValue(Section, "Count", WebServerList.Count.ToString(), ini);
-                for (int i = 1; i <= WebServerList.Count; i++)
-                {
-                    VSIIniReader.WriteValue(Section, "Name" + i, WebServerList[i - 1].Name, ini);
-                    VSIIniReader.WriteValue(Section, "Value" + i, WebServerList[i - 1].Value, ini);
-                    VSIIniReader.WriteValue(Section, "Enabled" + i, WebServerList[i - 1].enabled ? "1" : "0", ini);
-                }
-            }
+            DataServers.Save(save, Section, WebServerList, server => (server.Name, server.Value, server.enabled));
         }
     }
 }
