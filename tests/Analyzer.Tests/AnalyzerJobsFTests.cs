@@ -170,8 +170,14 @@ namespace Analyzer.Tests
         {
             WhenShown<Form>(f => f.Text == "Open", dialog =>
             {
-                dialog.Controls.OfType<ComboBox>().Where(b => b.GetType() == typeof(ComboBox)).ToList()[1].Text = csv;
-                dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                // To a lasting folder first: Mono's dialog remembers its folder for the next
+                // dialog of any test, and the log folder is gone after this test.
+                ComboBox name = dialog.Controls.OfType<ComboBox>().Where(b => b.GetType() == typeof(ComboBox)).ToList()[1];
+                Button open = dialog.Controls.OfType<Button>().Single(b => b.Text == "Open");
+                name.Text = Path.GetTempPath();
+                open.PerformClick();
+                name.Text = csv;
+                open.PerformClick();
             });
             if (mergeInto != null)
             {
@@ -195,7 +201,7 @@ namespace Analyzer.Tests
             Menu(main.MainMenuStrip.Items, "externalDataToolStripMenuItem").PerformClick();
         }
 
-        [Fact(Skip = "Passes alone; in the whole run Job4's image saves then time out (Mono file dialog state, not yet found)")]
+        [Fact]
         public void JobF4_ExternalDataGetsItsOwnTabWithSessionsAndVSImaxByTimeAndMergesALaterImport()
         {
             VSILogEntry log = WriteTestFolder("external");

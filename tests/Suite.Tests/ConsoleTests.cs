@@ -92,6 +92,7 @@ namespace Suite.Tests
             console.PrepareTest();
             Assert.True(console.TestReadyToStart, output.ToString());
             Thread starting = new Thread(console.StartTest);
+            starting.IsBackground = true;   // a failure below ends the child process with its message
             starting.Start();
             Process monitor = null, agent = null;
             try
