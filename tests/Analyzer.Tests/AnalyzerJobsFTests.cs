@@ -170,14 +170,8 @@ namespace Analyzer.Tests
         {
             WhenShown<Form>(f => f.Text == "Open", dialog =>
             {
-                // To a lasting folder first: Mono's dialog remembers its folder for the next
-                // dialog of any test, and the log folder is gone after this test.
-                ComboBox name = dialog.Controls.OfType<ComboBox>().Where(b => b.GetType() == typeof(ComboBox)).ToList()[1];
-                Button open = dialog.Controls.OfType<Button>().Single(b => b.Text == "Open");
-                name.Text = Path.GetTempPath();
-                open.PerformClick();
-                name.Text = csv;
-                open.PerformClick();
+                dialog.Controls.OfType<ComboBox>().Where(b => b.GetType() == typeof(ComboBox)).ToList()[1].Text = csv;
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
             });
             if (mergeInto != null)
             {

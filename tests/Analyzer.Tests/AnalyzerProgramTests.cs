@@ -40,6 +40,9 @@ namespace Analyzer.Tests
             Roamingdata.Instance.ActiveDataSet.ApplicationSettings.ShowDialogAtStartup = false;
             // A file dialog makes its folder the working folder; the next test starts from this one.
             string working = Environment.CurrentDirectory;
+            // Mono's file dialogs open in the folder the last one closed in (~/.mono/mwf_config),
+            // which may be an earlier test's deleted folder: this test's dialogs open in its own.
+            typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", Root });
             Run(() =>
             {
                 frmMain main = new frmMain();
