@@ -621,8 +621,7 @@ namespace Login.Libraries.Library
                             // the maximum was reached. A file with no lines uses its creation time
                             // instead.
                             if (
-                                !(userNames.Contains(ActiveSessionsRunningSessions[i].Split('\\')[
-                                    ActiveSessionsRunningSessions[i].Split('\\').Length - 1].Split('@')[0]) ||
+                                !(userNames.Contains(Path.GetFileName(ActiveSessionsRunningSessions[i]).Split('@')[0]) ||
                                   !CheckTime))
                             {
                                 CurrentCorrectionSessions++;

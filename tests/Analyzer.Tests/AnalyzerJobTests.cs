@@ -79,6 +79,8 @@ namespace Analyzer.Tests
         public void Job3_ComputesBaselineThresholdAndVSImaxAndWritesTheSummary()
         {
             VSILogEntry log = WriteLog("ramp", V4Header, 40, Ramp);
+            // user41 began to log on before VSImax was reached and never ran: one stuck session.
+            File.WriteAllText(Path.Combine(log.Path, "Monitor", "Logon", "user41@PC1.log"), Time(5) + "\r\n");
             WelriTia lib = NewLibrary();
             Load(lib, log);
 
@@ -86,7 +88,7 @@ namespace Analyzer.Tests
             Dictionary<string, object> row = Summary(lib, "ramp");
             Assert.Equal(1458, row["BaseLine"]);
             Assert.Equal(4058, row["VSIMaxDynamic"]);
-            Assert.Equal(32, row["VSIMax"]);
+            Assert.Equal(31, row["VSIMax"]);
             Assert.Equal(32, row["Uncorrected"]);
             Assert.Equal(1, row["VSIMaxReachedBool"]);
             Assert.Equal(40, row["ActiveSessions"]);

@@ -96,7 +96,8 @@ namespace Analyzer.Tests
         /// <summary>
         /// A v4 test folder on the share: at step k (1..sessions) session k logs on, and every
         /// session j &lt;= k writes one line to its Results\VSImax file, counting response(k, j) ms
-        /// (written as twice that in NSLD, whose standard multiplier is 0.5).
+        /// (written as twice that in NSLD, whose standard multiplier is 0.5). As in a real test,
+        /// each session leaves its Monitor\Logon file (user@computer, its logon time).
         /// </summary>
         protected VSILogEntry WriteLog(string name, string header, int sessions, Func<int, int, int> response)
         {
@@ -115,6 +116,7 @@ namespace Analyzer.Tests
                 }
                 File.WriteAllLines(Path.Combine(vsimax, j + "_s@user" + j.ToString("00") + "@PC" + (j % 2 + 1) + ".csv"), lines);
                 File.WriteAllText(Path.Combine(path, "Monitor", "ActiveSessions", "PC" + (j % 2 + 1) + "@" + j + ".log"), Time(j) + ",user" + j.ToString("00") + "\r\n");
+                if (!guid) File.WriteAllText(Path.Combine(path, "Monitor", "Logon", "user" + j.ToString("00") + "@PC" + (j % 2 + 1) + ".log"), Time(j) + "\r\n");
             }
             File.WriteAllText(Path.Combine(path, "Monitor", "ActiveSessions.log"), sessions.ToString());
             File.WriteAllText(Path.Combine(path, "Monitor", "LaunchedSessions.log"), sessions.ToString());
