@@ -18,6 +18,11 @@ namespace System.Data.OleDb
 
         public string ConnectionString { get; set; }
 
+        static OleDbConnection()
+        {
+            SqliteFunction.RegisterFunction(typeof(JetRound));
+        }
+
         public OleDbConnection() { }
 
         public OleDbConnection(string connectionString)
@@ -135,6 +140,20 @@ namespace System.Data.OleDb
                 throw new NotSupportedException("Schema collection " + collectionName);
             }
             return result;
+        }
+    }
+
+    /// <summary>
+    /// Jet's ROUND rounds halves to even (an AVG of two whole numbers often ends in .5); SQLite's
+    /// own ROUND rounds them away from zero, so this one takes its place.
+    /// </summary>
+    [SqliteFunction(Name = "ROUND", Arguments = 2, FuncType = FunctionType.Scalar)]
+    internal class JetRound : SqliteFunction
+    {
+        public override object Invoke(object[] args)
+        {
+            if (args[0] == null || args[0] == DBNull.Value) return DBNull.Value;
+            return Math.Round(Convert.ToDouble(args[0], CultureInfo.InvariantCulture), Convert.ToInt32(args[1], CultureInfo.InvariantCulture));
         }
     }
 

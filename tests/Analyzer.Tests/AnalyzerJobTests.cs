@@ -152,13 +152,14 @@ namespace Analyzer.Tests
         public void Job5_AveragesSeveralTestsIntoOneTable()
         {
             VSILogEntry a = WriteLog("a", V4Header, 40, Ramp);
-            VSILogEntry b = WriteLog("b", V4Header, 40, (k, j) => Ramp(k, j) + 500);
+            VSILogEntry b = WriteLog("b", V4Header, 40, (k, j) => Ramp(k, j) + 501);
             WelriTia lib = NewLibrary();
             Load(lib, a);
             Load(lib, b);
 
             Run(() => lib.CombineData(new List<VSILogEntry> { a, b }, false, VSICalculationType.Average, -666));
 
+            // 1000/1501 and 4250/4751 average to 1250.5 and 4500.5, which Jet rounds to even.
             VSILogEntry combined = new VSILogEntry("TableCombine", "TableCombine");
             Assert.Equal(1250, Call(() => lib.VSIAverageAtSession(combined, 10)));
             Assert.Equal(4500, Call(() => lib.VSIAverageAtSession(combined, 33)));
