@@ -348,7 +348,7 @@ namespace SFConnect
             w.WriteAttributeString("xmlns", "http://citrix.com/delivery-services/1-0/launchparams");
             // The launcher name includes the local computer name, which lets the server tell
             // calling machines apart.
-            w.WriteElementString("launcher", "MideZaLauncher-" + Environment.GetEnvironmentVariable("COMPUTERNAME"));
+            w.WriteElementString("launcher", "MideZaLauncher-" + Environment.MachineName);
 
             // Each session option becomes one element named after the server-side option name from
             // OptionMapping. When no options were given, only the launcher element is sent.
