@@ -88,147 +88,7 @@ namespace NorreVan_Console
                             return;
                         }
 
-                        ArrayList logsToOpen = new ArrayList();
-                        string selectedFolder = frmMain.Settings["VSIShare"].ToString();
-                        if (!selectedFolder.EndsWith("\\"))
-                        {
-                            selectedFolder = selectedFolder + "\\";
-                        }
-                        // args[0] is always the test name. For example, share "D:\Share" and test
-                        // "Run1" give "D:\Share\_VSI_Logfiles\Run1\".
-                        selectedFolder = selectedFolder + "_VSI_Logfiles\\" + args[0];
-                        if (!selectedFolder.EndsWith("\\"))
-                        {
-                            selectedFolder = selectedFolder + "\\";
-                        }
-                        VSILogEntry entry = new VSILogEntry(args[0], selectedFolder);
-                        logsToOpen.Add(entry);
-                        // The -classic choice is passed on to the log loader. A Cancel result ends
-                        // the run silently.
-                        DialogResult result = frmMain.LoadVSILogs(logsToOpen, true, Orig);
-                        if (result != DialogResult.Cancel)
-                        {
-                            string locationPath = frmMain.Settings["LocalCacheLocation"].ToString();
-                            string datalocation = System.Environment.ExpandEnvironmentVariables(locationPath);
-                            string filelocation = "";
-
-                            try
-                            {
-                                // The chart is saved before the cache is read, so a failure here
-                                // skips the CSV result and goes to the error path.
-                                if (graphSet)
-                                {
-                                    DataPreperation myDP = new DataPreperation();
-                                    myDP.SelectedLog = entry;
-                                    myDP.Settings = frmMain.Settings;
-                                    ChartClass preparedGraph = new ChartClass("VSIMax", "VSI Max");
-                                    preparedGraph.SelectedLog = entry;
-                                    preparedGraph.Settings = frmMain.Settings;
-                                    preparedGraph.initializeComponents();
-                                    DataSet chartResults = myDP.SetAllData("VSIMax");
-                                    preparedGraph.AddVSIData(chartResults.Tables[0], "session_count");
-                                    preparedGraph.recalculateCharts();
-                                    preparedGraph.SaveImageAutomated(graphPath);
-                                }
-
-                                /* Access VSILocalCache.mdb file. */
-                                OleDbConnection myconn = new OleDbConnection();
-                                OleDbCommand oleDbCommand = new OleDbCommand();
-                                string selectlogfile = "VSILocalCache.mdb";
-                                Login.Libraries.Library.VSIDataCorrection vsiDataCorrection2 = new Login.Libraries.Library.VSIDataCorrection();
-                                System.Collections.ArrayList OrderedTestCollection2 = new System.Collections.ArrayList();
-                                DataSet DS_LastTest = new DataSet();
-
-                                // The cache file sits in the expanded LocalCacheLocation folder
-                                // and is opened through the Jet 4.0 provider.
-                                filelocation = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + datalocation + "\\" + selectlogfile;
-                                myconn.ConnectionString = filelocation;
-                                myconn.Open();
-
-                                oleDbCommand.Connection = myconn;
-                                oleDbCommand.CommandText = "SELECT * FROM LogsSummary WHERE (TestName = ?)";
-                                // The test name is bound as an OLE DB positional parameter, so it
-                                // is not spliced into the SQL text.
-                                oleDbCommand.Parameters.AddWithValue("@TestName", args[0]);
-
-                                /* Get first entry of latest test. */
-                                do
-                                {
-                                    // The query runs again until the cache holds at least one row
-                                    // for this test. Each Fill adds to the same table, and only
-                                    // row 0 is used.
-                                    OleDbDataAdapter DA_LastTest = new OleDbDataAdapter(oleDbCommand);
-                                    DA_LastTest.Fill(DS_LastTest, "LogsSummary");
-                                }
-                                while (DS_LastTest.Tables[0].Rows.Count <= 0);
-
-                                // Field<T> throws on a DBNull or mismatched column type. That
-                                // lands in the catch block, which writes an error line instead of
-                                // the result.
-                                string resultLine = DS_LastTest.Tables[0].Rows[0].Field<string>("TestName") + "," +
-                                        DS_LastTest.Tables[0].Rows[0].Field<DateTime>("DateTime") + "," +
-                                        DS_LastTest.Tables[0].Rows[0].Field<int>("BaseLine") + "," +
-                                        (VeryOrig && DS_LastTest.Tables[0].Rows[0].Field<int>("VSIMaxReachedBool") == 0 ? 0 : DS_LastTest.Tables[0].Rows[0].Field<int>("VSIMax")) + "," +
-                                        (VeryOrig && DS_LastTest.Tables[0].Rows[0].Field<int>("VSIMaxReachedBool") == 0 ? 0 : DS_LastTest.Tables[0].Rows[0].Field<int>("Uncorrected")) + "," +
-                                        DS_LastTest.Tables[0].Rows[0].Field<int>("VSIMaxDynamic") + "," +
-                                        DS_LastTest.Tables[0].Rows[0].Field<int>("LaunchedSeesions") + "," +
-                                        DS_LastTest.Tables[0].Rows[0].Field<int>("ActiveSessions") + "," +
-                                        DS_LastTest.Tables[0].Rows[0].Field<DateTime>("VSIMaxReached");
-                                Console.Out.WriteLine(resultLine);
-                                if (args.Length > 1)
-                                {
-                                    // With -classic, the CSV path in args[1] is used only when a
-                                    // third argument is present. Without -classic, any second
-                                    // argument is treated as the CSV path.
-                                    if (!Orig || ((Orig) && (args.Length > 2)))
-                                    {
-                                        FileInfo f = new FileInfo(args[1]);
-                                        // The header is written only when the file is new, so
-                                        // repeated runs append one row each under a single header.
-                                        if (!f.Exists)
-                                        {
-                                            FileStream fs = File.Create(args[1]);
-                                            fs.Close();
-                                            StreamWriter stwr = File.AppendText(args[1]);
-                                            stwr.WriteLine("TestName,DataTime,BaseLine,VSIMax,Uncorrected,VSIMaxDynamic,LaunchedSessions,ActiveSessions,VSIMaxReached");
-                                            stwr.Close();
-
-                                        }
-                                        StreamWriter stw = File.AppendText(args[1]);
-                                        stw.WriteLine(resultLine);
-                                        stw.Close();
-                                    }
-                                }
-                            }
-                            catch (Exception e)
-                            {
-                                // Errors go to the same CSV as results, so a run still leaves a
-                                // line behind for the test. A new file gets a header with eight
-                                // columns here, not nine.
-                                if (args.Length > 1)
-                                {
-                                    if (!Orig || ((Orig) && (args.Length > 2)))
-                                    {
-                                        FileInfo f = new FileInfo(args[1]);
-                                        if (!f.Exists)
-                                        {
-                                            FileStream fs = File.Create(args[1]);
-                                            fs.Close();
-                                            StreamWriter stwr = File.AppendText(args[1]);
-                                            stwr.WriteLine("TestName,DataTime,BaseLine,VSIMax,Uncorreted,VSIMaxDynamic,LaunchedSessions,ActiveSessions");
-                                            stwr.Close();
-
-                                        }
-                                        StreamWriter stw = File.AppendText(args[1]);
-                                        stw.WriteLine("Error: " + e.Message);
-                                        stw.Close();
-                                    }
-                                }
-                                // The console also receives the error, whether or not a CSV path
-                                // was given.
-                                Console.Out.WriteLine("Error: " + e.Message);
-                            }
-                        }
+                        RunTest(frmMain, args, Orig, VeryOrig, graphSet, graphPath);
                     }
                     else
                     {
@@ -240,6 +100,154 @@ namespace NorreVan_Console
             else
             {
                 MessageBox.Show("This program requires .Net 3.5.\nPlease install .Net 3.5.\n", "Wrong .Net version", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+        /// <summary>
+        /// The console's jobs after the licence check: parses the test named by args[0], saves the
+        /// chart when -graph was given, prints the test's LogsSummary line and appends it to the CSV.
+        /// </summary>
+        static void RunTest(NorreVan.frmMain frmMain, string[] args, bool Orig, bool VeryOrig, bool graphSet, string graphPath)
+        {
+            ArrayList logsToOpen = new ArrayList();
+            string selectedFolder = frmMain.Settings["VSIShare"].ToString();
+            if (!selectedFolder.EndsWith("\\"))
+            {
+                selectedFolder = selectedFolder + "\\";
+            }
+            // args[0] is always the test name. For example, share "D:\Share" and test
+            // "Run1" give "D:\Share\_VSI_Logfiles\Run1\".
+            selectedFolder = selectedFolder + "_VSI_Logfiles\\" + args[0];
+            if (!selectedFolder.EndsWith("\\"))
+            {
+                selectedFolder = selectedFolder + "\\";
+            }
+            VSILogEntry entry = new VSILogEntry(args[0], selectedFolder);
+            logsToOpen.Add(entry);
+            // The -classic choice is passed on to the log loader. A Cancel result ends
+            // the run silently.
+            DialogResult result = frmMain.LoadVSILogs(logsToOpen, true, Orig);
+            if (result != DialogResult.Cancel)
+            {
+                string locationPath = frmMain.Settings["LocalCacheLocation"].ToString();
+                string datalocation = System.Environment.ExpandEnvironmentVariables(locationPath);
+                string filelocation = "";
+
+                try
+                {
+                    // The chart is saved before the cache is read, so a failure here
+                    // skips the CSV result and goes to the error path.
+                    if (graphSet)
+                    {
+                        DataPreperation myDP = new DataPreperation();
+                        myDP.SelectedLog = entry;
+                        myDP.Settings = frmMain.Settings;
+                        ChartClass preparedGraph = new ChartClass("VSIMax", "VSI Max");
+                        preparedGraph.SelectedLog = entry;
+                        preparedGraph.Settings = frmMain.Settings;
+                        preparedGraph.initializeComponents();
+                        DataSet chartResults = myDP.SetAllData("VSIMax");
+                        preparedGraph.AddVSIData(chartResults.Tables[0], "session_count");
+                        preparedGraph.recalculateCharts();
+                        preparedGraph.SaveImageAutomated(graphPath);
+                    }
+
+                    /* Access VSILocalCache.mdb file. */
+                    OleDbConnection myconn = new OleDbConnection();
+                    OleDbCommand oleDbCommand = new OleDbCommand();
+                    string selectlogfile = "VSILocalCache.mdb";
+                    Login.Libraries.Library.VSIDataCorrection vsiDataCorrection2 = new Login.Libraries.Library.VSIDataCorrection();
+                    System.Collections.ArrayList OrderedTestCollection2 = new System.Collections.ArrayList();
+                    DataSet DS_LastTest = new DataSet();
+
+                    // The cache file sits in the expanded LocalCacheLocation folder
+                    // and is opened through the Jet 4.0 provider.
+                    filelocation = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + datalocation + "\\" + selectlogfile;
+                    myconn.ConnectionString = filelocation;
+                    myconn.Open();
+
+                    oleDbCommand.Connection = myconn;
+                    oleDbCommand.CommandText = "SELECT * FROM LogsSummary WHERE (TestName = ?)";
+                    // The test name is bound as an OLE DB positional parameter, so it
+                    // is not spliced into the SQL text.
+                    oleDbCommand.Parameters.AddWithValue("@TestName", args[0]);
+
+                    /* Get first entry of latest test. */
+                    do
+                    {
+                        // The query runs again until the cache holds at least one row
+                        // for this test. Each Fill adds to the same table, and only
+                        // row 0 is used.
+                        OleDbDataAdapter DA_LastTest = new OleDbDataAdapter(oleDbCommand);
+                        DA_LastTest.Fill(DS_LastTest, "LogsSummary");
+                    }
+                    while (DS_LastTest.Tables[0].Rows.Count <= 0);
+
+                    // Field<T> throws on a DBNull or mismatched column type. That
+                    // lands in the catch block, which writes an error line instead of
+                    // the result.
+                    string resultLine = DS_LastTest.Tables[0].Rows[0].Field<string>("TestName") + "," +
+                            DS_LastTest.Tables[0].Rows[0].Field<DateTime>("DateTime") + "," +
+                            DS_LastTest.Tables[0].Rows[0].Field<int>("BaseLine") + "," +
+                            (VeryOrig && DS_LastTest.Tables[0].Rows[0].Field<int>("VSIMaxReachedBool") == 0 ? 0 : DS_LastTest.Tables[0].Rows[0].Field<int>("VSIMax")) + "," +
+                            (VeryOrig && DS_LastTest.Tables[0].Rows[0].Field<int>("VSIMaxReachedBool") == 0 ? 0 : DS_LastTest.Tables[0].Rows[0].Field<int>("Uncorrected")) + "," +
+                            DS_LastTest.Tables[0].Rows[0].Field<int>("VSIMaxDynamic") + "," +
+                            DS_LastTest.Tables[0].Rows[0].Field<int>("LaunchedSeesions") + "," +
+                            DS_LastTest.Tables[0].Rows[0].Field<int>("ActiveSessions") + "," +
+                            DS_LastTest.Tables[0].Rows[0].Field<DateTime>("VSIMaxReached");
+                    Console.Out.WriteLine(resultLine);
+                    if (args.Length > 1)
+                    {
+                        // With -classic, the CSV path in args[1] is used only when a
+                        // third argument is present. Without -classic, any second
+                        // argument is treated as the CSV path.
+                        if (!Orig || ((Orig) && (args.Length > 2)))
+                        {
+                            FileInfo f = new FileInfo(args[1]);
+                            // The header is written only when the file is new, so
+                            // repeated runs append one row each under a single header.
+                            if (!f.Exists)
+                            {
+                                FileStream fs = File.Create(args[1]);
+                                fs.Close();
+                                StreamWriter stwr = File.AppendText(args[1]);
+                                stwr.WriteLine("TestName,DataTime,BaseLine,VSIMax,Uncorrected,VSIMaxDynamic,LaunchedSessions,ActiveSessions,VSIMaxReached");
+                                stwr.Close();
+
+                            }
+                            StreamWriter stw = File.AppendText(args[1]);
+                            stw.WriteLine(resultLine);
+                            stw.Close();
+                        }
+                    }
+                }
+                catch (Exception e)
+                {
+                    // Errors go to the same CSV as results, so a run still leaves a
+                    // line behind for the test. A new file gets a header with eight
+                    // columns here, not nine.
+                    if (args.Length > 1)
+                    {
+                        if (!Orig || ((Orig) && (args.Length > 2)))
+                        {
+                            FileInfo f = new FileInfo(args[1]);
+                            if (!f.Exists)
+                            {
+                                FileStream fs = File.Create(args[1]);
+                                fs.Close();
+                                StreamWriter stwr = File.AppendText(args[1]);
+                                stwr.WriteLine("TestName,DataTime,BaseLine,VSIMax,Uncorreted,VSIMaxDynamic,LaunchedSessions,ActiveSessions");
+                                stwr.Close();
+
+                            }
+                            StreamWriter stw = File.AppendText(args[1]);
+                            stw.WriteLine("Error: " + e.Message);
+                            stw.Close();
+                        }
+                    }
+                    // The console also receives the error, whether or not a CSV path
+                    // was given.
+                    Console.Out.WriteLine("Error: " + e.Message);
+                }
             }
         }
         private static Assembly AppDomain_AssemblyResolve(object sender, ResolveEventArgs args)
