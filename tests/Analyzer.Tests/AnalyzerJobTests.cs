@@ -64,9 +64,9 @@ namespace Analyzer.Tests
             string table = lib.GetTemporaryTableName(log);
             Assert.Equal(6, Scalar(lib, "SELECT COUNT(*) FROM `" + table + "_RawData`"));
             Assert.Equal(0, Scalar(lib, "SELECT COUNT(*) FROM `" + table + "_RawData` WHERE NSLD < 0"));
-            Assert.Equal("user03", lib._DBManager.ExecuteScalar("SELECT `username` FROM `" + table + "_RawData` WHERE `filename` = '3_s@user03@PC2.csv'"));
-            Assert.Equal("PC2.csv", lib._DBManager.ExecuteScalar("SELECT `computername` FROM `" + table + "_RawData` WHERE `filename` = '3_s@user03@PC2.csv'"));
-            Assert.Equal(7, Scalar(lib, "SELECT `session_count` FROM `" + table + "_FileExclusion` WHERE `filename` = '7_s@user07@PC2.csv'"));
+            Assert.Equal("user03", Value(lib, "SELECT `username` FROM `" + table + "_RawData` WHERE `filename` = ?", "3_s@user03@PC2.csv"));
+            Assert.Equal("PC2.csv", Value(lib, "SELECT `computername` FROM `" + table + "_RawData` WHERE `filename` = ?", "3_s@user03@PC2.csv"));
+            Assert.Equal(7, Scalar(lib, "SELECT `session_count` FROM `" + table + "_FileExclusion` WHERE `filename` = ?", "7_s@user07@PC2.csv"));
 
             int baseline = lib.GetLogBaseLineCustomTableId(log);
             int custom = lib.GetCustomTableID(log, "Custom");
@@ -116,7 +116,7 @@ namespace Analyzer.Tests
 
             // Each line's session count is the number of sessions logged on at its time.
             for (int k = 1; k <= 6; k++)
-                Assert.Equal(k, Scalar(lib, "SELECT COUNT(*) FROM `" + table + "_RawData` WHERE `session_count` = " + k));
+                Assert.Equal(k, Scalar(lib, "SELECT COUNT(*) FROM `" + table + "_RawData` WHERE `session_count` = ?", k));
             Assert.Equal(6, Call(() => lib.GetSessionsCount(log)));
             Assert.Equal(6, Summary(lib, "guid")["Uncorrected"]);
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using Login.Libraries.Library;
 using Login.Libraries.Library.Enums;
@@ -230,11 +231,12 @@ namespace Analyzer.Tests
         /// </summary>
         protected static Dictionary<string, object> Summary(WelriTia lib, string testName)
         {
-            var reader = lib._DBManager.ExecuteReader("SELECT * FROM LogsSummary WHERE (TestName = '" + testName + "')");
+            var reader = lib._DBManager.ExecuteReader("SELECT * FROM LogsSummary");
             Dictionary<string, object> row = new Dictionary<string, object>();
             int rows = 0;
             while (reader.Read())
             {
+                if ((string)reader["TestName"] != testName) continue;
                 rows++;
                 for (int i = 0; i < reader.FieldCount; i++) row[reader.GetName(i)] = reader[i];
             }
@@ -243,9 +245,19 @@ namespace Analyzer.Tests
             return row;
         }
 
-        protected static int Scalar(WelriTia lib, string sql)
+        /// <summary>
+        /// One value from the cache, the query's ? parameters bound to values by the database
+        /// manager's own parameterized query.
+        /// </summary>
+        protected static object Value(WelriTia lib, string sql, params object[] values)
         {
-            return Convert.ToInt32(lib._DBManager.ExecuteScalar(sql));
+            MethodInfo query = typeof(VSIDatabaseManager).GetMethod("ExecuteParameterizedScalar", BindingFlags.NonPublic | BindingFlags.Instance);
+            return query.Invoke(lib._DBManager, new object[] { sql, values });
+        }
+
+        protected static int Scalar(WelriTia lib, string sql, params object[] values)
+        {
+            return Convert.ToInt32(Value(lib, sql, values));
         }
     }
 }

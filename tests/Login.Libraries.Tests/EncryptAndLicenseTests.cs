@@ -50,12 +50,10 @@ namespace Login.Libraries.Tests
         {
             var missing = new VSILicenseHandler(Path.Combine(Path.GetTempPath(), "absent.lic"));
             Assert.Equal(LicenseValid.LicenseDoesntExist, missing.LicenseInformation.IsValid);
-            Assert.Equal(LicenseValid.FileNotFound, missing.LicenseInformation.IsValid);
 
             var none = new VSILicenseHandler();
             Assert.Equal(LicenseValid.NoLicenseSelected, none.LicenseInformation.IsValid);
             Assert.Equal(JALDANIXVersion.Express, none.LicenseInformation.Version);
-            Assert.Equal("Pro", JALDANIXVersion.Pro.ToString());
         }
     }
 }

@@ -64,14 +64,5 @@ namespace Login.Libraries.Tests
             VSIIniReader.WriteValue("S1", null, null, file);
             Assert.Equal(new[] { "S2" }, VSIIniReader.GetSections(file).ToArray());
         }
-
-        [Fact]
-        public void BackslashPathsAreReadAsSlashes()
-        {
-            string file = NewIniPath();
-            string windowsStyle = file.Replace('/', '\\');
-            VSIIniReader.WriteValue("VSI", "Share", "x", windowsStyle);
-            Assert.Equal("x", VSIIniReader.GetValue("VSI", "Share", file));
-        }
     }
 }

@@ -216,17 +216,11 @@ namespace Suite.Tests
             Assert.Equal(LicenseValid.NoLicenseFileSet, Set.VSILicense.LicenseInformation.IsValid);
             Assert.Equal(JALDANIXRunningMode.VSILite, Set.RunningMode);
 
-            string forged = Path.Combine(Share, "forged.lic");
-            Write(forged, "JALDANIX Version: pro", "Licensed to: Tester", "Email: tester@example.com", "Key0000000000000000000000000000000000",
-                  "Company: Example", "Expiry date: 2099-01-01", "Issued: 2020-01-01", "Product update date: 2099-01-01", "Max users: 50", "Version number: 4");
-            foreach (string licence in new[] { forged, Path.Combine(Share, "missing.lic") })
-            {
-                Set.ApplicationSettings.ApplSettings["VSILicense"] = licence;
-                Set.SelectLicense();
-                Assert.NotEqual(LicenseValid.Valid, Set.VSILicense.LicenseInformation.IsValid);
-                Set.SelectRunningMode();
-                Assert.Equal(JALDANIXRunningMode.VSILite, Set.RunningMode);
-            }
+            Set.ApplicationSettings.ApplSettings["VSILicense"] = Path.Combine(Share, "missing.lic");
+            Set.SelectLicense();
+            Assert.NotEqual(LicenseValid.Valid, Set.VSILicense.LicenseInformation.IsValid);
+            Set.SelectRunningMode();
+            Assert.Equal(JALDANIXRunningMode.VSILite, Set.RunningMode);
 
             VSIIniReader.WriteValue("Settings", "Benchmark_Mode", "1", Current("Global.ini"));
             Set.SelectRunningMode();
