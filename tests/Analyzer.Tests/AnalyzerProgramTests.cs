@@ -264,7 +264,7 @@ namespace Analyzer.Tests
                     Assert.StartsWith("VSI Threshold: ", lines[0]);
                     Assert.StartsWith("VSI Baseline: ", lines[1]);
                     Assert.Single(vsimax.Series["VSImax"].Points);
-                    Assert.StartsWith("VSImax v4 = ", vsimax.Series["VSImaxInfo"].Points[0].Label);
+                    Assert.StartsWith("VSImax v4 = 32 (Uncorrected = 32)", vsimax.Series["VSImaxInfo"].Points[0].Label);
 
                     Assert.Equal("40", Find<Control>(child, "txtNumberSessions").Text);
                     Assert.Equal("30", Find<Control>(child, "txtSequentialInterval").Text);
