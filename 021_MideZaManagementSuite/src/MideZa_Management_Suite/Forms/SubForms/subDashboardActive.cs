@@ -1121,9 +1121,23 @@ namespace MideZa_Management_Suite.Forms.SubForms
                 ProcessStartInfo p = new ProcessStartInfo();
                 p.FileName = Logfile;
 
-                try { new Process() { StartInfo = p }.Start(); }
+                Open(p);
+            }
+        }
+
+        /// <summary>
+        /// Opens a file or an address with the program the shell gives it.
+        /// </summary>
+        internal static void Open(ProcessStartInfo p)
+        {
+            try
+            {
+                new Process() { StartInfo = p }.Start();
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
                 // Mono's shell open stops before the opener of the file type (xdg-open), so it is started here
-                catch (System.ComponentModel.Win32Exception) { Process.Start("xdg-open", "\"" + p.FileName + "\""); }
+                Process.Start("xdg-open", "\"" + p.FileName + "\"");
             }
         }
 
@@ -1213,9 +1227,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
                         ProcessStartInfo p = new ProcessStartInfo();
                         p.FileName = sPath + sFile;
 
-                        try { new Process() { StartInfo = p }.Start(); }
-                        // Mono's shell open stops before the opener of the file type (xdg-open), so it is started here
-                        catch (System.ComponentModel.Win32Exception) { Process.Start("xdg-open", "\"" + p.FileName + "\""); }
+                        Open(p);
                     }
                     else
                     {

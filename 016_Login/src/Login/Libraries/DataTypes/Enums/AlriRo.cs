@@ -12,7 +12,7 @@ namespace Login.Libraries.DataTypes.Enums
         // The same modes under the spellings the callers use. The edition modes are set from the
         // licence (Data.SelectRunningMode); the restricted pages (official workloads only, no
         // mashup, no script editing) belong to the free edition. Stand_Alone, OfficeWorker and
-        // Remote name no mode that this code sets.
+        // Remote name no mode that this code sets; each has a value of its own, taken by no mode.
         VSILite = Express,
         PlanningModule = Express,
         ClientBased = Express,
@@ -24,9 +24,9 @@ namespace Login.Libraries.DataTypes.Enums
         Console = Pro,
         BenchMark = Benchmarking,
         Benchmark = Benchmarking,
-        Stand_Alone = NotRunning,
-        OfficeWorker = NotRunning,
-        Remote = NotRunning
+        Stand_Alone = 8,
+        OfficeWorker = 16,
+        Remote = 32
     }
 
     /// <summary>
