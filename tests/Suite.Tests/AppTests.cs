@@ -346,6 +346,29 @@ namespace Suite.Tests
         }
 
         [Fact]
+        public void ServersAddedOrRemovedBeforeAnyEditAreSaved()
+        {
+            if (Child.Start(this)) return;
+            AppUi.Load();
+            using (frmMain main = AppUi.Main())
+            {
+                FormMain menu = AppUi.Menu(main);
+                menu.ActiveIndexHash = 203;
+                DataGridView grid = AppUi.Find<DataGridView>(menu.LoadedForm, "dgDataServers");
+                AppUi.Find<Button>(main, "btnAddDataServer").PerformClick();
+                Assert.Equal(2, Saved("DataServers").Length);
+                grid.ClearSelection();
+                grid.Rows[0].Selected = true;
+                AppUi.Find<Button>(main, "btnRemoveDataServer").PerformClick();
+                Assert.Equal(new[] { "Default=" + AppUi.Data.RegistrySettings.VSIShare + "\\_VSI_Content=1" }, Saved("DataServers"));
+
+                // No web server yet: the page's default entry is added and saved.
+                menu.ActiveIndexHash = 204;
+                Assert.Equal(new[] { "Default=" + AppUi.Data.RegistrySettings.VSIShare + "\\_VSI_Websites=1" }, Saved("WebServers"));
+            }
+        }
+
+        [Fact]
         public void WebServersAreAddedEditedRemovedAndMustBeHttpOrUnc()
         {
             if (Child.Start(this)) return;

@@ -288,6 +288,9 @@ public class subInfraDataServersList : Login.ControlLibrary.Controls.AbstractSub
             // by reference rather than by row position.
             dgDataServers.Rows[num].Cells[0].Tag = DataManager.Instance.ActiveDataSet.DataServers.ServerList[i];
         }
+        // The page's last path check decides, as when the grid's validation runs on losing the
+        // focus to a button (Mono runs none then).
+        DataManager.Instance.ActiveDataSet.DataServers.save = saveDataServer;
         DataManager.Instance.ActiveDataSet.DataServers.saveDataServers();
         dgDataServers.MouseEnter += dgDataServers_MouseEnter;
     }

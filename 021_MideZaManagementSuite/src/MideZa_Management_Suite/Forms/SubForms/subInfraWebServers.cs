@@ -108,7 +108,9 @@ namespace MideZa_Management_Suite.Forms.SubForms
                 dgDataServers.Rows[RowToAdd].Cells[0].Tag = DataManager.Instance.ActiveDataSet.WebServers.WebServerList[i];
             }
             // Each rebuild also saves the list, so adding and removing entries are written out
-            // immediately.
+            // immediately. The page's last path check decides, as when the grid's validation runs
+            // on losing the focus to a button (Mono runs none then).
+            DataManager.Instance.ActiveDataSet.WebServers.save = saveWebServer;
             DataManager.Instance.ActiveDataSet.WebServers.saveDataServers();
             // Prevent the double mousewheel bug you get when scrolling the grid.
             dgDataServers.MouseEnter += new EventHandler(dgDataServers_MouseEnter);
