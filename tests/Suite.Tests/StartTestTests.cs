@@ -71,6 +71,49 @@ namespace Suite.Tests
         }
 
         [Fact]
+        public void LauncherWorkflowLimitedToOneStartsTheNextLauncherWhenTheLocalOneIsDone()
+        {
+            if (Child.Start(this)) return;
+            AppUi.Load();
+            AppUi.Data.VSILicense.LicenseInformation.MaxUsers = 10;
+            AppUi.Data.DataLaunchers.LaunchersList.Insert(0, new JALDANIXLauncher { Name = "localhost", Capacity = 10, Enabled = true });
+            AppUi.Data.DataLaunchers.SaveLaunchers();
+            // Stand-ins for the agent and the RDP connector on the share, recording their starts.
+            string started = Path.Combine(AppUi.Share, "started");
+            foreach (string exe in new[] { "Launcher/Agent.exe", "Connectors/RDPConnect.exe" })
+            {
+                string file = Path.Combine(AppUi.Share, "_VSI_Binaries", exe);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, "#!/bin/sh\necho " + Path.GetFileName(file) + " \"$@\" >> '" + started + "'\n");
+                System.Diagnostics.Process.Start("chmod", "+x '" + file + "'").WaitForExit();
+            }
+            using (frmMain main = AppUi.Main())
+            {
+                AppUi.Menu(main).ActiveIndexHash = 500;
+                AppUi.WithDialogs(() => AppUi.Click(AppUi.Find<Control>(main, "btnStartTest")), w =>
+                {
+                    Next(w);
+                    Next(w);
+                    AppUi.Find<TextBox>(w, "tbName").Text = "Run1";
+                    Next(w);
+                    AppUi.Find<CheckBox>(w, "cbLauncherWorkflow").Checked = true;
+                    AppUi.Find<TextBox>(w, "txtLauncherUsername").Text = "lab";
+                    AppUi.Find<TextBox>(w, "txtLauncherPassword").Text = "pw";
+                    AppUi.Find<TextBox>(w, "txtLauncherPassword2").Text = "pw";
+                    AppUi.Find<NumericUpDown>(w, "nmMaxConcurrent").Value = 1;
+                    Next(w);
+                    Directory.CreateDirectory(Suite.Config("_SessionMonitorStatus"));
+                    File.WriteAllText(Suite.Config("_SessionMonitorStatus", "Running.txt"), "");
+                    Next(w);                                                    // pre and post scripts
+                    Next(w);                                                    // session monitor running
+                    Pump(() => File.Exists(started) && File.ReadAllLines(started).Length == 2);
+                    Assert.Equal(new[] { "Agent.exe", "RDPConnect.exe /server LA01 /user lab /password pw /nowarning /display 1024x768" }, File.ReadAllLines(started));
+                    AppUi.Find<Button>(w, "btnWizardCancel").PerformClick();
+                });
+            }
+        }
+
+        [Fact]
         public void NameStepRefusesReservedAndUsedNamesRestartsOnANewNameAndCancelStopsTheTest()
         {
             if (Child.Start(this)) return;

@@ -426,9 +426,9 @@ namespace MideZa_Management_Suite.Forms.Wizards.StartTest
                      break;
                }
             }
-
-            decreaseConcurrent();
          }
+
+         decreaseConcurrent();
       }
 
       private bool IsLocal(string hostname)
