@@ -265,6 +265,26 @@ namespace Suite.Tests
         }
     
         [Fact]
+        public void Office2013TakesItsPrintSequenceFromTheLanguageSettingsOfTheShare()
+        {
+            if (Child.Start(this)) return;
+            AppUi.Load();
+            // The share as stubs/share/make-share.sh lays it out, without the test's own language settings.
+            File.Delete(Suite.Current("LanguageSettings.csv"));
+            string script = Path.Combine(Path.GetDirectoryName(typeof(Child).Assembly.Location), "../../../../stubs/share/make-share.sh");
+            System.Diagnostics.Process.Start("bash", "\"" + script + "\" \"" + AppUi.Share + "\"").WaitForExit();
+            Login.Libraries.VSIRoamingData.DataManager.Instance.reloadSettings();
+            using (frmMain main = AppUi.Main())
+            {
+                var page = Page<subWorkloadSettings>(main, 301);
+                Assert.Equal(new[] { "English" }, AppUi.Find<ComboBox>(page, "valOffice_Language").Items.Cast<string>());
+                AppUi.Find<ComboBox>(page, "valOffice_version").SelectedItem = "Office 2013";
+                Assert.Equal("15", Global("Settings", "Office_version"));
+                Assert.Equal("!fpp", AppUi.Find<TextBox>(page, "valoffice_print_sequence").Text);
+            }
+        }
+    
+        [Fact]
         public void CustomWorkloadsAreCreatedCopiedEditedRenamedAndDeleted()
         {
             if (Child.Start(this)) return;
