@@ -223,7 +223,7 @@ namespace SFConnect
                             }
                         }
                     }
-                    else
+                    else if (!DisplayProtocols)
                     {
                         DisplayHeader();
                         Console.WriteLine("No published resources found");
@@ -547,7 +547,7 @@ namespace SFConnect
                             ResponseData = ReadDataFromStream(Response);
                             AvailableResources = ParseResourcesXML(ResponseData);
                         }
-                        else
+                        else if (!DisplayProtocols)
                         {
                             ErrorCode = 10;
                             ErrorMessage = "Error getting authentication token for resources";

@@ -84,7 +84,8 @@ namespace Connectors.Tests
         {
             Connector run = Connector.Run("SFConnect.exe", "/url " + url + " /getprotocols");
 
-            Assert.Contains("Valid protocols for this StoreFront site:\n\n  ExplicitForms\n", run.Output);
+            Assert.Equal(0, run.ExitCode);
+            Assert.EndsWith("Valid protocols for this StoreFront site:\n\n  ExplicitForms\n", run.Output);
         }
     }
 }
