@@ -104,17 +104,22 @@ namespace Tools.Tests
         }
 
         [Fact]
-        public void StopEndsTheMonitoring()
+        public void StopEndsTheMonitoringAndStartShowsTheCountsAgain()
         {
+            AddSessions("Logon", 2);
             Monitoring(form =>
             {
-                Assert.True(Programs.PumpUntil(() => File.Exists(Heartbeat), 20));
+                Assert.True(Programs.PumpUntil(() => Label(form, "lblLogonValue") == "2", 20));
                 Programs.Call(form, "btnAction_Click", null, null);
                 Assert.Equal("Stopped", Label(form, "lblStatusValue"));
                 Assert.Equal("start", Programs.Get<Button>(form, "btnAction").Text);
+                Assert.Equal("0", Label(form, "lblLogonValue"));
                 DateTime last = File.GetLastWriteTime(Heartbeat);
                 Programs.PumpUntil(() => false, 4);
                 Assert.Equal(last, File.GetLastWriteTime(Heartbeat));
+                // start again with the share's files unchanged
+                Programs.Call(form, "btnAction_Click", null, null);
+                Assert.True(Programs.PumpUntil(() => Label(form, "lblLogonValue") == "2", 20));
             });
         }
 

@@ -210,6 +210,8 @@ namespace SessionMonitor
                 StopSessionMonitorThreads(true);
                 SessionMonitorStarted = false;
                 btnAction.Text = "start";
+                // As in the Shutdown state: the first pass after the next start writes every count again.
+                CounterCache.Clear();
                 lblActiveValue.Text = "0";
                 lblLaunchedValue.Text = "0";
                 lblLogoffValue.Text = "0";
