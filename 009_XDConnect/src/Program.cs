@@ -315,12 +315,12 @@ namespace XDConnect
                             {
                                 if (ie.SelectLists.Exists(Find.ById(domainInputField)))
                                 {
-                                    // Values are written with SetAttributeValue rather than typed,
-                                    // so no key events reach the page.
-                                    ie.SelectList(Find.ById(domainInputField)).SetAttributeValue("option", domain);
+                                    ie.SelectList(Find.ById(domainInputField)).Option(domain).Select();
                                 }
                                 else if (ie.TextFields.Exists(Find.ByName(domainInputField)))
                                 {
+                                    // Values are written with SetAttributeValue rather than typed,
+                                    // so no key events reach the page.
                                     ie.TextField(Find.ByName(domainInputField)).SetAttributeValue("Value", domain);
                                 }
                             }

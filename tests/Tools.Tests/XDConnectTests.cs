@@ -99,9 +99,9 @@ namespace Tools.Tests
         [Fact]
         public void NoClickAndDontLogoffOnlyLogOn()
         {
-            Connect("-s " + web.Url + "login.html -u bob -p pw -noclick -dontlogoff -t1 0 -t2 0");
+            Connect("-s " + web.Url + "login.html -u bob -p pw -d LAB -noclick -dontlogoff -t1 0 -t2 0");
 
-            Assert.Equal(new[] { "GET /login.html", "POST /resources.html LoginType=explicit&user=bob&password=pw&domain=&Log%20On=Log%20On", "GET /frame.html" }, web.Requests);
+            Assert.Equal(new[] { "GET /login.html", "POST /resources.html LoginType=explicit&user=bob&password=pw&domain=LAB&Log%20On=Log%20On", "GET /frame.html" }, web.Requests);
         }
 
         [Fact]
