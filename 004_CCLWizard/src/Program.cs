@@ -90,6 +90,9 @@ namespace CCLWizard
             CCLWizard wizard = new CCLWizard();
             wizard.ShowDialog();
             Console.WriteLine(wizard.Output);
+            // ShowDialog does not dispose the form. Left to its finalizer, Mono's Form.Dispose lays the
+            // form out again (for the "Are you sure?" box it owns) with fonts already finalized.
+            wizard.Dispose();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

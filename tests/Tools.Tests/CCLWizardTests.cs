@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -35,6 +38,46 @@ namespace Tools.Tests
 
             Assert.Equal("\"IcaConnectPlaceholder\" /server srv1 /user bob /password pw /application Notepad ", output);
             Assert.False(nextEnabledWhileEmpty);
+        }
+
+        [Fact]
+        public void CancelThenNoReturnsToTheWizardAndFinishEndsIt()
+        {
+            CCLWizard.CCLWizard wizard = null;
+            bool backInWizard = false;
+            var asked = new HashSet<Form>();
+            Programs.OnUiThread(() =>
+            {
+                // answers each "Are you sure?" with No, while the wizard runs from its Main
+                var answer = new Timer { Interval = 100 };
+                answer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Are you sure?" && asked.Add(f));
+                    box?.Controls.OfType<Button>().Single(b => b.Text == "No").PerformClick();
+                };
+                var drive = new Timer { Interval = 500 };
+                drive.Tick += (s, e) =>
+                {
+                    drive.Stop();
+                    wizard = Application.OpenForms.OfType<CCLWizard.CCLWizard>().Single();
+                    Programs.Get<RadioButton>(wizard, "rdoXenApp").Checked = true;
+                    Programs.Call(wizard, "btnNext_Click", null, null);
+                    Programs.Get<Button>(wizard, "btnCancel").PerformClick();
+                    backInWizard = wizard.Visible;
+                    foreach (string field in "xentxtServerName=srv1;xentxtUserName=bob;xentxtPassword=pw;xentxtResource=Notepad".Split(';'))
+                        Programs.Get<TextBox>(wizard, field.Split('=')[0]).Text = field.Split('=')[1];
+                    Programs.Call(wizard, "btnNext_Click", null, null);
+                };
+                answer.Start();
+                drive.Start();
+                typeof(CCLWizard.CCLWizard).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                answer.Stop();
+            });
+
+            Assert.True(backInWizard);
+            Assert.NotNull(wizard.Output);
+            // disposed by Main: its finalizer would lay out the "Are you sure?" box it owns with finalized fonts
+            Assert.True(wizard.IsDisposed);
         }
 
         [Theory]
