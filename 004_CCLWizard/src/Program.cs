@@ -97,7 +97,11 @@ namespace CCLWizard
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            this.Close();
+            // On Mono the button's DialogResult has already raised FormClosing; after "No" it is None again
+            if (DialogResult == DialogResult.Cancel)
+            {
+                this.Close();
+            }
         }
 
         /// <summary>

@@ -74,6 +74,7 @@ namespace Tools.Tests
                 answer.Stop();
             });
 
+            Assert.Single(asked);
             Assert.True(backInWizard);
             Assert.NotNull(wizard.Output);
             // disposed by Main: its finalizer would lay out the "Are you sure?" box it owns with finalized fonts
