@@ -826,9 +826,15 @@ namespace RDPConnect
             RDPLaunch.StartInfo = RDPLaunchInfo;
             // Starting the file name runs whichever program is associated with .rdp. The call
             // returns without waiting for the session.
-            try { RDPLaunch.Start(); }
-            // Mono's shell open stops before the opener of the file type (xdg-open), so it is started here
-            catch (System.ComponentModel.Win32Exception) { Process.Start("xdg-open", "\"" + RDPFile + "\""); }
+            try
+            {
+                RDPLaunch.Start();
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                // Mono's shell open stops before the opener of the file type (xdg-open), so it is started here
+                Process.Start("xdg-open", "\"" + RDPFile + "\"");
+            }
 
             BGJobArguments BGArguments = new BGJobArguments();
             BGArguments.RDPFile = RDPFile;

@@ -878,9 +878,15 @@ namespace SFConnect
             ProcessStartInfo startInfo = new ProcessStartInfo();
             startInfo.FileName = TEMP + Filename;
             p.StartInfo = startInfo;
-            try { p.Start(); }
-            // Mono's shell open stops before the opener of the file type (xdg-open), so it is started here
-            catch (System.ComponentModel.Win32Exception) { Process.Start("xdg-open", "\"" + TEMP + Filename + "\""); }
+            try
+            {
+                p.Start();
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                // Mono's shell open stops before the opener of the file type (xdg-open), so it is started here
+                Process.Start("xdg-open", "\"" + TEMP + Filename + "\"");
+            }
         }
         private static AuthHeader ParseAuthHeader(string WWWHeader)
         {

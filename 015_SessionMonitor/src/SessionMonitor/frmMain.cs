@@ -460,7 +460,10 @@ namespace SessionMonitor
         private void CloseSessionMonitor()
         {
             // Mono's Application.Exit raises FormClosing again, which calls this again; .NET ignores the inner Exit.
-            if (ClosingMonitor) return;
+            if (ClosingMonitor)
+            {
+                return;
+            }
             ClosingMonitor = true;
             SetAction("Waiting for threads to finish");
             StopSessionMonitorThreads(false);
@@ -686,18 +689,20 @@ namespace SessionMonitor
                     bool WriteCount = false;
                     // CounterCache is one Dictionary shared by all six counting threads, so it is locked.
                     lock (CounterCache)
-                    if (CounterCache.ContainsKey(LogFileType))
                     {
-                        if (CounterCache[LogFileType] != fcount)
+                        if (CounterCache.ContainsKey(LogFileType))
+                        {
+                            if (CounterCache[LogFileType] != fcount)
+                            {
+                                WriteCount = true;
+                                CounterCache[LogFileType] = fcount;
+                            }
+                        }
+                        else
                         {
                             WriteCount = true;
-                            CounterCache[LogFileType] = fcount;
+                            CounterCache.Add(LogFileType, fcount);
                         }
-                    }
-                    else
-                    {
-                        WriteCount = true;
-                        CounterCache.Add(LogFileType, fcount);
                     }
 
                     if (WriteCount)
