@@ -103,7 +103,11 @@ namespace VSI_Managment_Suite_Console
                 // usage text.
                 vsiParameter = new VSIParameterFrameWork(_arguments, _vsiParams);
                 // A required switch that is not given prints the usage as a wrong count does.
-                if (vsiParameter.CheckArguments()) { HelpText(); return; }
+                if (vsiParameter.CheckArguments())
+                {
+                    HelpText();
+                    return;
+                }
 
                 #region Load profile
 

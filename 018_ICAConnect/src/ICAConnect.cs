@@ -318,7 +318,10 @@ namespace ICAConnect
 				DisplayHelp(false);
 				return 0;
 			}
-			if (CmdResult.Status == ArgumentParser.ArgumentError.OK) { ParseArguments(); }
+			if (CmdResult.Status == ArgumentParser.ArgumentError.OK)
+			{
+				ParseArguments();
+			}
 			if (CmdResult.Status != ArgumentParser.ArgumentError.OK)
 			{
 				// Invalid
@@ -351,7 +354,10 @@ namespace ICAConnect
 
 			// Connect and wait
 			ICA.Connect();
-			while (bDone == false) { System.Threading.Thread.Sleep(100); }
+			while (bDone == false)
+			{
+				System.Threading.Thread.Sleep(100);
+			}
 			return iExitCode;
 		}
 
