@@ -134,19 +134,12 @@ namespace AnalyzerConsole.Tests
         }
 
         /// <summary>
-        /// frmMain on this test's share. The ini beside the program is the test host's, which other
-        /// test runs may write at the same time: then it is built again.
+        /// frmMain on this test's share, named in the ini beside the program (the test host's).
         /// </summary>
         private NorreVan.frmMain NewMain()
         {
-            for (int attempt = 1; ; attempt++)
-            {
-                VSIIniReader.WriteValue("Analyzer", "VSIShare", Share, Path.Combine(Application.StartupPath, "AnalyzerSettings.ini"));
-                NorreVan.frmMain main = new NorreVan.frmMain();
-                if ((string)main.Settings["VSIShare"] == Share || attempt == 10)
-                    return main;
-                main.Dispose();
-            }
+            VSIIniReader.WriteValue("Analyzer", "VSIShare", Share, Path.Combine(Application.StartupPath, "AnalyzerSettings.ini"));
+            return new NorreVan.frmMain();
         }
 
         private static string Line(string test, int baseline, int vsimax, int uncorrected, int dynamic, int launched, int active, DateTime reached)
