@@ -153,11 +153,15 @@ namespace Suite.Tests
                 ComboBox workload = AppUi.Find<ComboBox>(page, "cbWorkload");
                 workload.Focus();
                 string[] texts = null;
+                string linked = null;
                 AppUi.WithDialogs(() => workload.SelectedItem = workload.Items.Cast<object>().First(w => w.ToString().StartsWith("Heavy")), f =>
                 {
                     texts = AppUi.AllControls(f).OfType<Label>().Select(l => l.Text).ToArray();
+                    LinkLabel link = AppUi.AllControls(f).OfType<LinkLabel>().Single();
+                    linked = link.Text.Substring(link.Links[0].Start, link.Links[0].Length);
                     AppUi.Press("btnOk")(f);
                 });
+                Assert.Equal("documentation", linked);
                 Assert.Equal(2, texts.Length);
                 Assert.Contains("- Web1", texts[0]);
                 Assert.DoesNotContain("Content", texts[0]);

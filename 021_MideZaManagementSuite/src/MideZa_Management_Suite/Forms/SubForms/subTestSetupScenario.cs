@@ -921,9 +921,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
 
                     List<LinkLabel.Link> links = new List<LinkLabel.Link>();
 
-                    // The link's start of 59 and length of 13 are character offsets into
-                    // missingPro and select the link text inside that message.
-                    links.Add(new LinkLabel.Link(59, 13,
+                    // The link selects the word "documentation" (13 characters) inside missingPro.
+                    links.Add(new LinkLabel.Link(missingPro.IndexOf("documentation"), 13,
                                                      "http://www.vendor.example/documentation/index.php?title=Installation#Download_PRO_library"));
 
                     mb.AddLink(missingPro, links);
