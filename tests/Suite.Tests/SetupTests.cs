@@ -72,22 +72,28 @@ namespace Suite.Tests
                     AppUi.Find<TextBox>(f, "tbPhaseName").Text = "Ramp";
                     AppUi.Find<NumericUpDown>(f, "nudPhaseSessions").Value = 20;
                     AppUi.Find<NumericUpDown>(f, "nudPhaseTime").Value = 1200;
+                    AppUi.Find<CheckBox>(f, "cbPhasePause").Checked = true;
                     AppUi.Press("btnPopPhaseOk")(f);
                 });
                 Assert.Equal("2", Launcher("Launcher", "PhasesCount"));
                 Assert.Equal("Ramp", Launcher("Phase2", "Name"));
+                Assert.Equal("True", Launcher("Phase2", "Pause"));
                 Assert.Equal("30", Launcher("Launcher", "NumberOfSessions"));
                 phases.ClearSelection();
                 phases.Rows[1].Selected = true;
                 AppUi.Find<Button>(page, "btnInsert").PerformClick();
                 Assert.Equal("New Phase", Launcher("Phase2", "Name"));
+                Assert.Equal("False", Launcher("Phase2", "Pause"));
                 Assert.Equal("Ramp", Launcher("Phase3", "Name"));
                 phases.ClearSelection();
                 phases.Rows[2].Selected = true;
                 AppUi.Find<Button>(page, "btnUp").PerformClick();
                 Assert.Equal("Ramp", Launcher("Phase2", "Name"));
+                Assert.Equal("True", Launcher("Phase2", "Pause"));
+                Assert.Equal("False", Launcher("Phase3", "Pause"));
                 AppUi.Find<Button>(page, "btnDown").PerformClick();
                 Assert.Equal("Ramp", Launcher("Phase3", "Name"));
+                Assert.Equal("True", Launcher("Phase3", "Pause"));
                 phases.ClearSelection();
                 phases.Rows[1].Selected = true;
                 AppUi.Find<Button>(page, "btnDelete").PerformClick();
@@ -99,6 +105,18 @@ namespace Suite.Tests
                 var shown = AppUi.WithDialogs(() => phases.Rows[0].Cells[1].Value = "many", AppUi.Press("OK"));
                 Assert.Equal(new[] { "Only numbers are allowed" }, shown);
                 Assert.Equal("1", Launcher("Phase1", "Sessions"));
+
+                // Reopened, the phases keep their Pause from the ini when they are saved again.
+                AppUi.Menu(main).ActiveIndexHash = 402;
+                page = Page<subTestSetupScenario>(main, 401);
+                phases = AppUi.Find<FormattedGridView>(page, "fgvPhases");
+                mashup = AppUi.Find<ListBox>(page, "lbMashup");
+                phases.ClearSelection();
+                phases.Rows[0].Selected = true;
+                AppUi.Find<Button>(page, "btnDown").PerformClick();
+                Assert.Equal("Ramp", Launcher("Phase1", "Name"));
+                Assert.Equal("True", Launcher("Phase1", "Pause"));
+                Assert.Equal("False", Launcher("Phase2", "Pause"));
 
                 // Baseline phase on, configured.
                 AppUi.Find<CheckBox>(page, "cbEnableBaseLinePhase").Checked = true;

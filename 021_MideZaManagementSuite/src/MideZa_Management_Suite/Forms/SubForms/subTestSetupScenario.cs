@@ -1419,6 +1419,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
                     int.Parse(fgvPhases.Rows[index].Cells[1].Value.ToString().Replace('.', ' ').Replace(',', ' '));
                 fgvPhases.Rows[index].Cells[1].Value = tempPhase.SessionCount.ToString();
                 tempPhase.Time = int.Parse(fgvPhases.Rows[index].Cells[2].Value.ToString());
+                tempPhase.Pause = fgvPhases.Rows[index].Tag is JALDANIXPhase && ((JALDANIXPhase)fgvPhases.Rows[index].Tag).Pause;
 
                 totalSessions += tempPhase.SessionCount;
                 totalTime += tempPhase.Time;
@@ -1534,6 +1535,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
                 tempPhase.Name = fgvPhases.Rows[index].Cells[0].Value.ToString();
                 tempPhase.SessionCount = int.Parse(fgvPhases.Rows[index].Cells[1].Value.ToString());
                 tempPhase.Time = int.Parse(fgvPhases.Rows[index].Cells[2].Value.ToString());
+                tempPhase.Pause = fgvPhases.Rows[index].Tag is JALDANIXPhase && ((JALDANIXPhase)fgvPhases.Rows[index].Tag).Pause;
 
                 totalSessions += tempPhase.SessionCount;
                 totalTime += tempPhase.Time;
