@@ -155,9 +155,9 @@ namespace RDPConnect
                         // The port is removed from the gateway target, so "gw:443" is stored as
                         // "gw". A missing user or password argument becomes an empty quoted
                         // string.
-                        string args1 = String.Format("/add:\"{0}\" /user:\"{1}\" /pass:\"{2}\"", QuoteArgument(CmdParseResult.Arguments["rdgateway"].Split(':')[0]),
-                                                                                                  QuoteArgument(CmdParseResult.Arguments["rdgatewayUserLogin"]),
-                                                                                                  QuoteArgument(CmdParseResult.Arguments["rdgatewayUserPassword"]));
+                        string args1 = String.Format("/add:\"{0}\" /user:\"{1}\" /pass:\"{2}\"", QuoteArgument((CmdParseResult.Arguments.ContainsKey("rdgateway") ? CmdParseResult.Arguments["rdgateway"] : "").Split(':')[0]),
+                                                                                                  QuoteArgument(CmdParseResult.Arguments.ContainsKey("rdgatewayUserLogin") ? CmdParseResult.Arguments["rdgatewayUserLogin"] : null),
+                                                                                                  QuoteArgument(CmdParseResult.Arguments.ContainsKey("rdgatewayUserPassword") ? CmdParseResult.Arguments["rdgatewayUserPassword"] : null));
 
                         ProcessStartInfo psiStepOne = new ProcessStartInfo();
                         psiStepOne.WorkingDirectory = @"C:\windows\System32";
@@ -575,13 +575,13 @@ namespace RDPConnect
                         switch (CmdParseResult.Arguments[Argument].ToLower())
                         {
                             case "select":
-                                AddRDPSetting("authentication level", 'i', "1");
+                                AddRDPSetting("gatewaycredentialssource", 'i', "4");
                                 break;
                             case "ask":
-                                AddRDPSetting("authentication level", 'i', "2");
+                                AddRDPSetting("gatewaycredentialssource", 'i', "0");
                                 break;
                             case "smartcard":
-                                AddRDPSetting("authentication level", 'i', "0");
+                                AddRDPSetting("gatewaycredentialssource", 'i', "1");
                                 break;
                             case "provide":
                                 EnterGatewayPassword = true;
@@ -906,13 +906,13 @@ namespace RDPConnect
         private static String WriteRDPSettings(String RDPServer)
         {
             String RetVal = null;
-            String RDPFileName = RDPServer + ".rdp";
+            String RDPFileName = RDPServer.Replace(':', '_') + ".rdp";
             String TempPath = Environment.GetEnvironmentVariable("TEMP");
             if (File.Exists(TempPath + @"\" + RDPFileName))
             {
                 // A GUID suffix keeps an existing file for the same server from being overwritten,
                 // for example "srv-<guid>.rdp".
-                RDPFileName = RDPServer + "-" + System.Guid.NewGuid().ToString() + ".rdp";
+                RDPFileName = RDPServer.Replace(':', '_') + "-" + System.Guid.NewGuid().ToString() + ".rdp";
             }
 
             if (!File.Exists(TempPath + @"\" + RDPFileName))

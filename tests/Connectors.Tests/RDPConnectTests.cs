@@ -41,6 +41,11 @@ namespace Connectors.Tests
             {
                 Assert.Null(key.GetValue("srv02"));
             }
+
+            // Without gateway credentials cmdkey gets empty ones.
+            Connector bare = Connector.Run("RDPConnect.exe", "/server srv04 /rdgatewaymode manual /rdgateway gw01 /rdlogon provide /timeout 0");
+            Assert.Equal(0, bare.ExitCode);
+            Assert.Equal(new[] { "/add:gw01 /user: /pass:" }, File.ReadAllLines(Path.Combine(bare.Temp, "cmdkey.log")));
         }
 
         [Fact]
