@@ -80,12 +80,13 @@ namespace CaltaZo
                                 // ctr advances once per pass over a block, so each pass reads all
                                 // 1,048,576 bytes of one block and the next pass moves to the next
                                 // block, cycling through every block while the hold lasts.
-                                if (handles[ctr++ % handles.Length][i] != 1)
+                                if (handles[ctr % handles.Length][i] != 1)
                                     throw new InvalidOperationException();
                             }
                             // Keeps ctr below int.MaxValue so ctr++ cannot overflow into a
                             // negative index; the modulo by handles.Length still picks a valid
                             // block.
+                            ctr++;
                             ctr %= int.MaxValue - 10240;
                         }
                     })
