@@ -28,6 +28,14 @@ namespace Login.Libraries.Tests
         }
 
         [Fact]
+        public void ALineWithoutAnEqualsSignIsNoKey()
+        {
+            string file = NewIniPath();
+            File.WriteAllText(file, "[Library]\r\nWord=1\r\nnoequals\r\nExcel=2\r\n");
+            Assert.Equal(new[] { "Word", "Excel" }, VSIIniReader.GetKeys(file, "Library"));
+        }
+
+        [Fact]
         public void MissingKeysGiveTheDefault()
         {
             string file = NewIniPath();

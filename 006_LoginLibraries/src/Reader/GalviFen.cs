@@ -35,10 +35,9 @@ namespace Login.Libraries.Reader
             List<String> e = new List<String>();
             foreach (string s in keys)
             {
-                if (!String.IsNullOrEmpty(s))
+                if (!String.IsNullOrEmpty(s) && s.IndexOf("=") >= 0)
                 {
-                    // Each entry is "key=value"; an entry with no '=' makes IndexOf return -1 and
-                    // Substring throw.
+                    // Each entry is "key=value"; an entry with no '=' is skipped.
                     e.Add(s.Substring(0, s.IndexOf("=")));
                 }
             }
