@@ -736,6 +736,11 @@ namespace NorreVan
                     {
                         this.dgView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.dgView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString() + ".0";
                     }
+                    double factor;
+                    if (!double.TryParse(this.dgView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out factor))
+                    {
+                        this.dgView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = "1.0";
+                    }
                     this.dgView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = double.Parse(this.dgView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
                     SerieClass serie = (SerieClass)dgView.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag;
 
@@ -1001,6 +1006,7 @@ namespace NorreVan
             catch (Exception e)
             {
                 MessageBox.Show(e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                chart.Series.Remove(serieInfo);
                 return -1;
             }
 
@@ -2865,13 +2871,14 @@ namespace NorreVan
             // scale of 2 and an offset of 10, the value 5 becomes 20. The line info is stored by
             // name, so adding the same name twice throws.
             Series newSerie = ChartLineProperties.CloneSeries(prop.LinePrototype);
+            newSerie.Name = prop.LineName;
 
             DataTable table = data.Tables[prop.TableName];
 
             for (int i = 0; i < table.Rows.Count; i++)
             {
                 double xValue = table.Rows[i].Field<double>(prop.XColumnName);
-                double yValue = table.Rows[i].Field<double>(prop.XColumnName);
+                double yValue = table.Rows[i].Field<double>(prop.YColumnName);
 
                 xValue = (xValue * prop.ChartInfo.XScale) + prop.ChartInfo.XOffset;
                 yValue = (yValue * prop.ChartInfo.YScale) + prop.ChartInfo.YOffset;
@@ -2894,7 +2901,7 @@ namespace NorreVan
         {
             ChartLineInfo line = _chartLines[lineName];
 
-            Series test = chart.Series["Series1"];
+            Series test = chart.Series[lineName];
 
             foreach (DataPoint point in test.Points)
             {
@@ -2902,14 +2909,14 @@ namespace NorreVan
 
                 for (int i = 0; i < point.YValues.Length; i++)
                 {
-                    point.YValues[i] = (point.YValues[i] * rescaleInfo.XScale) + rescaleInfo.XOffset;
+                    point.YValues[i] = (point.YValues[i] * rescaleInfo.YScale) + rescaleInfo.YOffset;
                 }
             }
 
-            // The offsets add and the scales multiply, so the info holds the total transform
-            // applied so far.
-            line.XOffset += rescaleInfo.XOffset;
-            line.YOffset += rescaleInfo.YOffset;
+            // The new transform applies on top of the stored one, so the info holds the total
+            // transform applied so far.
+            line.XOffset = (line.XOffset * rescaleInfo.XScale) + rescaleInfo.XOffset;
+            line.YOffset = (line.YOffset * rescaleInfo.YScale) + rescaleInfo.YOffset;
             line.XScale *= rescaleInfo.XScale;
             line.YScale *= rescaleInfo.YScale;
         }
@@ -2917,7 +2924,21 @@ namespace NorreVan
         public void RevertLine(string lineName)
         {
             ChartLineInfo line = _chartLines[lineName];
-            RescaleLine(lineName, line);
+
+            foreach (DataPoint point in chart.Series[lineName].Points)
+            {
+                point.XValue = (point.XValue - line.XOffset) / line.XScale;
+
+                for (int i = 0; i < point.YValues.Length; i++)
+                {
+                    point.YValues[i] = (point.YValues[i] - line.YOffset) / line.YScale;
+                }
+            }
+
+            line.XOffset = 0;
+            line.YOffset = 0;
+            line.XScale = 1;
+            line.YScale = 1;
         }
 
         public void HideLine(string lineName)

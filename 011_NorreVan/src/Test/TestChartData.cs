@@ -1,13 +1,14 @@
 using System.Collections;
 using System.Data;
+using System.Windows.Forms.DataVisualization.Charting;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using NorreVan;
 
 namespace NorreVan.Test
 {
     /// <summary>
-    /// Smoke tests: they pass as long as building and recalculating charts throws no exception,
-    /// since nothing is asserted.
+    /// Smoke tests: they pass as long as building and recalculating charts throws no exception;
+    /// the rescale test also checks the points.
     /// </summary>
     [TestClass]
     public class TestChartData
@@ -49,9 +50,16 @@ namespace NorreVan.Test
 
             // Applies scale 2 and 3 and offsets of 23 and -15 to the line named after the table.
             chart.RescaleLine("TestTable", info);
-
+            Series line = chart.GetChart.Series["TestTable"];
+            // Point 15: x 15 and y 2 (from ColY) become 53 and -9.
+            Assert.AreEqual(53.0, line.Points[15].XValue);
+            Assert.AreEqual(-9.0, line.Points[15].YValues[0]);
 
             chart.recalculateCharts();
+
+            chart.RevertLine("TestTable");
+            Assert.AreEqual(15.0, line.Points[15].XValue);
+            Assert.AreEqual(2.0, line.Points[15].YValues[0]);
         }
         [TestMethod]
         public void TestDataset()
