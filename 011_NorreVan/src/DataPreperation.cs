@@ -64,10 +64,8 @@ namespace NorreVan
                 for (int i = 0; i < SelectedLogs.Count; i++)
                 {
                     var aux = new DataSet();
-                    // Re-runs the same query until it returns a row. If a selected log has no
-                    // LogsSummary row, this never ends. aux is not cleared, so every earlier Fill
-                    // stays in it, and aux.Tables[0] only checks the first table filled.
-                    do
+                    // Runs the query once for each selected log. A log with no LogsSummary row
+                    // adds no row.
                     {
                         var log = this.SelectedLogs[i];
                         String sqlQuery = "SELECT `TestName`, `ActiveSessions`, `Baseline`, `LaunchedSeesions`, (`Uncorrected` - `VSIMax`) AS `StuckSessions`, `VSIMaxDynamic`, `VSIMax` FROM LogsSummary WHERE ("
@@ -75,7 +73,7 @@ namespace NorreVan
                         var oleDbDataAdapter = new OleDbDataAdapter(sqlQuery, oleDbConnection);
                         oleDbDataAdapter.SelectCommand.Parameters.AddWithValue("?", log.Name ?? string.Empty);
                         oleDbDataAdapter.Fill(aux, "LogsSummary");
-                    } while (aux.Tables[0].Rows.Count == 0);
+                    }
                     // Merge joins matching tables, so all logs end up in one "LogsSummary" table.
                     data.Merge(aux);
                 }
@@ -562,7 +560,7 @@ namespace NorreVan
 
         public DataTable ProcessExternalDataImport(string TestName, string filename, string path, bool Merge)
         {
-            return ProcessExternalDataImport(TestName, filename, path, Merge, null);
+            return ProcessExternalDataImport(TestName, filename, path, Merge, new List<SerieClass>());
         }
 
         public DataTable ProcessExternalDataImport(string TestName, string filename, string path, bool Merge, List<SerieClass> series)
@@ -682,7 +680,7 @@ namespace NorreVan
                             else
                             {
                                 //Korean / Western Time format support
-                                if (!(Math.Abs(convertTimeToSeconds - timeStart) >= 1.5))
+                                if (Math.Abs(convertTimeToSeconds - timeStart) >= 1.5)
                                 {
                                     foreach (var ci in CultureInfo.GetCultures(CultureTypes.AllCultures))
                                     {
@@ -690,10 +688,10 @@ namespace NorreVan
                                         if (DateTime.TryParse(value, out cur))
                                         {
                                             convertTimeToSeconds = cur.ToOADate();
-                                            // A parse within 1.5 days of the test start keeps
+                                            // A parse 1.5 days or more from the test start keeps
                                             // trying other cultures. The loop stops at the first
-                                            // one that lands 1.5 days or more away.
-                                            if (Math.Abs(convertTimeToSeconds - timeStart) >= 1.5)
+                                            // one that lands within 1.5 days.
+                                            if (Math.Abs(convertTimeToSeconds - timeStart) < 1.5)
                                             {
                                                 break;
                                             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -10,6 +11,7 @@ using Login.AutomaticReporting;
 using Login.Libraries.Library;
 using Login.Libraries.Library.Enums;
 using Login.Libraries.Library.Structures;
+using NorreVan;
 using Xunit;
 
 namespace Analyzer.Tests
@@ -164,6 +166,18 @@ namespace Analyzer.Tests
             Assert.Equal(1250, Call(() => lib.VSIAverageAtSession(combined, 10)));
             Assert.Equal(4500, Call(() => lib.VSIAverageAtSession(combined, 33)));
             Assert.Equal(40, Scalar(lib, "SELECT COUNT(*) FROM `" + lib.GetTemporaryTableName(combined) + "`"));
+        }
+
+        [Fact]
+        public void Job5_CompareOfALogWithoutASummaryRowGivesNoRow()
+        {
+            VSILogEntry one = WriteLog("one", V4Header, 30, Ramp);
+            Load(NewLibrary(), one);
+            DataPreperation dp = new DataPreperation(false) { Settings = Settings, SelectedLog = one };
+            dp.SelectedLogs = new List<VSILogEntry> { new VSILogEntry("ghost", Path.Combine(Share, "_VSI_Logfiles", "ghost")) };
+
+            DataSet compare = Call(() => dp.SetAllData("compare"));
+            Assert.Empty(compare.Tables["LogsSummary"].Rows);
         }
 
         [Fact]
