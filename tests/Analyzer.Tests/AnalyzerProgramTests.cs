@@ -238,6 +238,10 @@ namespace Analyzer.Tests
                 main.Settings["LocalCacheOverwrite"] = "AlwaysOverwrite";
                 Assert.Equal(DialogResult.OK, main.LoadVSILogs(logs));
                 Assert.Equal(8, rawRows());
+
+                // Abort on a load of no logs closes the progress dialog.
+                WhenShown<frmAnalyzerProgress>(dlg => Click(Find<Button>(dlg, "btnAbort")));
+                Assert.Equal(DialogResult.Cancel, main.LoadVSILogs(new ArrayList()));
             });
         }
 

@@ -63,6 +63,12 @@ namespace NorreVan.Forms
         private void btnAbort_Click(object sender, EventArgs e)
         {
             Aborted = true;
+            if (AnalyzerThread == null)
+            {
+                // No load was started, so no loop sees the flag and closes the form.
+                this.DialogResult = DialogResult.Cancel;
+                return;
+            }
             AnalyzerThread.Abort();
             this.btnAbort.Enabled = false;
             this.btnAbort.Cursor = Cursors.WaitCursor;
@@ -146,16 +152,17 @@ namespace NorreVan.Forms
                             int iFileCount = 0;
                             // The file count only sizes the progress steps. It must use the same
                             // folder and pattern as the parse branch below for that version.
-                            if (iVersion >= 4)
+                            if (iVersion >= 4 && Directory.Exists(diLog.FullName + Path.DirectorySeparatorChar + "Results" + Path.DirectorySeparatorChar + "VSImax"))
                                 iFileCount = new DirectoryInfo(diLog.FullName + Path.DirectorySeparatorChar + "Results" + Path.DirectorySeparatorChar + "VSImax").GetFiles("*.csv").Length;
-                            else if (iVersion == 2 || iVersion == 3)
+                            else if ((iVersion == 2 || iVersion == 3) && Directory.Exists(diLog.FullName + Path.DirectorySeparatorChar + "Results" + Path.DirectorySeparatorChar + "VSImax"))
                                 iFileCount = new DirectoryInfo(diLog.FullName + Path.DirectorySeparatorChar + "Results" + Path.DirectorySeparatorChar + "VSImax").GetFiles("*.log").Length;
                             else if (iVersion == 1)
                                 iFileCount = diLog.GetFiles("VSI_log.*").Length;
                             else
                             {
-                                // An unknown format version stops the whole run as an abort, so
-                                // every log started so far is cleared afterwards.
+                                // An unknown format version, or a log without its Results\VSImax
+                                // folder, stops the whole run as an abort, so every log started so
+                                // far is cleared afterwards.
                                 Aborted = true;
                                 if (automations)
                                     break;
@@ -217,7 +224,7 @@ namespace NorreVan.Forms
                                             // Stays at 0 if the header has no "SegmentsRun"
                                             // column.
                                             int iActiveSessionsIndex = 0;
-                                            while ((line = sr.ReadLine()) != null)
+                                            while (sr != null && (line = sr.ReadLine()) != null)
                                             {
                                                 if (bFirstLine)
                                                 {
@@ -299,7 +306,7 @@ namespace NorreVan.Forms
                                                 if (this.Aborted == true)
                                                     break;
                                             }
-                                            sr.Close();
+                                            if (sr != null) sr.Close();
                                         }
                                         else //Empty file
                                         {
@@ -404,6 +411,7 @@ namespace NorreVan.Forms
                                                 if (this.Aborted == true)
                                                     break;
                                             }
+                                            sr.Close();
                                         }
                                         else
                                         {
@@ -498,6 +506,7 @@ namespace NorreVan.Forms
                                                 if (this.Aborted == true)
                                                     break;
                                             }
+                                            sr.Close();
                                         }
                                         else
                                         {
@@ -552,6 +561,7 @@ namespace NorreVan.Forms
                                             if (this.Aborted == true)
                                                 break;
                                         }
+                                        sr.Close();
                                     }
                                     else
                                     {
@@ -610,7 +620,7 @@ namespace NorreVan.Forms
                                                 string[] data = null;
                                                 string line = null;
                                                 bool bFirstLine = true;
-                                                while ((line = sr.ReadLine()) != null)
+                                                while (sr != null && (line = sr.ReadLine()) != null)
                                                 {
                                                     if (bFirstLine)
                                                     {
@@ -629,7 +639,7 @@ namespace NorreVan.Forms
                                                         libVSI.ParseCustomCSVData(logEntry, f.Name, line, iVersion, data, iTableID);
                                                     Application.DoEvents();
                                                 }
-                                                sr.Close();
+                                                if (sr != null) sr.Close();
                                             }
                                             else
                                             {
@@ -644,7 +654,7 @@ namespace NorreVan.Forms
                                                     catch (Exception) { bConnecting = (MessageBox.Show("File: " + f.FullName + " in use, please close the file and try again", "File in use Error", MessageBoxButtons.RetryCancel, MessageBoxIcon.Error) == DialogResult.Retry); }
                                                 }
                                                 string line = null;
-                                                while ((line = sr.ReadLine()) != null)
+                                                while (sr != null && (line = sr.ReadLine()) != null)
                                                 {
                                                     // In older custom files, the format is decided per
                                                     // line: a comma means version 2, otherwise version
@@ -661,7 +671,7 @@ namespace NorreVan.Forms
                                                     if (this.Aborted == true)
                                                         break;
                                                 }
-                                                sr.Close();
+                                                if (sr != null) sr.Close();
                                             }
                                         }
                                         Application.DoEvents();
