@@ -214,9 +214,9 @@ namespace NorreVan.Forms
             VSIMaxAverageChart.initializeComponents();
 
             DataSet VSIMaxData = dataPreperation.SetAllData("VSIMax");
-            // Repeats the call until the first table has at least one row. The method does not
-            // continue before that happens.
-            while (VSIMaxData.Tables[0].Rows.Count == 0)
+            // Repeats the call once when the first table has no rows, then continues with
+            // whatever that call returned.
+            if (VSIMaxData.Tables[0].Rows.Count == 0)
             {
                 VSIMaxData = dataPreperation.SetAllData("VSIMax");
             }
