@@ -298,12 +298,18 @@ namespace NorreVan.Forms
 
         private void btnApply_Click(object sender, EventArgs e)
         {
-            // double.Parse throws a FormatException on text it cannot read, such as empty text or
-            // a lone "-".
-            var minX = double.Parse(tbXMin.Text, CultureInfo.InvariantCulture);
-            var maxX = double.Parse(tbXMax.Text, CultureInfo.InvariantCulture);
-            var minY = double.Parse(tbYMin.Text, CultureInfo.InvariantCulture);
-            var maxY = double.Parse(tbYMax.Text, CultureInfo.InvariantCulture);
+            // Text that cannot be read as a number, such as empty text or a lone "-", is reported
+            // and nothing is applied.
+            const NumberStyles styles = NumberStyles.Float | NumberStyles.AllowThousands;
+            double minX, maxX, minY, maxY;
+            if (!double.TryParse(tbXMin.Text, styles, CultureInfo.InvariantCulture, out minX)
+                || !double.TryParse(tbXMax.Text, styles, CultureInfo.InvariantCulture, out maxX)
+                || !double.TryParse(tbYMin.Text, styles, CultureInfo.InvariantCulture, out minY)
+                || !double.TryParse(tbYMax.Text, styles, CultureInfo.InvariantCulture, out maxY))
+            {
+                MessageBox.Show(this, "Every axis box must contain a number. Check your values.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             // Equal minimum and maximum pass this check; only a strictly greater minimum is
             // rejected.
             if(minX > maxX || minY > maxY)
