@@ -98,8 +98,12 @@ namespace NorreVan.Forms
 				// Recurse through the underlying folder structure to find log folders.
 				_RecurseFolder(VSIFolder);
 				// The share itself and its _VSI_Logfiles subfolder are both scanned, so results
-				// stored in either place are listed.
-				_RecurseFolder(VSIFolder + Path.DirectorySeparatorChar + "_VSI_Logfiles");
+				// stored in either place are listed. A recursive scan of the share reaches the
+				// subfolder already.
+				if (RecurseFolder != 1)
+				{
+					_RecurseFolder(VSIFolder + Path.DirectorySeparatorChar + "_VSI_Logfiles");
+				}
 
                 // This throws when Settings has no "VSIShare" key, even though the folder was just
                 // scanned.
@@ -151,7 +155,15 @@ namespace NorreVan.Forms
 			if (Directory.Exists(VSIFolder))
 			{
 				DirectoryInfo directoryInfo = new DirectoryInfo(VSIFolder);
-				DirectoryInfo[] directories = directoryInfo.GetDirectories();
+				DirectoryInfo[] directories;
+				try
+				{
+					directories = directoryInfo.GetDirectories();
+				}
+				catch (UnauthorizedAccessException)
+				{
+					directories = new DirectoryInfo[0];
+				}
 
 				foreach (DirectoryInfo directory in directories)
 				{
