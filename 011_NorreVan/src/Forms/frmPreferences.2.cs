@@ -968,10 +968,9 @@ namespace NorreVan.Forms
                 if (JALDANIXLicense.LicenseInformation.Version == JALDANIXVersion.Enterprise)
                 {
                     the_cbJALDANIXMaxTypeAsk.Checked = ((int)Settings["VSIMaxTypeAsk"] == 1);
-                    // On Enterprise this second handler goes on the dynamic checkbox, not on the
-                    // ask checkbox, so changes to "Ask me" alone are not reported through
+                    // On Enterprise changes to "Ask me" are reported through
                     // SettingChanged_Handler.
-                    the_cbJALDANIXMaxDynamic.CheckedChanged += SettingChanged_Handler;
+                    the_cbJALDANIXMaxTypeAsk.CheckedChanged += SettingChanged_Handler;
                 }
                 else
                 {
