@@ -105,10 +105,13 @@ namespace NorreVan.Forms
                 this.Settings["ChartXMinValue"] = Convert.ToInt32(((NumericUpDown)Form.ActiveForm.Controls["nrMinSessions"]).Value);
                 this.Settings["ChartYMaxValue"] = Convert.ToInt32(((NumericUpDown)Form.ActiveForm.Controls["nrMaxResponse"]).Value);
                 this.Settings["ChartYMinValue"] = Convert.ToInt32(((NumericUpDown)Form.ActiveForm.Controls["nrMinResponse"]).Value);
-                // The save resolution comes from free text boxes, so int.Parse throws on empty or
-                // non-numeric text, and nothing after it on this page is stored.
-                this.Settings["ChartSaveWidth"] = int.Parse(((TextBox)Form.ActiveForm.Controls["tbSaveResolutionWidth"]).Text);
-                this.Settings["ChartSaveHeight"] = int.Parse(((TextBox)Form.ActiveForm.Controls["tbSaveResolutionHeigth"]).Text);
+                // The save resolution comes from free text boxes, so each value is only stored when
+                // its text is a whole number; otherwise the earlier value stays.
+                int saveWidth, saveHeight;
+                if (int.TryParse(((TextBox)Form.ActiveForm.Controls["tbSaveResolutionWidth"]).Text, out saveWidth))
+                    this.Settings["ChartSaveWidth"] = saveWidth;
+                if (int.TryParse(((TextBox)Form.ActiveForm.Controls["tbSaveResolutionHeigth"]).Text, out saveHeight))
+                    this.Settings["ChartSaveHeight"] = saveHeight;
 
 
             }
@@ -156,6 +159,11 @@ namespace NorreVan.Forms
                         if (row.Cells[0].Value != null)
                         {
                             m.Name = row.Cells[0].Value.ToString();
+                        }
+
+                        if (row.IsNewRow || Convert.ToString(row.Cells[1].Value) == "")
+                        {
+                            continue;
                         }
 
                         // The value text is normalised so that only the last separator counts as
@@ -209,6 +217,10 @@ namespace NorreVan.Forms
                         {
                             m.Name = row.Cells[0].Value.ToString();
                         }
+                        if (row.IsNewRow || Convert.ToString(row.Cells[1].Value) == "")
+                        {
+                            continue;
+                        }
                         // Same last-dot normalisation as the multipliers4 page. For example, "2,5"
                         // becomes 2.5.
                         String val = row.Cells[1].Value.ToString();
@@ -256,6 +268,10 @@ namespace NorreVan.Forms
                         if (row.Cells[0].Value != null)
                         {
                             m.Name = row.Cells[0].Value.ToString();
+                        }
+                        if (row.IsNewRow || Convert.ToString(row.Cells[1].Value) == "")
+                        {
+                            continue;
                         }
                         // Same last-dot normalisation as the multipliers4 page.
                         String val = row.Cells[1].Value.ToString();
