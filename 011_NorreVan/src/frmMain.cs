@@ -678,7 +678,7 @@ namespace NorreVan {
                     // Share path is persisted only when the user switched shares in the dialog.
                     if (loadDialog.VSIShare != (string)this.Settings["VSIShare"])
                     {
-                        this.SaveSettings("VSIShare", loadDialog.VSIShare);
+                        this.SaveSplashSettings("VSIShare", loadDialog.VSIShare);
                     }
                     // Dialog size and the start-up flag live in the local INI that ApplicationSettings reads.
                     Roamingdata.Instance.ActiveDataSet.ApplicationSettings.DialogSize = loadDialog.Size;
