@@ -212,7 +212,7 @@ namespace Login.AutomaticReporting
                         // Rows are searched within 45*i..55*i sessions and the one nearest 50*i is
                         // taken, so the window widens with i (i=1: 45..55, i=4: 180..220); a
                         // missing row gives null and that milestone is left out.
-                        String Query = "SELECT `VSIIndex_Calculation` FROM `" + DetailViewTable + "` WHERE (`session_count` >= " + (45 * i) + " AND `session_count` <= " + (55 * i) + ") ORDER BY (`session_count` - " + (50 * i) + ") ASC";
+                        String Query = "SELECT `VSIIndex_Calculation` FROM `" + DetailViewTable + "` WHERE (`session_count` >= " + (45 * i) + " AND `session_count` <= " + (55 * i) + ") ORDER BY ABS(`session_count` - " + (50 * i) + ") ASC";
                         Object res = db.ExecuteScalar(Query);
                         int VsiResult = (res == null) ? -1 : (int)res;
                         if (VsiResult > -1)
