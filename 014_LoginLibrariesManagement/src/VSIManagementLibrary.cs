@@ -1117,7 +1117,7 @@ namespace Login.Libraries.Management
 			if (CreateConfigurationDirectory(VSIShare))
 			{
 				string workloadFile = VSIShare + Path.DirectorySeparatorChar + "_VSI_Configuration" + Path.DirectorySeparatorChar + "_CurrentTest" + Path.DirectorySeparatorChar + "Workload_" + Workload + ".ini";
-				VSIIniReader.WriteValue("Custom Settings", null, null, workloadFile);
+				VSIIniReader.WriteValue("Custom Settings", Name, null, workloadFile);
 			}
 		}
 
@@ -1300,6 +1300,7 @@ namespace Login.Libraries.Management
 								break;
 						}
 
+						bool found = false;
 						for (int i = 0; i < returnValue.Count; i++)
 						{
 							VSIWorkloadSettingValue nextValue = (VSIWorkloadSettingValue)returnValue[i];
@@ -1307,8 +1308,14 @@ namespace Login.Libraries.Management
 							if (nextValue.Name == globalWLSetting.ID)
 							{
 								returnValue[i] = newValue;
+								found = true;
 								break;
 							}
+						}
+
+						if (!found)
+						{
+							returnValue.Add(newValue);
 						}
 					}
 				}
@@ -1825,6 +1832,8 @@ namespace Login.Libraries.Management
 						}
 					}
 				}
+
+				filereader.Close();
 			}
 
 			return returnValue;
@@ -1862,6 +1871,8 @@ namespace Login.Libraries.Management
 						}
 					}
 				}
+
+				filereader.Close();
 			}
 
 			return returnValue;
@@ -1950,6 +1961,8 @@ namespace Login.Libraries.Management
 						}
 					}
 				}
+
+				filereader.Close();
 			}
 
 			return returnValue;
@@ -2071,6 +2084,8 @@ namespace Login.Libraries.Management
 						}
 					}
 				}
+
+				filereader.Close();
 			}
 
 			return returnValue;
@@ -2187,6 +2202,8 @@ namespace Login.Libraries.Management
 						}
 					}
 				}
+
+				filereader.Close();
 			}
 
 			return returnValue;
@@ -2267,6 +2284,8 @@ namespace Login.Libraries.Management
 						}
 					}
 				}
+
+				filereader.Close();
 			}
 
 			return returnValue;
