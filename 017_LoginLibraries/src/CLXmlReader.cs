@@ -126,6 +126,13 @@ namespace Login.Libraries
         {
             Dictionary<int, List<CLWizardSetting>> names = new Dictionary<int, List<CLWizardSetting>>();
 
+            if (textReader.EOF)
+            {
+                textReader.Close();
+                textReader = new XmlTextReader(_fileName);
+                textReader.XmlResolver = null;
+            }
+
             // ------- Read the pages
             do
             {
@@ -152,7 +159,10 @@ namespace Login.Libraries
                 }
                 // Skips forward until the settings element is reached, so pages must come before
                 // settings in the file.
-                textReader.Read();
+                if (!textReader.Read())
+                {
+                    return names;
+                }
             } while ((textReader.NodeType != XmlNodeType.Element) || (!textReader.Name.ToLower().Equals("settings")));
 
             do

@@ -213,6 +213,11 @@ namespace Suite.Tests
             CLXmlReader names = new CLXmlReader(file);
             Assert.Equal("Microsoft RDP (RDPConnect)", names.readName());
             Assert.Equal(new[] { "Connection", "Display" }, names.pageNames.Select(p => p.name).ToArray());
+            // The same reader reads the settings after the name.
+            Assert.Equal(new[] { "server", "username", "password" }, names.ReadCLWizardSetting()[1].Select(s => s.ValueMapping).ToArray());
+            string bare = Path.GetTempFileName();
+            File.WriteAllText(bare, "<wizard><name>Bare</name><pages><page ID=\"1\">One</page></pages></wizard>");
+            Assert.Empty(new CLXmlReader(bare).ReadCLWizardSetting()[1]);
 
             CLXmlReader reader = new CLXmlReader(file);
             Dictionary<int, List<CLWizardSetting>> pages = reader.ReadCLWizardSetting();
