@@ -221,7 +221,9 @@ namespace Login.Libraries.VSIRoamingData
         public string GetLanguageValueForId(string id, string language, string office = "")
         {
             string returnValue = id;
-            // Throws if the language file was never loaded, because the list is then still null.
+            // Returns the id if the language file was never loaded, because the list is then still null.
+            if (VSILanguageSettings == null)
+                return returnValue;
             foreach (VSILanguageSetting languageSetting in VSILanguageSettings)
             {
                 if (languageSetting.ID.Equals(id) && languageSetting.Language.Equals(language) )
@@ -253,6 +255,8 @@ namespace Login.Libraries.VSIRoamingData
         public List<string> GetAllValuesForId(string id)
         {
             List<string> returnValue = new List<string>();
+            if (VSILanguageSettings == null)
+                return returnValue;
             foreach (VSILanguageSetting languageSetting in VSILanguageSettings)
             {
                 if (languageSetting.ID.Equals(id) && !returnValue.Contains(languageSetting.Translation))
