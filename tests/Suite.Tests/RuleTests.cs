@@ -123,6 +123,14 @@ namespace Suite.Tests
             Set.TestSetupScenario.loadWorkloads();
             Assert.Equal("KnowledgeWorker.txt", Set.TestSetupScenario.sSelectedWorkload);
 
+            // A Global.ini that names the mashup keeps it, though a workload was selected before.
+            VSIIniReader.WriteValue("Settings", "Workload", "Workload mashup", Current("Global.ini"));
+            VSIIniReader.WriteValue("VSI", "WorkloadMashup", "MyWorkload", Current("Global.ini"));
+            Set.TestSetupScenario.loadWorkloads();
+            Set.TestSetupScenario.saveData();
+            Assert.Equal("Workload mashup", Ini(Current("Global.ini"), "Settings", "Workload"));
+            Assert.Equal("MyWorkload", Ini(Current("Global.ini"), "VSI", "WorkloadMashup"));
+
             Set.TestSetupScenario.oSelectedWorkload = null;
             Set.TestSetupScenario.sWorkloadMeshup = "KnowledgeWorker,MyWorkload";
             Set.TestSetupScenario.saveData();

@@ -272,13 +272,14 @@ namespace Login.Libraries.VSIRoamingData
                     }
                 }
                 // The mashup has no file behind it, so it sets no workload object;
-                // oSelectedWorkload keeps its previous value.
+                // oSelectedWorkload is cleared.
                 if(!wasSelected&&tSelectedWorkload.ToLower().Equals("workload mashup"))
                 {
                     wasSelected = true;
                     DataManager.Instance.ActiveDataSet.TestSetupScenario.sWorkloadMeshup =
                         VSIIniReader.GetValue("VSI", "WorkloadMashup", iniGlobalfile);
                     DataManager.Instance.ActiveDataSet.TestSetupScenario.sSelectedWorkload = "Workload mashup";
+                    DataManager.Instance.ActiveDataSet.TestSetupScenario.oSelectedWorkload = null;
                 }
                 // Fallback when the saved name matches nothing: select the official
                 // knowledgeworker. The list itself is not changed.
