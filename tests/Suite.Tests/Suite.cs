@@ -23,7 +23,6 @@ namespace Suite.Tests
 
         public static Data Load(string culture = "en")
         {
-            // No '_' or '.' in the share path: the active-test name is cut from the full path at those.
             Share = Path.Combine(Path.GetTempPath(), "suitetests" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Current());
             Directory.CreateDirectory(Path.Combine(Share, "_VSI_Logfiles"));

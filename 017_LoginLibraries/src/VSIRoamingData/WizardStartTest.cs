@@ -73,9 +73,8 @@ namespace Login.Libraries.VSIRoamingData
             if (files.Any(c => c.EndsWith("IsActiveTest")))
             {
                 string item = files.First(c => (c.EndsWith("IsActiveTest")));
-                // Keeps the full path up to its first dot, so a dot anywhere in a folder name
-                // shortens the result too.
-                item = item.Split('.')[0];
+                // Keeps the file name up to its first dot.
+                item = Path.GetFileName(item).Split('.')[0];
                 if(item.Contains('_'))
                 {
                     // With an underscore, the name is the text between the first and second
