@@ -148,6 +148,10 @@ namespace Login.ControlLibrary
                     iMinimum = value;
                 }
                 iMaximum = value;
+                if (iValue > value)
+                {
+                    iValue = value;
+                }
                 bHasTextSize = false;
                 Invalidate();
             }
@@ -267,7 +271,7 @@ namespace Login.ControlLibrary
                     if (bShowValue && sAbsTextSize.Width > 0)
                     {
                         Rectangle rValueText = ClientRectangle;
-                        Rectangle rInvalidAbstxt = new Rectangle(rValueText.Width - (int)sAbsTextSize.Width, ClientRectangle.Height - (int)sAbsTextSize.Height, (int)sAbsTextSize.Width, (int)sAbsTextSize.Height);
+                        Rectangle rInvalidAbstxt = new Rectangle(0, ClientRectangle.Height - (int)sAbsTextSize.Height, rValueText.Width, (int)sAbsTextSize.Height);
                         Invalidate(rInvalidAbstxt);
 
                     }
@@ -473,7 +477,6 @@ namespace Login.ControlLibrary
 
 
             brush.Dispose();
-            gObj.Dispose();
         }
 
         protected override void Dispose(bool disposing)
