@@ -88,6 +88,10 @@ namespace Login.ControlLibrary
                     iMinimum = value;
                 }
                 iMaximum = value;
+                if (iValue > value)
+                {
+                    iValue = value;
+                }
                 Invalidate();
             }
         } //Maximum
@@ -389,7 +393,6 @@ namespace Login.ControlLibrary
             }
 
             r1Path.Dispose();
-            gObj.Dispose();
         }
 
         private double DegreeToRadian(int Angle)
