@@ -25,6 +25,7 @@ namespace Login.ControlLibrary.Controls
         private int iTextStartX = -1;
 
         private Image _Icon;
+        private PictureBox m_Icon;
 
         public Image Icon
         {
@@ -51,16 +52,17 @@ namespace Login.ControlLibrary.Controls
         {
             // The icon is shown through a child PictureBox at x 20, left of the header text, which
             // starts at x 65.
-            if (_Icon != null)
+            if (_Icon != null && m_Icon == null)
             {
-                PictureBox m_Icon = new PictureBox();
+                m_Icon = new PictureBox();
                 m_Icon.Size = new Size(35, 60);
-                m_Icon.Image = _Icon;
                 m_Icon.SizeMode = PictureBoxSizeMode.CenterImage;
                 m_Icon.Location = new Point(20,0);
 
                 this.Controls.Add(m_Icon);
             }
+            if (m_Icon != null)
+                m_Icon.Image = _Icon;
 
             base.OnLayout(e);
         }
