@@ -56,6 +56,14 @@ namespace ControlLibrary.Tests
                 Assert.NotSame(left, ctrMain.LoadedForm);
                 Assert.True(left.IsDisposed);
                 Assert.False(ctrMain.LoadedForm.TopLevel);
+                // A new layout keeps the selection.
+                ctrMain.PerformLayout();
+                Assert.Equal(202, ctrMain.ActiveIndexHash);
+                // A sub item past the end of its list is kept, and the menu goes on from it.
+                ctrMain.ActiveIndexHash = 203;
+                ctrMain.ActiveIndexHash = 100;
+                ctrMain.ActiveIndexHash = 202;
+                Assert.True(infra.SubMenu[1].Active);
 
                 // A page that is not valid keeps the menu where it is.
                 loaded.Valid = false;

@@ -94,7 +94,7 @@ namespace Login.ControlLibrary.Controls
                     if (iSubIndex > -1 && iIndex > -1 && lMenuItems[iIndex].SubMenu.Count > iSubIndex)
                         lMenuItems[iIndex].SubMenu[iSubIndex].Active = false;
 
-                    if (i > -1 && j > -1 && lMenuItems[i].SubMenu.Count > iSubIndex)
+                    if (i > -1 && j > -1 && lMenuItems[i].SubMenu.Count > j)
                         lMenuItems[i].SubMenu[j].Active = false;
 
                     if (iActiveIndexHash > -1)
@@ -116,6 +116,7 @@ namespace Login.ControlLibrary.Controls
 
                         lMenuItems[iNewIndex].Active = true;
                         this.iActiveIndexHash = value;
+                        this.iActiveIndex = iNewIndex;
                     }
                     else if (iNewIndex < 0)
                     {
