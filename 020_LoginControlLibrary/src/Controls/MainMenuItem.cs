@@ -203,6 +203,16 @@ namespace Login.ControlLibrary.Controls
             base.OnMouseLeave(e);
         }
 
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            if (rMouseTest != null)
+            {
+                rMouseTest.Reset();
+                rMouseTest.AddRectangle(new Rectangle(0, 0, this.ClientRectangle.Width - MainMenuItem.iArrowWidth, this.ClientRectangle.Height));
+            }
+            base.OnSizeChanged(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
