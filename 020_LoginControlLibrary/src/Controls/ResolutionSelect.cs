@@ -99,6 +99,7 @@ namespace Login.ControlLibrary.Controls
 
 
             DEVMODE vDevMode = new DEVMODE();
+            vDevMode.dmSize = (short)Marshal.SizeOf(typeof(DEVMODE));
             int i = 0;
             string Res;
             // A null device name means the current display. Mode numbers count up from 0 until the
@@ -108,7 +109,7 @@ namespace Login.ControlLibrary.Controls
                 Res = string.Format("{0}x{1}", vDevMode.dmPelsWidth, vDevMode.dmPelsHeight);
 
                 if (!_resolutionItems.ContainsValue(Res) && Res.Trim() != "")
-                    _resolutionItems.Add(vDevMode.dmPelsWidth + i, Res);
+                    AddResolution(vDevMode.dmPelsWidth + i, Res);
                 i++;
             }
 
@@ -135,13 +136,20 @@ namespace Login.ControlLibrary.Controls
         private void LoadDefaultResolutions()
         {
             if (!_resolutionItems.ContainsValue("640x480"))
-                _resolutionItems.Add(640, "640x480");
+                AddResolution(640, "640x480");
             if (!_resolutionItems.ContainsValue("800x600"))
-                _resolutionItems.Add(800, "800x600");
+                AddResolution(800, "800x600");
             if (!_resolutionItems.ContainsValue("1280x1024"))
-                _resolutionItems.Add(1280, "1280x1024");
+                AddResolution(1280, "1280x1024");
             if (!_resolutionItems.ContainsValue("1600x1200"))
-                _resolutionItems.Add(1600, "1600x1200");
+                AddResolution(1600, "1600x1200");
+        }
+
+        private void AddResolution(int key, string value)
+        {
+            while (_resolutionItems.ContainsKey(key))
+                key++;
+            _resolutionItems.Add(key, value);
         }
 
         EventHandler d;
