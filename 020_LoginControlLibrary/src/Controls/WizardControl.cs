@@ -119,7 +119,19 @@ namespace Login.ControlLibrary.Controls
         {
             // Every layout pass removes all child controls and rebuilds one label per step.
             // Anything else added to Controls is gone after the next layout.
+            List<Control> oldControls = new List<Control>();
+            foreach (Control c in this.Controls)
+                oldControls.Add(c);
             this.Controls.Clear();
+            foreach (Control c in oldControls)
+            {
+                if (c is Label)
+                {
+                    Font oldFont = c.Font;
+                    c.Dispose();
+                    oldFont.Dispose();
+                }
+            }
             int ypos = 10;
             int xPos = 10;
             int counter = 1;
