@@ -64,7 +64,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
                     using (StreamReader r = new StreamReader(fs))
                     {
                         string strLine;
-                        bool bHeaders = true;
+                        bool bHeaders = bFirstRowContaisHeaders;
                         while ((strLine = r.ReadLine()) != null)
                         {
                             // A plain split that ignores quoting, so a separator inside a quoted
@@ -72,8 +72,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
                             string[] sKeyValues = strLine.Split(cSplitChar);
                             if (strLine.Trim() != "" && sKeyValues.Length > 0) {
 
-                                // The first non-blank line always becomes Columns. Blank or
-                                // whitespace-only lines are skipped everywhere.
+                                // When FirstRowContaisHeaders is set, the first non-blank line becomes
+                                // Columns. Blank or whitespace-only lines are skipped everywhere.
                                 if (bHeaders) {
                                     
                                     sColumns = sKeyValues;
@@ -88,7 +88,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
                                     {
                                         // A header name that appears twice makes Add throw
                                         // ArgumentException on the first data row.
-                                        row.Add(sColumns[x], sKeyValues[x]);
+                                        row.Add(bFirstRowContaisHeaders ? sColumns[x] : x.ToString(), sKeyValues[x]);
                                     }
 
                                     lRows.Add(row);
