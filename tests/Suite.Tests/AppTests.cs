@@ -342,6 +342,13 @@ namespace Suite.Tests
                 grid.Rows[1].Selected = true;
                 AppUi.Find<Button>(main, "btnRemoveDataServer").PerformClick();
                 Assert.Equal(new[] { "Default=" + content + "=1" }, Saved("DataServers"));
+
+                // In a grid sorted by name an edit changes the server shown in its row.
+                AppUi.Find<Button>(main, "btnAddDataServer").PerformClick();
+                Type(grid, 1, 1, "Second");
+                grid.Sort(grid.Columns[1], System.ComponentModel.ListSortDirection.Descending);
+                Type(grid, 1, 1, "First");
+                Assert.Equal(new[] { "First", "Second" }, Saved("DataServers").Select(s => s.Split('=')[0]));
             }
         }
 

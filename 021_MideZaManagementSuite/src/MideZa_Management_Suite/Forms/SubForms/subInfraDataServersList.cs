@@ -270,8 +270,8 @@ public class subInfraDataServersList : Login.ControlLibrary.Controls.AbstractSub
     }
 
     /// <summary>
-    /// Rebuilds the grid from ServerList in list order, so grid row i always maps to ServerList[i].
-    /// The cell-edit handler depends on this, so sorting or filtering the grid would break it.
+    /// Rebuilds the grid from ServerList in list order, so grid row i initially maps to ServerList[i].
+    /// The cell-edit handler looks entries up through the first cell's Tag, so sorting the grid does not break it.
     /// Every rebuild also saves the list.
     /// </summary>
     private void repopulate()
@@ -310,19 +310,24 @@ public class subInfraDataServersList : Login.ControlLibrary.Controls.AbstractSub
         DataGridView dataGridView = (DataGridView)sender;
         if (e.RowIndex >= 0)
         {
+            JALDANIXDataServer server = dataGridView.Rows[e.RowIndex].Cells[0].Tag as JALDANIXDataServer;
+            if (server == null)
+            {
+                return;
+            }
             bool flag = false;
             switch (e.ColumnIndex)
             {
                 case 1:
-                    flag = DataManager.Instance.ActiveDataSet.DataServers.ServerList[e.RowIndex].Name != Convert.ToString(dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+                    flag = server.Name != Convert.ToString(dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
                     break;
                 case 2:
-                    flag = DataManager.Instance.ActiveDataSet.DataServers.ServerList[e.RowIndex].Value != Convert.ToString(dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+                    flag = server.Value != Convert.ToString(dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
                     break;
                 case 3:
                     // This is true when the checkbox differs from the stored flag. For example,
                     // stored true and cell false gives !true == false, which is true.
-                    flag = !DataManager.Instance.ActiveDataSet.DataServers.ServerList[e.RowIndex].enabled == (bool)dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+                    flag = !server.enabled == (bool)dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
                     break;
             }
             if (!flag)
@@ -332,13 +337,13 @@ public class subInfraDataServersList : Login.ControlLibrary.Controls.AbstractSub
             switch (e.ColumnIndex)
             {
                 case 1:
-                    DataManager.Instance.ActiveDataSet.DataServers.ServerList[e.RowIndex].Name = Convert.ToString(dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+                    server.Name = Convert.ToString(dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
                     break;
                 case 2:
-                    DataManager.Instance.ActiveDataSet.DataServers.ServerList[e.RowIndex].Value = Convert.ToString(dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+                    server.Value = Convert.ToString(dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
                     break;
                 case 3:
-                    DataManager.Instance.ActiveDataSet.DataServers.ServerList[e.RowIndex].enabled = (bool)dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+                    server.enabled = (bool)dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
                     break;
             }
             DataManager.Instance.ActiveDataSet.DataServers.saveDataServers();
