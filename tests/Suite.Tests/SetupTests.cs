@@ -105,6 +105,11 @@ namespace Suite.Tests
                 var shown = AppUi.WithDialogs(() => phases.Rows[0].Cells[1].Value = "many", AppUi.Press("OK"));
                 Assert.Equal(new[] { "Only numbers are allowed" }, shown);
                 Assert.Equal("1", Launcher("Phase1", "Sessions"));
+                // A count and a time with a decimal part are taken rounded.
+                phases.Rows[0].Cells[1].Value = 12.6.ToString();
+                phases.Rows[0].Cells[2].Value = 1200.4.ToString();
+                Assert.Equal("13", Launcher("Phase1", "Sessions"));
+                Assert.Equal("1200", Launcher("Phase1", "PhaseTime"));
 
                 // Reopened, the phases keep their Pause from the ini when they are saved again.
                 AppUi.Menu(main).ActiveIndexHash = 402;

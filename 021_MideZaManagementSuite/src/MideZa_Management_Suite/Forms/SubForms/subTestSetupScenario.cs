@@ -604,8 +604,9 @@ namespace MideZa_Management_Suite.Forms.SubForms
 
         /// <summary>
         /// Matching is by workload fileName on every item except the last, which is compared by
-        /// display text, case-insensitively. The last item is the mashup entry when it has been
-        /// added. If nothing matches, the index of a workload named "knowledgeworker" is used, and
+        /// display text, case-insensitively, or by fileName when it is a workload. The last item
+        /// is the mashup entry when it has been added. If nothing matches, the index of a
+        /// workload named "knowledgeworker" is used, and
         /// failing that, index 0.
         /// </summary>
         private Int32 findSelecrtedIndex(ComboBox cb, string name)
@@ -613,12 +614,12 @@ namespace MideZa_Management_Suite.Forms.SubForms
             Int32 metIndex = 0;
             for (int i = 0; i < cb.Items.Count; i++)
             {
-                // This branch assumes the last item is the mashup string. In planning mode the
-                // mashup entry is never added, so the last real workload is matched here by its
-                // ToString text instead of by fileName.
+                // The last item is usually the mashup string. In planning mode the mashup entry is
+                // never added, so the last real workload is also matched here by its fileName.
                 if (i == cb.Items.Count - 1)
                 {
-                    if (cb.Items[i].ToString().ToLower().Equals(name.ToLower()))
+                    if (cb.Items[i].ToString().ToLower().Equals(name.ToLower()) ||
+                        (cb.Items[i] is Workload && (cb.Items[i] as Workload).fileName.Equals(name)))
                     {
                         return i;
                     }
@@ -778,8 +779,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
                     ((CheckBox) Controls["cbEnableBaseLinePhase"]).Checked = false;
                     Controls["cbEnableBaseLinePhase"].Enabled = false;
                 }
-            } else {
-                Controls["btnBaseLinePhaseConfiguration"].Enabled = true;
+            } else if(DataManager.Instance.ActiveDataSet.RunningMode != JALDANIXRunningMode.PlanningModule) {
+                Controls["btnBaseLinePhaseConfiguration"].Enabled = ((CheckBox) Controls["cbEnableBaseLinePhase"]).Checked;
                 Controls["cbEnableBaseLinePhase"].Enabled = true;
             }
 
@@ -1398,8 +1399,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
 
         /// <summary>
         /// Rebuilds the phase list from the grid and refreshes the totals row. It also rewrites
-        /// each session cell as a plain integer string. Cells 0 to 2 must be non-null and
-        /// integer-parsable, otherwise the parsing here throws.
+        /// each session and time cell as a plain integer string. Cells 0 to 2 must be non-null and
+        /// numeric, otherwise the parsing here throws.
         /// </summary>
         private void recalculate()
         {
@@ -1412,13 +1413,13 @@ namespace MideZa_Management_Suite.Forms.SubForms
                 JALDANIXPhase tempPhase = new JALDANIXPhase();
                 tempPhase.ID = index + 1;
                 tempPhase.Name = fgvPhases.Rows[index].Cells[0].Value.ToString();
-                // Dots and commas are turned into spaces before int.Parse. A value such as "12.0"
-                // therefore becomes "12 0" and does not parse, so this only accepts session values
-                // that are already whole numbers.
+                // Session and time values are parsed as numbers and rounded to whole numbers, then
+                // written back as plain integer strings.
                 tempPhase.SessionCount =
-                    int.Parse(fgvPhases.Rows[index].Cells[1].Value.ToString().Replace('.', ' ').Replace(',', ' '));
+                    (int) Math.Round(Double.Parse(fgvPhases.Rows[index].Cells[1].Value.ToString()));
                 fgvPhases.Rows[index].Cells[1].Value = tempPhase.SessionCount.ToString();
-                tempPhase.Time = int.Parse(fgvPhases.Rows[index].Cells[2].Value.ToString());
+                tempPhase.Time = (int) Math.Round(Double.Parse(fgvPhases.Rows[index].Cells[2].Value.ToString()));
+                fgvPhases.Rows[index].Cells[2].Value = tempPhase.Time.ToString();
                 tempPhase.Pause = fgvPhases.Rows[index].Tag is JALDANIXPhase && ((JALDANIXPhase)fgvPhases.Rows[index].Tag).Pause;
 
                 totalSessions += tempPhase.SessionCount;
@@ -1603,6 +1604,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
             {
                 fgvPhases.Rows[i].Selected = false;
             }
+            recalculate();
             saveData();
         }
 
