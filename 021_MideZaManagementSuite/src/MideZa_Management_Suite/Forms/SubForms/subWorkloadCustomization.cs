@@ -305,7 +305,15 @@ namespace MideZa_Management_Suite.Forms.SubForms
             + Path.DirectorySeparatorChar + "_VSI_Workloads" + Path.DirectorySeparatorChar + "Custom Workloads" + Path.DirectorySeparatorChar + frmName.textBox1.Text+".txt";
                         // File.Move throws if a file with the target name already exists, and the
                         // grid row is updated only after the move succeeds.
-                        File.Move(formattedGridView1.SelectedRows[0].Cells[1].Value.ToString(), filename);
+                        try
+                        {
+                            File.Move(formattedGridView1.SelectedRows[0].Cells[1].Value.ToString(), filename);
+                        }
+                        catch (IOException ex)
+                        {
+                            MessageBox.Show(ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
+                        }
                         formattedGridView1.SelectedRows[0].Cells[0].Value = frmName.textBox1.Text;
                         formattedGridView1.SelectedRows[0].Cells[1].Value = filename;
                         formattedGridView1.SelectedRows[0].Cells[2].Value = "Custom";
