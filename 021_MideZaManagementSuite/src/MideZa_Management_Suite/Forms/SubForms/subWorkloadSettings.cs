@@ -135,8 +135,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
                     // Depending on the contents of the value, decide what kind of control we want to use
                     if (setting.Type == SettingType.Password)
                     {
-                        // For Password the stored value is the selected index (see
-                        // tmpBox_SelectedIndexChanged), but the initial selection here compares
+                        // For Password the stored value is the selected item text (see
+                        // tmpBox_SelectedIndexChanged), and the initial selection here compares
                         // the item text with Value and DefaultValue, ignoring case.
                         string[] items = setting.Values.Split('|');
                         ComboBox tmpBox = new ComboBox();
@@ -464,7 +464,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
 
         private void tmpBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ((JALDANIXSetting)((ComboBox)sender).Tag).Value = ((ComboBox)sender).SelectedIndex;
+            ((JALDANIXSetting)((ComboBox)sender).Tag).Value = ((ComboBox)sender).SelectedItem.ToString();
             ((JALDANIXSetting)((ComboBox)sender).Tag).Setting = SettingValue.Custom;
 
             DataManager.Instance.ActiveDataSet.ConfigurationSettings.SaveWorkloadSettings(DataManager.Instance.ActiveDataSet.ConfigurationSettings.WorkloadSettings);
