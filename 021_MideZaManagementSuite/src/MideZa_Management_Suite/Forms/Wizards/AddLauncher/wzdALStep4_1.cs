@@ -88,6 +88,7 @@ namespace MideZa_Management_Suite.Forms.Wizards.AddLauncher
 
                 //Toevoegen aan grid
                 int rowIndex = fgvLauncherEdit.Rows.Add();
+                fgvLauncherEdit.Rows[rowIndex].Tag = oLauncher;
                 fgvLauncherEdit.Rows[rowIndex].Cells[0].Value = oLauncher.Name;
                 fgvLauncherEdit.Rows[rowIndex].Cells[1].Value = oLauncher.Capacity;
                 ((fgvLauncherEdit.Rows[rowIndex].Cells[2]) as DataGridViewCheckBoxCell).Value = oLauncher.Enabled;
@@ -108,31 +109,32 @@ namespace MideZa_Management_Suite.Forms.Wizards.AddLauncher
          
         private void fgvLauncherEdit_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            // Grid row indexes match batchEntry indexes, because both are filled in the same loop
-            // and rows cannot be added or deleted.
+            // Each grid row carries its batchEntry launcher in its Tag, so sorting the grid keeps
+            // rows linked to the right launcher.
+            VSILauncher oLauncher = (VSILauncher)fgvLauncherEdit.Rows[e.RowIndex].Tag;
             switch (e.ColumnIndex)
             {
                 case 0: //Name
                     //Naam uit de lijst halen en opslaan
-                    DataManager.Instance.ActiveDataSet.WizardAddLaunchers.batchEntry[e.RowIndex].Name = fgvLauncherEdit[e.ColumnIndex, e.RowIndex].Value.ToString();
+                    oLauncher.Name = fgvLauncherEdit[e.ColumnIndex, e.RowIndex].Value.ToString();
                     break;
                 case 1: //Capacity
                     int iTmp;
                     if (int.TryParse(fgvLauncherEdit[e.ColumnIndex, e.RowIndex].Value.ToString(), out iTmp))
-                        DataManager.Instance.ActiveDataSet.WizardAddLaunchers.batchEntry[e.RowIndex].Capacity = iTmp;
+                        oLauncher.Capacity = iTmp;
                     else
                     {
                         //Alleen nummers
                         MessageBox.Show(DataManager.Instance.ActiveDataSet.MLT.UpdateText("popOnlyNumberAlowedText"), DataManager.Instance.ActiveDataSet.MLT.UpdateText("popOnlyNumberAlowedTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         // Writing the old capacity back raises CellValueChanged again; that value
                         // parses, so the loop ends after one pass.
-                        fgvLauncherEdit[e.ColumnIndex, e.RowIndex].Value = DataManager.Instance.ActiveDataSet.WizardAddLaunchers.batchEntry[e.RowIndex].Capacity;
+                        fgvLauncherEdit[e.ColumnIndex, e.RowIndex].Value = oLauncher.Capacity;
                     }
                     break;
                 case 2: //Enabled
                     // The checkbox column holds bool values set during generation, which the
                     // direct cast relies on.
-                    DataManager.Instance.ActiveDataSet.WizardAddLaunchers.batchEntry[e.RowIndex].Enabled = (bool)fgvLauncherEdit[e.ColumnIndex, e.RowIndex].Value;
+                    oLauncher.Enabled = (bool)fgvLauncherEdit[e.ColumnIndex, e.RowIndex].Value;
                     break;
             }
         }
