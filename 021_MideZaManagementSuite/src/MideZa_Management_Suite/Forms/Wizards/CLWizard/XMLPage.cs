@@ -215,7 +215,7 @@ namespace MideZa_Management_Suite.Forms.Wizards.CLWizard
                 box.Items.Add(values[c]);
             }
             // If the default is not one of the listed values nothing is selected, and validate
-            // would then throw on SelectedItem.
+            // then stores an empty value.
             box.SelectedItem = settings[i].DefaultValue;
             box.SelectedIndexChanged += new EventHandler(controll_TextChanged);
             return box;
@@ -267,7 +267,7 @@ namespace MideZa_Management_Suite.Forms.Wizards.CLWizard
                             }
                         case SettingType.ComboBox:
                             {
-                                set.setValue = (this.Controls[set.ID + "cValue"] as ComboBox).SelectedItem.ToString();
+                                set.setValue = Convert.ToString((this.Controls[set.ID + "cValue"] as ComboBox).SelectedItem);
                                 break;
                             }
                         case SettingType.HiddenTextBox:
