@@ -105,9 +105,7 @@ namespace NorreVan.Forms
 					_RecurseFolder(VSIFolder + Path.DirectorySeparatorChar + "_VSI_Logfiles");
 				}
 
-                // This throws when Settings has no "VSIShare" key, even though the folder was just
-                // scanned.
-                VSIShare = Settings["VSIShare"].ToString();
+                VSIShare = VSIFolder;
 			}
             else
             {
