@@ -29,10 +29,6 @@ namespace Login.ControlLibrary.Controls
             this.Height = 25;
             this.Font = new Font("Segoe UI", 8, FontStyle.Regular, GraphicsUnit.Point);
 
-            // Built from the 155 x 25 size set above, so width and height must be assigned first.
-            // The area is 150 px wide and leaves out the arrow strip on the right.
-            pMouseArea.AddRectangle(new Rectangle(0, 0, this.ClientRectangle.Width - iArrowWidth, this.ClientRectangle.Height));
-
             SetStyle(
               ControlStyles.UserPaint |
               ControlStyles.AllPaintingInWmPaint |
@@ -156,6 +152,14 @@ namespace Login.ControlLibrary.Controls
                 MouseOver = false;
             }
             base.OnMouseLeave(e);
+        }
+
+        // The area follows the size and leaves out the arrow strip on the right.
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            pMouseArea.Reset();
+            pMouseArea.AddRectangle(new Rectangle(0, 0, this.ClientRectangle.Width - iArrowWidth, this.ClientRectangle.Height));
+            base.OnSizeChanged(e);
         }
 
         protected override void Dispose(bool disposing)
