@@ -123,9 +123,8 @@ namespace NorreVan.Forms
                 dp2.Settings = Settings;
                 cc.SelectedLog = el.SelectedLog;
                 DataSet jaldanixDS = dp2.SetAllData("VSIMax");
-                // Loops until the query yields rows; a log that never returns any keeps this loop
-                // on the UI thread without end.
-                while(jaldanixDS.Tables[0].Rows.Count == 0)
+                // Repeats the query once when it yields no rows, then goes on with what it returned.
+                if(jaldanixDS.Tables[0].Rows.Count == 0)
                 {
                     jaldanixDS = dp2.SetAllData("VSIMax");
                 }
