@@ -136,23 +136,26 @@ namespace MideZa_Management_Suite.Forms.SubForms
             // Make sure it's not the header
             if (e.RowIndex >= 0)
             {
+                // The first cell's Tag holds the row's entry, so a sorted grid edits the entry shown.
+                AlriRo.JALDANIXWebServer server = dgv.Rows[e.RowIndex].Cells[0].Tag as AlriRo.JALDANIXWebServer;
+                if (server == null)
+                {
+                    return;
+                }
                 bool valueHasChanged = false;
 
                 switch (e.ColumnIndex)
                 {
                     case 1:
-                        // Row index doubles as list index; this holds because repopulate adds rows
-                        // in list order and the grid allows no user sorting, adding or deleting of
-                        // rows.
-                        valueHasChanged = DataManager.Instance.ActiveDataSet.WebServers.WebServerList[e.RowIndex].Name != dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
+                        valueHasChanged = server.Name != dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
                         break;
                     case 2:
-                        valueHasChanged = DataManager.Instance.ActiveDataSet.WebServers.WebServerList[e.RowIndex].Value!= dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
+                        valueHasChanged = server.Value!= dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
                         break;
                     case 3:
                         // The checkbox cell holds a bool; a null value here would make the cast
                         // throw.
-                        valueHasChanged = DataManager.Instance.ActiveDataSet.WebServers.WebServerList[e.RowIndex].enabled != (bool)dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+                        valueHasChanged = server.enabled != (bool)dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
                         break;
                 }
 
@@ -163,13 +166,13 @@ namespace MideZa_Management_Suite.Forms.SubForms
                     switch (e.ColumnIndex)
                     {
                         case 1:
-                            DataManager.Instance.ActiveDataSet.WebServers.WebServerList[e.RowIndex].Name = dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
+                            server.Name = dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
                             break;
                         case 2:
-                            DataManager.Instance.ActiveDataSet.WebServers.WebServerList[e.RowIndex].Value = dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
+                            server.Value = dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
                             break;
                         case 3:
-                            DataManager.Instance.ActiveDataSet.WebServers.WebServerList[e.RowIndex].enabled = (bool)dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+                            server.enabled = (bool)dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
                             break;
                     }
 
