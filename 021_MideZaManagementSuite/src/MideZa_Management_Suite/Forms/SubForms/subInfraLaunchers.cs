@@ -40,7 +40,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
             dgLaunchers.Rows.Clear();
             foreach (VSILauncher launcher in DataManager.Instance.ActiveDataSet.DataLaunchers.LaunchersList)
             {
-                dgLaunchers.Rows.Add(launcher.Name, launcher.Capacity.ToString(), launcher.Enabled, launcher.Notes);
+                // The row's Tag holds its launcher, so a sorted grid edits and removes the launcher shown.
+                dgLaunchers.Rows[dgLaunchers.Rows.Add(launcher.Name, launcher.Capacity.ToString(), launcher.Enabled, launcher.Notes)].Tag = launcher;
             }
             bFilling = false;
         }
@@ -55,7 +56,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
         {
             foreach (DataGridViewRow row in dgLaunchers.SelectedRows)
             {
-                DataManager.Instance.ActiveDataSet.DataLaunchers.LaunchersList.RemoveAt(row.Index);
+                DataManager.Instance.ActiveDataSet.DataLaunchers.LaunchersList.Remove((VSILauncher)row.Tag);
                 // Rows go one by one, so the indexes of the rows still selected stay valid.
                 dgLaunchers.Rows.RemoveAt(row.Index);
             }
@@ -74,7 +75,7 @@ namespace MideZa_Management_Suite.Forms.SubForms
             if (bFilling || e.RowIndex < 0)
                 return;
 
-            VSILauncher launcher = DataManager.Instance.ActiveDataSet.DataLaunchers.LaunchersList[e.RowIndex];
+            VSILauncher launcher = (VSILauncher)dgLaunchers.Rows[e.RowIndex].Tag;
             object value = dgLaunchers[e.ColumnIndex, e.RowIndex].Value;
             switch (e.ColumnIndex)
             {
