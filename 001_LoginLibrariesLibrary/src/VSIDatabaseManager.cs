@@ -147,7 +147,7 @@ namespace Login.Libraries.Library
                 while (dr.Read())
                 {
                     VSILogEntry log = new VSILogEntry(dr["logname"].ToString(), dr["path"].ToString());
-                    WelriTiaCacheManager.Instance.DataCache.AddEntry(log, (int)dr["id"]);
+                    VSILibraryCacheManager.Instance.DataCache.AddEntry(log, (int)dr["id"]);
                 }
                 dr.Close();
 
@@ -392,7 +392,7 @@ namespace Login.Libraries.Library
             {
                 int val = -1;
                 // The cache is checked first; -1 from the cache means a miss, not an error.
-                if ((val = WelriTiaCacheManager.Instance.DataCache.GetLogEntryID(LogEntry)) > -1)
+                if ((val = VSILibraryCacheManager.Instance.DataCache.GetLogEntryID(LogEntry)) > -1)
                 {
                     return val;
                 }
@@ -513,7 +513,7 @@ namespace Login.Libraries.Library
             try
             {
                 // A log already in the cache is returned without touching the database.
-                if (WelriTiaCacheManager.Instance.DataCache.LogEntryInCache(LogEntry) == true) 
+                if (VSILibraryCacheManager.Instance.DataCache.LogEntryInCache(LogEntry) == true) 
                     return GetLogEntryID(LogEntry);
 
                 if (this.LogEntryExists(LogEntry) == false)
@@ -525,7 +525,7 @@ namespace Login.Libraries.Library
                     _DBCommand.CommandText = "SELECT @@IDENTITY AS id";
 
                     int sid = (int)_DBCommand.ExecuteScalar();
-                    WelriTiaCacheManager.Instance.DataCache.AddEntry(LogEntry, sid);
+                    VSILibraryCacheManager.Instance.DataCache.AddEntry(LogEntry, sid);
                     
                     return sid;
                 }
@@ -542,7 +542,7 @@ namespace Login.Libraries.Library
         {
             try
             {
-                if (WelriTiaCacheManager.Instance.DataCache.KeyExist(LogEntry) == true)
+                if (VSILibraryCacheManager.Instance.DataCache.KeyExist(LogEntry) == true)
                     return true;
 
                 object RetVal = ExecuteParameterizedScalar("SELECT id FROM SelectedLogs WHERE (logname = ? AND path = ?)", LogEntry.Name, LogEntry.Path);
@@ -710,7 +710,7 @@ namespace Login.Libraries.Library
             {
                 // Despite its parameters, this only checks whether the log itself is known, and
                 // the name is never used.
-                if (WelriTiaCacheManager.Instance.DataCache.KeyExist(LogEntry))
+                if (VSILibraryCacheManager.Instance.DataCache.KeyExist(LogEntry))
                     return true;
 
                 object RetVal = ExecuteParameterizedScalar("SELECT id FROM SelectedLogs WHERE (logname = ? AND path = ?)", LogEntry.Name, LogEntry.Path);

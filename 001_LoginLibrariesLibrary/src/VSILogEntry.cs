@@ -123,7 +123,7 @@ namespace Login.Libraries.Library
             return this.Name;
         }
 
-        public bool IsColumnAvailable(string column, WelriTia dbLibrary)
+        public bool IsColumnAvailable(string column, VSILibrary dbLibrary)
         {
 
             System.Collections.ArrayList cols = dbLibrary.GetColumnsForTable(dbLibrary.GetTemporaryTableName(this));
@@ -173,7 +173,7 @@ namespace Login.Libraries.Library
 			return false;
         }
 
-        public int BaseLineId(WelriTia dbLibrary)
+        public int BaseLineId(VSILibrary dbLibrary)
         {
             return dbLibrary.GetCustomTableID(this, "BasePhase");
         }

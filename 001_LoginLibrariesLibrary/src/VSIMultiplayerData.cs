@@ -160,7 +160,7 @@ namespace Login.Libraries.Library
 
             if (!foundData)
             {
-                WelriTia DataLibrary = new WelriTia();
+                VSILibrary DataLibrary = new VSILibrary();
                 // This replaces the list instance, so references to the old V4 list no longer see
                 // its contents.
                 V4 = DataLibrary.GetStandardMultipliers(VSIMultipliersType.v4);
@@ -201,7 +201,7 @@ namespace Login.Libraries.Library
 
             if (!foundData)
             {
-                WelriTia DataLibrary = new WelriTia();
+                VSILibrary DataLibrary = new VSILibrary();
                 V41 = DataLibrary.GetStandardMultipliers(VSIMultipliersType.v41);
             }
 
@@ -241,7 +241,7 @@ namespace Login.Libraries.Library
 
             if (!foundData)
             {
-                WelriTia DataLibrary = new WelriTia();
+                VSILibrary DataLibrary = new VSILibrary();
                 this.VSTR = DataLibrary.GetStandardMultipliers(VSIMultipliersType.VSTR);
             }
         }

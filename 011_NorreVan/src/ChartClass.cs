@@ -850,7 +850,7 @@ namespace NorreVan
         {
             // The log version chooses which settings key controls custom multipliers. Versions 4,
             // 5 and 6 each have their own key, and any other version leaves the library default.
-            WelriTia vsiData = new WelriTia(Settings["LocalCacheLocation"].ToString(), Settings["LocalCacheFile"].ToString(), false);
+            VSILibrary vsiData = new VSILibrary(Settings["LocalCacheLocation"].ToString(), Settings["LocalCacheFile"].ToString(), false);
 
             if (SelectedLog.LogVersion == 4)
             {
@@ -1161,7 +1161,7 @@ namespace NorreVan
         /// </summary>
         public virtual int AddMultipleLinesAndSuch(int id)
         {
-            WelriTia vsiData = new WelriTia(Settings["LocalCacheLocation"].ToString());
+            VSILibrary vsiData = new VSILibrary(Settings["LocalCacheLocation"].ToString());
 
             if (SelectedLog.LogVersion == 4)
             {
@@ -1992,7 +1992,7 @@ namespace NorreVan
         /// </summary>
         public void AddMetricBaseline(string metric)
         {
-            WelriTia vsiData = new WelriTia(Settings["LocalCacheLocation"].ToString(), Settings["LocalCacheFile"].ToString(), false);
+            VSILibrary vsiData = new VSILibrary(Settings["LocalCacheLocation"].ToString(), Settings["LocalCacheFile"].ToString(), false);
 
             if (SelectedLog.LogVersion == 4)
             {
@@ -2481,7 +2481,7 @@ namespace NorreVan
                 chartDetailed.AddData(sourceData.Tables[0], "session_count");
                 chartDetailed.chart.Legends[0].Enabled = true;
 
-                WelriTia instance = new WelriTia(this.Settings["LocalCacheLocation"].ToString(), this.Settings["LocalCacheFile"].ToString(), false);
+                VSILibrary instance = new VSILibrary(this.Settings["LocalCacheLocation"].ToString(), this.Settings["LocalCacheFile"].ToString(), false);
                 List<string> columns = new List<string>();
 
                 // Bookkeeping and identity columns are excluded, so that only the measured metric

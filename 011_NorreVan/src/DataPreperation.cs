@@ -35,21 +35,21 @@ namespace NorreVan
 
         public DataSet SetAllData(string path)
         {
-            var WelriTia = new WelriTia(this.Settings["LocalCacheLocation"].ToString(), this.Settings["LocalCacheFile"].ToString(), this._load);
-            var logGUID = WelriTia.GetTemporaryTableName(SelectedLog);
-            WelriTia.Settings = this.Settings;
-            WelriTia.AllSettings = this.Settings;
+            var VSILibrary = new VSILibrary(this.Settings["LocalCacheLocation"].ToString(), this.Settings["LocalCacheFile"].ToString(), this._load);
+            var logGUID = VSILibrary.GetTemporaryTableName(SelectedLog);
+            VSILibrary.Settings = this.Settings;
+            VSILibrary.AllSettings = this.Settings;
             if (SelectedLog.LogVersion == 4)
             {
-                WelriTia.UseCustomMultipliers = (int) this.Settings["UseCustomMultipliers"] == 1 ? true : false;
+                VSILibrary.UseCustomMultipliers = (int) this.Settings["UseCustomMultipliers"] == 1 ? true : false;
             }
             else if (SelectedLog.LogVersion == 5)
             {
-                WelriTia.UseCustomMultipliers = (int) this.Settings["UseCustomMultipliers41"] == 1 ? true : false;
+                VSILibrary.UseCustomMultipliers = (int) this.Settings["UseCustomMultipliers41"] == 1 ? true : false;
             }
             else if (SelectedLog.LogVersion == 6)
             {
-                WelriTia.UseCustomMultipliers = (int)this.Settings["UseCustomMultipliersSTR"] == 1 ? true : false;
+                VSILibrary.UseCustomMultipliers = (int)this.Settings["UseCustomMultipliersSTR"] == 1 ? true : false;
             }
             var cacheLocation = Environment.ExpandEnvironmentVariables(this.Settings["LocalCacheLocation"].ToString());
             if (!cacheLocation.EndsWith(Path.DirectorySeparatorChar.ToString()))
@@ -85,7 +85,7 @@ namespace NorreVan
             }
             else if (path.ToLower().Equals("detailed") || path.ToLower().Equals("scatter") || path.ToLower().Equals("detailedweighted"))
             {
-                var columns = WelriTia.GetColumnsForTable(logGUID); // detailed
+                var columns = VSILibrary.GetColumnsForTable(logGUID); // detailed
                 var baseChart = new ArrayList();
                 var VSIDataMultipliers = new Dictionary<string, VSIDataMultiplier>();
                 foreach (string column in columns)
@@ -118,27 +118,27 @@ namespace NorreVan
                     {
                         if (SelectedLog.LogVersion == 6)
                         {
-                            multipliers = WelriTia.ReadVSIMultipliers(Login.Libraries.Library.Enums.VSIMultipliersType.Str);
+                            multipliers = VSILibrary.ReadVSIMultipliers(Login.Libraries.Library.Enums.VSIMultipliersType.Str);
                         }
                         else if (SelectedLog.LogVersion == 5)
                         {
-                            multipliers = WelriTia.ReadVSIMultipliers(Login.Libraries.Library.Enums.VSIMultipliersType.EPL41);
+                            multipliers = VSILibrary.ReadVSIMultipliers(Login.Libraries.Library.Enums.VSIMultipliersType.EPL41);
                         }
                         else if (SelectedLog.LogVersion == 4)
                         {
-                            multipliers = WelriTia.ReadVSIMultipliers(Login.Libraries.Library.Enums.VSIMultipliersType.EPL);
+                            multipliers = VSILibrary.ReadVSIMultipliers(Login.Libraries.Library.Enums.VSIMultipliersType.EPL);
                         }
                         else if (SelectedLog.LogVersion == 3)
                         {
-                            multipliers = WelriTia.ReadVSIMultipliers(Login.Libraries.Library.Enums.VSIMultipliersType.FIVE);
+                            multipliers = VSILibrary.ReadVSIMultipliers(Login.Libraries.Library.Enums.VSIMultipliersType.FIVE);
                         }
                         else if (SelectedLog.LogVersion == 2)
                         {
-                            multipliers = WelriTia.ReadVSIMultipliers(Login.Libraries.Library.Enums.VSIMultipliersType.V3);
+                            multipliers = VSILibrary.ReadVSIMultipliers(Login.Libraries.Library.Enums.VSIMultipliersType.V3);
                         }
                         else
                         {
-                            multipliers = WelriTia.ReadVSIMultipliers(Login.Libraries.Library.Enums.VSIMultipliersType.DEFAULT);
+                            multipliers = VSILibrary.ReadVSIMultipliers(Login.Libraries.Library.Enums.VSIMultipliersType.DEFAULT);
                         }
                     }
                     foreach (string baseForChart in baseChart)
@@ -283,9 +283,9 @@ namespace NorreVan
                     // and 1 more). If "results" is absent, IndexOf gives -1, and the whole path
                     // but its first 7 characters is used.
                     var index = path.Remove(0, (path.ToLower().IndexOf("results") + 8));
-                    var id = WelriTia.GetCustomTableID(SelectedLog, index);
+                    var id = VSILibrary.GetCustomTableID(SelectedLog, index);
                     var tableName = logGUID + "_CustomTable" + id + "_RawData";
-                    var baseChart = WelriTia.GetColumnsForTable(tableName);
+                    var baseChart = VSILibrary.GetColumnsForTable(tableName);
                     if( baseChart.Count > 0 )
                     {
                         baseChart.Remove("computername");
@@ -348,9 +348,9 @@ namespace NorreVan
                 else
                 {
                     var index = path.Remove(0, (path.ToLower().IndexOf("results") + 8));
-                    var id = WelriTia.GetCustomTableID(SelectedLog, index);
+                    var id = VSILibrary.GetCustomTableID(SelectedLog, index);
                     var tableName = logGUID + "_CustomTable" + id + "_RawData";
-                    var baseChart = WelriTia.GetColumnsForTable(tableName);
+                    var baseChart = VSILibrary.GetColumnsForTable(tableName);
                     if( baseChart.Count > 0 )
                     {
                         baseChart.Remove("computername");

@@ -603,11 +603,11 @@ namespace NorreVan {
                 }
                 else
                 {
-                    WelriTia library;
+                    VSILibrary library;
                     List<VSILogEntry> _selected;
                     if (loadDialog.Combine)
                     {
-                        library = new WelriTia(this.Settings["LocalCacheLocation"].ToString());
+                        library = new VSILibrary(this.Settings["LocalCacheLocation"].ToString());
                         library.Settings = this.DatacorrectionSettings;
                         library.AllSettings = Settings;
                         _selected = loadDialog.SelectedLogsList;

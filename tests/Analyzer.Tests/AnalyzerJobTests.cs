@@ -60,7 +60,7 @@ namespace Analyzer.Tests
                     new[] { V4Header }.Concat(Enumerable.Range(1, 6).Select(i => Time(i) + ",1,1," + (i % 2 == 1 ? 800 : 1200) + ",0,0")));
             }
 
-            WelriTia lib = NewLibrary();
+            VSILibrary lib = NewLibrary();
             Load(lib, log);
 
             string table = lib.GetTemporaryTableName(log);
@@ -83,7 +83,7 @@ namespace Analyzer.Tests
             VSILogEntry log = WriteLog("ramp", V4Header, 40, Ramp);
             // user41 began to log on before VSImax was reached and never ran: one stuck session.
             File.WriteAllText(Path.Combine(log.Path, "Monitor", "Logon", "user41@PC1.log"), Time(5) + "\r\n");
-            WelriTia lib = NewLibrary();
+            VSILibrary lib = NewLibrary();
             Load(lib, log);
 
             // Per-version settings (VSICalculationType 1): lowest 30 of 20 x 1000 and 1250..3500.
@@ -112,7 +112,7 @@ namespace Analyzer.Tests
         public void Job3_NumbersSessionsFromTheActiveSessionLogons()
         {
             VSILogEntry log = WriteLog("guid", V4GuidHeader, 6, (k, j) => 1000);
-            WelriTia lib = NewLibrary();
+            VSILibrary lib = NewLibrary();
             Load(lib, log);
             string table = lib.GetTemporaryTableName(log);
 
@@ -143,7 +143,7 @@ namespace Analyzer.Tests
             Assert.Equal(0.25, reread.GetMultipliersByType(VSIMultipliersType.Str).Single().Value);
 
             // Without custom multipliers switched on the engine keeps the standard set.
-            WelriTia lib = NewLibrary();
+            VSILibrary lib = NewLibrary();
             lib.UseCustomMultipliers = false;
             List<VSIDataMultiplier> standard = lib.ReadVSIMultipliers(VSIMultipliersType.EPL);
             Assert.Equal(0.5, standard.Single(m => m.Name == "NSLD").Value);
@@ -155,7 +155,7 @@ namespace Analyzer.Tests
         {
             VSILogEntry a = WriteLog("a", V4Header, 40, Ramp);
             VSILogEntry b = WriteLog("b", V4Header, 40, (k, j) => Ramp(k, j) + 501);
-            WelriTia lib = NewLibrary();
+            VSILibrary lib = NewLibrary();
             Load(lib, a);
             Load(lib, b);
 
@@ -184,7 +184,7 @@ namespace Analyzer.Tests
         public void Job6_WritesTheWordReportFromTheCacheAndTheIniFiles()
         {
             VSILogEntry log = WriteLog("report", V4Header, 40, Ramp);
-            WelriTia lib = NewLibrary();
+            VSILibrary lib = NewLibrary();
             Load(lib, log);
             File.WriteAllText(Path.Combine(log.Path, "VSILauncher.ini"), "[Launcher]\r\nNumberOfSessions=40\r\nPhasesCount=1\r\n[Phase1]\r\nSessions=40\r\nPhaseTime=1200\r\n");
             File.WriteAllText(Path.Combine(log.Path, "Global.ini"), "[Logon]\r\nBenchmark_Mode=0\r\n");

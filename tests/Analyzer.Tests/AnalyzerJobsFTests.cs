@@ -150,7 +150,7 @@ namespace Analyzer.Tests
                 Assert.Equal("4", File.ReadAllText(Path.Combine(saved, "version.ini")));
                 Assert.Equal(new[] { "VSILauncher.ini" }, Directory.GetFileSystemEntries(Path.Combine(saved, "one")).Select(Path.GetFileName));
                 Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(saved, "two")));
-                WelriTia file = new WelriTia(saved, "dataFile.mdb", false);
+                VSILibrary file = new VSILibrary(saved, "dataFile.mdb", false);
                 Assert.Equal(2, Scalar(file, "SELECT COUNT(*) FROM SavedLogs"));
                 Assert.Equal(30, Scalar(file, "SELECT COUNT(*) FROM `" + file.GetTemporaryTableName(new VSILogEntry("TableCombine", "TableCombine")) + "`"));
 

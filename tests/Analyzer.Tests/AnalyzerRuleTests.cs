@@ -42,7 +42,7 @@ namespace Analyzer.Tests
         {
             // Session 20: 100, 17 x 1000, 3000 and 40000 ms.
             VSILogEntry log = WriteLog("spiky", V4Header, 20, (k, j) => k < 20 ? 1000 : j == 1 ? 100 : j == 2 ? 3000 : j == 3 ? 40000 : 1000);
-            WelriTia lib = NewLibrary();
+            VSILibrary lib = NewLibrary();
             Load(lib, log);
             string table = lib.GetTemporaryTableName(log);
 
@@ -66,7 +66,7 @@ namespace Analyzer.Tests
         public void ReloadingACachedLogOverwritesItsData()
         {
             VSILogEntry log = WriteLog("again", V4Header, 40, Ramp);
-            WelriTia first = NewLibrary();
+            VSILibrary first = NewLibrary();
             Load(first, log);
             int id = first._DBManager.GetLogEntryID(log);
             Assert.Equal(32, Summary(first, "again")["VSIMax"]);
@@ -74,7 +74,7 @@ namespace Analyzer.Tests
             // The test is run again with a slower host and loaded by a new program start.
             Directory.Delete(log.Path, true);
             log = WriteLog("again", V4Header, 30, (k, j) => k <= 20 ? 1000 : 8000);
-            WelriTia second = NewLibrary();
+            VSILibrary second = NewLibrary();
             Assert.True(second.LogEntryExists(log));
             Load(second, log);
 

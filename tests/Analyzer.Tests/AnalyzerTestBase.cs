@@ -144,9 +144,9 @@ namespace Analyzer.Tests
             return step <= 20 ? 1000 : 1000 + 250 * (step - 20);
         }
 
-        protected WelriTia NewLibrary()
+        protected VSILibrary NewLibrary()
         {
-            WelriTia lib = new WelriTia((string)Settings["LocalCacheLocation"]);
+            VSILibrary lib = new VSILibrary((string)Settings["LocalCacheLocation"]);
             lib.Settings = DataCorrection;
             lib.AllSettings = Settings;
             return lib;
@@ -156,7 +156,7 @@ namespace Analyzer.Tests
         /// Parses a v4 log folder into the cache and analyses it, in the steps and order of
         /// frmAnalyzerProgress.AnalyzeData.
         /// </summary>
-        protected void Load(WelriTia lib, VSILogEntry log)
+        protected void Load(VSILibrary lib, VSILogEntry log)
         {
             Run(() =>
             {
@@ -229,7 +229,7 @@ namespace Analyzer.Tests
         /// <summary>
         /// The LogsSummary row of a test, read as 013 and the report read it.
         /// </summary>
-        protected static Dictionary<string, object> Summary(WelriTia lib, string testName)
+        protected static Dictionary<string, object> Summary(VSILibrary lib, string testName)
         {
             var reader = lib._DBManager.ExecuteReader("SELECT * FROM LogsSummary");
             Dictionary<string, object> row = new Dictionary<string, object>();
@@ -249,13 +249,13 @@ namespace Analyzer.Tests
         /// One value from the cache, the query's ? parameters bound to values by the database
         /// manager's own parameterized query.
         /// </summary>
-        protected static object Value(WelriTia lib, string sql, params object[] values)
+        protected static object Value(VSILibrary lib, string sql, params object[] values)
         {
             MethodInfo query = typeof(VSIDatabaseManager).GetMethod("ExecuteParameterizedScalar", BindingFlags.NonPublic | BindingFlags.Instance);
             return query.Invoke(lib._DBManager, new object[] { sql, values });
         }
 
-        protected static int Scalar(WelriTia lib, string sql, params object[] values)
+        protected static int Scalar(VSILibrary lib, string sql, params object[] values)
         {
             return Convert.ToInt32(Value(lib, sql, values));
         }

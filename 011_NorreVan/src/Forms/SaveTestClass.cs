@@ -105,8 +105,8 @@ namespace NorreVan.Forms
 
         private void SaveTest()
         {
-            var savedb = new WelriTia(PathToSave, FileName, true);
-            var origdb = new WelriTia(Settings["LocalCacheLocation"].ToString());
+            var savedb = new VSILibrary(PathToSave, FileName, true);
+            var origdb = new VSILibrary(Settings["LocalCacheLocation"].ToString());
 
             var logs = new List<VSILogEntry>();
             savedb.clearSelectedLogs();
@@ -227,7 +227,7 @@ namespace NorreVan.Forms
         /// single quotes doubled. For example, the row (5, O'Neil, null) becomes VALUES ('5',
         /// 'O''Neil', '0').
         /// </summary>
-        private void copyTableFromTo(WelriTia from, WelriTia to, string TableName)
+        private void copyTableFromTo(VSILibrary from, VSILibrary to, string TableName)
         {
 
             var reader = from._DBManager.ExecuteReader("SELECT * FROM [" + TableName + "]");

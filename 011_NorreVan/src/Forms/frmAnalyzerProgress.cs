@@ -91,7 +91,7 @@ namespace NorreVan.Forms
             else
             {
                 this.Cursor = Cursors.WaitCursor;
-                WelriTia libVSI = new WelriTia((string)this.Settings["LocalCacheLocation"]);
+                VSILibrary libVSI = new VSILibrary((string)this.Settings["LocalCacheLocation"]);
                 libVSI.Settings = this.DatacorrectionSettings;
                 libVSI.AllSettings = this.Settings;
                 // Progress share per log on the original 100000 scale. Example: 4 logs give 100000

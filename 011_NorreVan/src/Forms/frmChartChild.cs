@@ -119,7 +119,7 @@ namespace NorreVan.Forms
                 isExample = VSIHasher.GenerateHasheForDirectory(SelectedLog.Path, 979223677);
             }
 
-            WelriTia library = new WelriTia(Settings["LocalCacheLocation"].ToString(), Settings["LocalCacheFile"].ToString(), false);
+            VSILibrary library = new VSILibrary(Settings["LocalCacheLocation"].ToString(), Settings["LocalCacheFile"].ToString(), false);
 
             if (load)
             {

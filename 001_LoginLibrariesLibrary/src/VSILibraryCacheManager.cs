@@ -4,11 +4,11 @@ namespace Login.Libraries.Library
     /// Singleton holder for the shared cache. The private constructor forces all access through
     /// Instance.
     /// </summary>
-    public class WelriTiaCacheManager
+    public class VSILibraryCacheManager
     {
-        private WelriTiaCache _Cache;
+        private VSILibraryCache _Cache;
 
-        private WelriTiaCacheManager()
+        private VSILibraryCacheManager()
         {
 
         }
@@ -17,22 +17,22 @@ namespace Login.Libraries.Library
         /// The cache is created on first access. This is not synchronised, so two threads reaching
         /// this at once could each create one.
         /// </summary>
-        public WelriTiaCache DataCache
+        public VSILibraryCache DataCache
         {
             get
             {
                 if (_Cache == null)
                 {
-                    _Cache = new WelriTiaCache();
+                    _Cache = new VSILibraryCache();
                 }
 
                 return _Cache;
             }
         }
 
-        public static readonly WelriTiaCacheManager instance = new WelriTiaCacheManager();
+        public static readonly VSILibraryCacheManager instance = new VSILibraryCacheManager();
 
-        public static WelriTiaCacheManager Instance
+        public static VSILibraryCacheManager Instance
         {
             get { return instance; }
         }

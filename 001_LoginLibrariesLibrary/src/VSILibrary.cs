@@ -28,7 +28,7 @@ using JALDANIXMax = Login.Libraries.Library.Structures.VSIMax;
 
 namespace Login.Libraries.Library
 {
-    public class WelriTia
+    public class VSILibrary
     {
         public const string JALDANIXIndexColumnName = "VSIIndex";
         public const string JALDANIXAverageColumnName = "VSIIndex_Calculation";
@@ -64,17 +64,17 @@ namespace Login.Libraries.Library
 
         private ArrayList _LogCache = new ArrayList();
 
-        public WelriTia()
+        public VSILibrary()
             : this("", "", false)
         {
         }
 
-        public WelriTia(string LocalCacheLocation)
+        public VSILibrary(string LocalCacheLocation)
             : this(LocalCacheLocation, "", false)
         {
         }
 
-        public WelriTia(string LocalCacheLocation, string LocalChaheFilepParam, bool OverRide)
+        public VSILibrary(string LocalCacheLocation, string LocalChaheFilepParam, bool OverRide)
         {
             // The license comes from the shared roaming data set, replacing the field initialiser.
             JALDANIXLicense = Roamingdata.Instance.ActiveDataSet.VSILicense;

@@ -8,7 +8,7 @@ namespace Login.Libraries.Library
     /// Maps each log entry to its numeric ID. Lookups match on Name and Path rather than on object
     /// identity, so a new VSILogEntry built for the same log still finds its cached ID.
     /// </summary>
-    public class WelriTiaCache
+    public class VSILibraryCache
     {
         private Hashtable LogEntries = new Hashtable();
 
