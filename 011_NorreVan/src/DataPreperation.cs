@@ -66,14 +66,12 @@ namespace NorreVan
                     var aux = new DataSet();
                     // Runs the query once for each selected log. A log with no LogsSummary row
                     // adds no row.
-                    {
-                        var log = this.SelectedLogs[i];
-                        String sqlQuery = "SELECT `TestName`, `ActiveSessions`, `Baseline`, `LaunchedSeesions`, (`Uncorrected` - `VSIMax`) AS `StuckSessions`, `VSIMaxDynamic`, `VSIMax` FROM LogsSummary WHERE ("
-                                          + "TestName = ?)";
-                        var oleDbDataAdapter = new OleDbDataAdapter(sqlQuery, oleDbConnection);
-                        oleDbDataAdapter.SelectCommand.Parameters.AddWithValue("?", log.Name ?? string.Empty);
-                        oleDbDataAdapter.Fill(aux, "LogsSummary");
-                    }
+                    var log = this.SelectedLogs[i];
+                    String sqlQuery = "SELECT `TestName`, `ActiveSessions`, `Baseline`, `LaunchedSeesions`, (`Uncorrected` - `VSIMax`) AS `StuckSessions`, `VSIMaxDynamic`, `VSIMax` FROM LogsSummary WHERE ("
+                                      + "TestName = ?)";
+                    var oleDbDataAdapter = new OleDbDataAdapter(sqlQuery, oleDbConnection);
+                    oleDbDataAdapter.SelectCommand.Parameters.AddWithValue("?", log.Name ?? string.Empty);
+                    oleDbDataAdapter.Fill(aux, "LogsSummary");
                     // Merge joins matching tables, so all logs end up in one "LogsSummary" table.
                     data.Merge(aux);
                 }
