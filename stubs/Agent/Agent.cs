@@ -1,6 +1,6 @@
 // Stand-in for the launcher agent, <share>\_VSI_Binaries\Launcher\Agent.exe, which runs on a launcher machine.
-// The start-test wizard (021 wzdSTStep6) starts it without arguments for a launcher that is this machine and then
-// polls <share>\_VSI_Configuration\_LauncherStatus, where 014 StartTest has put an empty Prep\<launcher>.txt for
+// The start-test wizard (MideZa_Management_Suite wzdSTStep6) starts it without arguments for a launcher that is this machine and then
+// polls <share>\_VSI_Configuration\_LauncherStatus, where Login.Libraries.Management StartTest has put an empty Prep\<launcher>.txt for
 // every enabled launcher. The real agent readies the launcher for the test; this one only reports it ready: it
 // waits until a Prep file of this machine is there, moves each such file to OK\ and exits. A launcher is this
 // machine when its name is localhost, 127.0.0.1, the machine name or one of its addresses, as the wizard decides.

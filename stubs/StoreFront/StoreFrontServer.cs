@@ -1,4 +1,4 @@
-// Stand-in for the StoreFront server that SFConnect (005) talks to: a small HTTP server on 127.0.0.1 that serves
+// Stand-in for the StoreFront server that SFConnect talks to: a small HTTP server on 127.0.0.1 that serves
 // one store at http://127.0.0.1:PORT/Citrix/Store with the users and resources of a small file (store.xml).
 // It answers each request of SFConnect's conversation: the CitrixAuth challenge on resources/v2, the token
 // request (300 with the protocol choices), the explicit-forms logon form, the form post (a token, or the form

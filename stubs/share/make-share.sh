@@ -1,10 +1,10 @@
 #!/bin/bash
-# Stand-in for the suite's file share (\\server\share): lays out on this machine the folders that the suite (021),
-# its libraries (014, 017), the console (008) and the session monitor (015) read and write under the share, and
-# lays the built programs into the share's _VSI_Binaries as 014 FileRegistry and 021 name them, so the suite
-# starts the real ones: RDPConnect (002) and SFConnect (005) into Connectors, the session monitor (015) and the
-# launcher agent stand-in (stubs/Agent) into Launcher, the analyzer (011) into Analyzer; each only if built;
-# and the suite's language settings (017 DataFiles/LanguageSettings.csv) into _VSI_Configuration/_CurrentTest,
+# Stand-in for the suite's file share (\\server\share): lays out on this machine the folders that the suite (MideZa_Management_Suite),
+# its libraries (Login.Libraries.Management, Login.Libraries.VSIRoamingData), the console (VSI_Managment_Suite_Console) and the session monitor (SessionMonitor) read and write under the share, and
+# lays the built programs into the share's _VSI_Binaries as Login.Libraries.Management FileRegistry and MideZa_Management_Suite name them, so the suite
+# starts the real ones: RDPConnect and SFConnect into Connectors, the session monitor (SessionMonitor) and the
+# launcher agent stand-in (stubs/Agent) into Launcher, the analyzer (NorreVan) into Analyzer; each only if built;
+# and the suite's language settings (Login.Libraries.VSIRoamingData DataFiles/LanguageSettings.csv) into _VSI_Configuration/_CurrentTest,
 # unless the share holds its own.
 # With MONO_IOMAP=all a share \\host\name is the folder /host/name.
 #
@@ -44,13 +44,13 @@ lay() {
         echo "not built, left out: $1/$2"
     fi
 }
-lay 002_RDPConnect/bin/Debug RDPConnect.exe Connectors
-lay 005_SFConnect/bin/Debug SFConnect.exe Connectors
-lay 015_SessionMonitor/bin/Debug SessionMonitor.exe Launcher
+lay RDPConnect/bin/Debug RDPConnect.exe Connectors
+lay SFConnect/bin/Debug SFConnect.exe Connectors
+lay SessionMonitor/bin/Debug SessionMonitor.exe Launcher
 lay stubs/Agent/bin/Debug Agent.exe Launcher
-lay 011_NorreVan/bin/Debug "MideZa Analyzer.exe" Analyzer
+lay NorreVan/bin/Debug "MideZa Analyzer.exe" Analyzer
 [ -f "$share/_VSI_Configuration/_CurrentTest/LanguageSettings.csv" ] ||
-    cp "$repo/017_LoginLibraries/DataFiles/LanguageSettings.csv" "$share/_VSI_Configuration/_CurrentTest/"
+    cp "$repo/Login.Libraries.VSIRoamingData/DataFiles/LanguageSettings.csv" "$share/_VSI_Configuration/_CurrentTest/"
 
 if [ -n "$2" ]; then
     launchers="$share/_VSI_Configuration/Launchers.ini"

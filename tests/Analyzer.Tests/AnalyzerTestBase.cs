@@ -31,7 +31,7 @@ namespace Analyzer.Tests
         protected readonly Hashtable Settings = new Hashtable();
         protected readonly Hashtable DataCorrection = new Hashtable();
 
-        // frmMain's registered defaults (011_NorreVan/src/frmMain.cs), the keys the engine reads.
+        // frmMain's registered defaults (NorreVan/src/frmMain.cs), the keys the engine reads.
         private const string Defaults =
             "VSImaxValue=4000;VSImaxExceedCount=1;UseCustomMultipliers=0;UseCustomMultipliers41=0;UseCustomMultipliersSTR=0;" +
             "VSIMaxDynamic=1;VSIMaxDynamicSamples=15;VSIMaxDynamicSamplesLowest=200;VSIMaxDynamicAbsolute=3000;VSIMaxDynamicMultiply=125;VSICalculationType=1;" +
@@ -227,7 +227,7 @@ namespace Analyzer.Tests
         }
 
         /// <summary>
-        /// The LogsSummary row of a test, read as 013 and the report read it.
+        /// The LogsSummary row of a test, read as NorreVan_Console and the report read it.
         /// </summary>
         protected static Dictionary<string, object> Summary(VSILibrary lib, string testName)
         {

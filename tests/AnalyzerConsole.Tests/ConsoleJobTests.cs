@@ -90,7 +90,7 @@ namespace AnalyzerConsole.Tests
 
         /// <summary>
         /// The console's jobs as Program.RealMain runs them after its licence check
-        /// (013_NorreVanConsole/src/Program.cs RunTest), on frmMain built as Main builds it. No
+        /// (NorreVan_Console/src/Program.cs RunTest), on frmMain built as Main builds it. No
         /// licence passes that check here, so the tests begin behind it. RunTest runs on a thread
         /// of its own, so that a dialog left open or the query's wait for a row fails the test
         /// instead of holding it. Returns what it writes to the console.

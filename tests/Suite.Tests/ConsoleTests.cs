@@ -15,7 +15,7 @@ using static Suite.Tests.Suite;
 namespace Suite.Tests
 {
     /// <summary>
-    /// The console (008, SelroNix.exe) behind its licence check. Its constructor runs the licence
+    /// The console (VSI_Managment_Suite_Console, SelroNix.exe) behind its licence check. Its constructor runs the licence
     /// and EULA check first, which ends the process here (no licence is valid), so each test makes
     /// the console as Main does but without that check, and drives what Main calls after it:
     /// PrepareTest and StartTest. As in the suite's start-test tests, the loaded licence is given
@@ -78,7 +78,7 @@ namespace Suite.Tests
             Set.VSILicense.LicenseInformation.MaxUsers = 10;
             Set.DataLaunchers.LaunchersList.Single(l => l.Name == "LA01").Name = "localhost";
             Set.DataLaunchers.SaveLaunchers();
-            // The session monitor (015) and the launcher agent stand-in, laid into the share as the suite starts them.
+            // The session monitor (SessionMonitor) and the launcher agent stand-in, laid into the share as the suite starts them.
             string launcherDir = Path.Combine(Share, "_VSI_Binaries", "Launcher");
             Directory.CreateDirectory(launcherDir);
             foreach (string file in Directory.GetFiles(Path.GetDirectoryName(typeof(Child).Assembly.Location)))

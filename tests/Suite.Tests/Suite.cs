@@ -9,7 +9,7 @@ namespace Suite.Tests
 {
     /// <summary>
     /// A share folder with a configuration as the console leaves it, and the "dos" data set loaded
-    /// from it through DataManager, as the console (008) loads it: VSI.ini beside the exe names the
+    /// from it through DataManager, as the console (VSI_Managment_Suite_Console) loads it: VSI.ini beside the exe names the
     /// share and the culture; no licence file is set, so the set stays behind the licence check.
     /// </summary>
     public static class Suite

@@ -1,5 +1,5 @@
 // Stand-in for the framework's charting (System.Windows.Forms.DataVisualization.Charting), which is an empty
-// shell on Mono: the chart's data (series, points, legends, titles, strip lines) as the analyzer (011, 013) uses
+// shell on Mono: the chart's data (series, points, legends, titles, strip lines) as the analyzer (NorreVan, NorreVan_Console) uses
 // it. A change to a drawn value repaints the chart that holds the element.
 using System;
 using System.Collections.Generic;

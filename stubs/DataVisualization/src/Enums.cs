@@ -1,5 +1,5 @@
 // Stand-in for the framework's charting (System.Windows.Forms.DataVisualization.Charting), which is an empty
-// shell on Mono: the enumerations and event arguments that the analyzer (011, 013) uses.
+// shell on Mono: the enumerations and event arguments that the analyzer (NorreVan, NorreVan_Console) uses.
 using System;
 
 namespace System.Windows.Forms.DataVisualization.Charting
