@@ -739,9 +739,9 @@ namespace NorreVan
                     double factor;
                     if (!double.TryParse(this.dgView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out factor))
                     {
-                        this.dgView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = "1.0";
+                        factor = 1.0;
                     }
-                    this.dgView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = double.Parse(this.dgView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
+                    this.dgView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = factor;
                     SerieClass serie = (SerieClass)dgView.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag;
 
                     //multiply the series here.
