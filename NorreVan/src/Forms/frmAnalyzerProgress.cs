@@ -152,10 +152,11 @@ namespace NorreVan.Forms
                             int iFileCount = 0;
                             // The file count only sizes the progress steps. It must use the same
                             // folder and pattern as the parse branch below for that version.
-                            if (iVersion >= 4 && Directory.Exists(diLog.FullName + Path.DirectorySeparatorChar + "Results" + Path.DirectorySeparatorChar + "VSImax"))
-                                iFileCount = new DirectoryInfo(diLog.FullName + Path.DirectorySeparatorChar + "Results" + Path.DirectorySeparatorChar + "VSImax").GetFiles("*.csv").Length;
-                            else if ((iVersion == 2 || iVersion == 3) && Directory.Exists(diLog.FullName + Path.DirectorySeparatorChar + "Results" + Path.DirectorySeparatorChar + "VSImax"))
-                                iFileCount = new DirectoryInfo(diLog.FullName + Path.DirectorySeparatorChar + "Results" + Path.DirectorySeparatorChar + "VSImax").GetFiles("*.log").Length;
+                            string vsimaxFolder = diLog.FullName + Path.DirectorySeparatorChar + "Results" + Path.DirectorySeparatorChar + "VSImax";
+                            if (iVersion >= 4 && Directory.Exists(vsimaxFolder))
+                                iFileCount = new DirectoryInfo(vsimaxFolder).GetFiles("*.csv").Length;
+                            else if ((iVersion == 2 || iVersion == 3) && Directory.Exists(vsimaxFolder))
+                                iFileCount = new DirectoryInfo(vsimaxFolder).GetFiles("*.log").Length;
                             else if (iVersion == 1)
                                 iFileCount = diLog.GetFiles("VSI_log.*").Length;
                             else
