@@ -501,6 +501,7 @@ namespace Login.Libraries.Library
             // If the log was unknown, id is -1, and the DELETE matches no row.
             _DBCommand.CommandText = "DELETE FROM `SelectedLogs` WHERE (id = " + id + ")";
             _DBCommand.ExecuteNonQuery();
+            VSILibraryCacheManager.Instance.DataCache.RemoveEntry(id);
         }
 
         public void ClearLogEntryData(VSILogEntry LogEntry)

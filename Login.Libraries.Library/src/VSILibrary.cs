@@ -616,11 +616,11 @@ namespace Login.Libraries.Library
                                 CheckTime = File.GetCreationTime(ActiveSessionsRunningSessions[i]) <= JALDANIXMaxReaced;
                             }
 
-                            // A logon file counts toward the correction when its name part before
-                            // '@' is not a known username, or when its first timestamp is after
-                            // the maximum was reached. A file with no lines uses its creation time
-                            // instead.
-                            if (
+                            // With SessionMonitor on, a logon file counts toward the correction
+                            // when its name part before '@' is not a known username and its first
+                            // timestamp is at or before the time the maximum was reached. A file
+                            // with no lines uses its creation time instead.
+                            if (LogEntries[index].SessionMonitor &&
                                 !(userNames.Contains(Path.GetFileName(ActiveSessionsRunningSessions[i]).Split('@')[0]) ||
                                   !CheckTime))
                             {
@@ -628,10 +628,10 @@ namespace Login.Libraries.Library
                             }
                         }
 
-                        // Any shortfall of distinct usernames against the maximum session count is
-                        // added. With SessionMonitor off, userNames stays empty, so the whole
-                        // CurrentMaxSession is added.
-                        CurrentCorrectionSessions += (CurrentMaxSession - userNames.Count) > 0
+                        // With SessionMonitor on, any shortfall of distinct usernames against the
+                        // maximum session count is added. With it off, userNames stays empty and
+                        // nothing is added.
+                        CurrentCorrectionSessions += LogEntries[index].SessionMonitor && (CurrentMaxSession - userNames.Count) > 0
                             ? (CurrentMaxSession - userNames.Count)
                             : 0;
                     }
@@ -1101,6 +1101,7 @@ namespace Login.Libraries.Library
                         column != "CurrentSegment" &&
                         column != "SegmentsRun" &&
                         column != "username" && 
+                        column != "GUID" && 
                         column != "total_response")
                     {
                         metricList.Add(column);
@@ -1291,7 +1292,7 @@ namespace Login.Libraries.Library
                 }
                 else
                 {
-                    query = "SELECT MIN(log_time) FROM `" + TableName + "_TimeData` WHERE ((Format(`log_time`, \"yyyymmddhhnnss\")) <= \"" + dTime.ToString("yyyyMMddHHmmss") + "\") GROUP BY userName";
+                    query = "SELECT MIN(log_time) FROM `" + TableName + "_TimeData` WHERE ((Format(`log_time`, \"yyyymmddhhnnss\")) <= \"" + dTime.ToString("yyyyMMddHHmmss") + "\") GROUP BY GUID";
                 
                 }
                 tmpReader = _DBManager.ExecuteReader(query);
@@ -1755,11 +1756,11 @@ namespace Login.Libraries.Library
             if (calc != JALDANIXCalculationType.JALDANIXMax4)
             {
                 // Other calculation types walk forward from list position i to position
-                // countToSession, inclusive. They gather every value of each of those sessions, so
-                // the list must hold at least countToSession + 1 sessions.
-                for (int session = i; session <= countToSession; session++)
+                // countToSession, inclusive, or to the end of a shorter list. They gather every
+                // value of each of those sessions.
+                for (int session = i; session <= countToSession && session < SessionCountList.Count; session++)
                 {
-                    ArrayList tempValues = (ArrayList)SessionValues[SessionCountList[session]];
+                    ArrayList tempValues = ((CalculatedSessionInfo)SessionValues[SessionCountList[session]]).CaclulatedValues;
                     foreach (int TempValue in tempValues)
                     {
                         values.Add(TempValue);
@@ -2714,6 +2715,10 @@ namespace Login.Libraries.Library
                 else if (logVersion == 4)
                 {
                     multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.v4);
+                }
+                else if (logVersion == 3)
+                {
+                    multipliers = ReadVSIMultipliers(JALDANIXMultipliersType.v3);
                 }
             }
                 JALDANIXDataMultiplier multiplier = multipliers.Find(x => x.Name.Equals(metric));

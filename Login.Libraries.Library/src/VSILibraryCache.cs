@@ -57,6 +57,19 @@ namespace Login.Libraries.Library
             this.LogEntries.Add(log, id);
         }
 
+        /// <summary>
+        /// Drops every entry cached under the id, so that a log whose data was cleared is inserted
+        /// again on its next add.
+        /// </summary>
+        public void RemoveEntry(int id)
+        {
+            foreach (VSILogEntry entry in new ArrayList(LogEntries.Keys))
+            {
+                if ((int)LogEntries[entry] == id)
+                    LogEntries.Remove(entry);
+            }
+        }
+
 
     }
 }

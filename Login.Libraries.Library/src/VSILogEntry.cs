@@ -75,9 +75,11 @@ namespace Login.Libraries.Library
                         pbpath += System.IO.Path.DirectorySeparatorChar;
                     }
 
-                    String[] lines = File.ReadAllLines(Directory.GetFiles(pbpath+System.IO.Path.DirectorySeparatorChar+"Results" + System.IO.Path.DirectorySeparatorChar + "VSImax" + System.IO.Path.DirectorySeparatorChar)[0]);
+                    // A log without result files (such as a version 1 log) counts as monitored.
+                    String vsimax = pbpath + System.IO.Path.DirectorySeparatorChar + "Results" + System.IO.Path.DirectorySeparatorChar + "VSImax" + System.IO.Path.DirectorySeparatorChar;
+                    String[] files = Directory.Exists(vsimax) ? Directory.GetFiles(vsimax) : new String[0];
                     
-                    if (lines[0].Contains("GUID"))
+                    if (files.Length > 0 && File.ReadAllLines(files[0])[0].Contains("GUID"))
                     {
                         return false;
                     }

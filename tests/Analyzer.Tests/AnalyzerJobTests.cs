@@ -38,6 +38,7 @@ namespace Analyzer.Tests
             Assert.Equal(6, str.LogVersion);
             Assert.Equal(2, new VSILogEntry("v2", Path.GetDirectoryName(Path.GetDirectoryName(v2))).LogVersion);
             Assert.Equal(1, new VSILogEntry("v1", v1).LogVersion);
+            Assert.True(new VSILogEntry("v1", v1).SessionMonitor);
             VSILogEntry none = new VSILogEntry("empty", empty);
             Assert.Equal(0, none.LogVersion);
             Assert.False(none.HasData);
@@ -112,6 +113,9 @@ namespace Analyzer.Tests
         public void Job3_NumbersSessionsFromTheActiveSessionLogons()
         {
             VSILogEntry log = WriteLog("guid", V4GuidHeader, 6, (k, j) => 1000);
+            Directory.CreateDirectory(Path.Combine(log.Path, "Results", "BasePhase"));
+            File.WriteAllLines(Path.Combine(log.Path, "Results", "BasePhase", "1@user01@PC2.csv"),
+                new[] { V4Header }.Concat(Enumerable.Range(1, 6).Select(i => Time(i) + ",1,1," + (i % 2 == 1 ? 800 : 1200) + ",0,0")));
             VSILibrary lib = NewLibrary();
             Load(lib, log);
             string table = lib.GetTemporaryTableName(log);
@@ -121,6 +125,9 @@ namespace Analyzer.Tests
                 Assert.Equal(k, Scalar(lib, "SELECT COUNT(*) FROM `" + table + "_RawData` WHERE `session_count` = ?", k));
             Assert.Equal(6, Call(() => lib.GetSessionsCount(log)));
             Assert.Equal(6, Summary(lib, "guid")["Uncorrected"]);
+            // No session ended early, and the results' GUID column is no metric of the base phase.
+            Assert.Equal(6, Summary(lib, "guid")["VSIMax"]);
+            Assert.Equal(500.0, Call(() => lib.getBaseLine(log, 2, 0, 0, lib.GetLogBaseLineCustomTableId(log))));
         }
 
         [Fact]
@@ -148,6 +155,7 @@ namespace Analyzer.Tests
             List<VSIDataMultiplier> standard = lib.ReadVSIMultipliers(VSIMultipliersType.EPL);
             Assert.Equal(0.5, standard.Single(m => m.Name == "NSLD").Value);
             Assert.Equal(10, standard.Count);
+            Assert.Equal(0.5, lib.FindMultiplierForMetric("NSLD", 3).Value);
         }
 
         [Fact]

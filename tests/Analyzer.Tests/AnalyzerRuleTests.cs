@@ -30,6 +30,11 @@ namespace Analyzer.Tests
             Run(() => b = db.AddLogEntry(new VSILogEntry("b", Path.Combine(Root, "b"))));
             Assert.Equal(a + 1, b);
             Assert.EndsWith("#" + a, db.GetTemporaryTableName(new VSILogEntry("a", Path.Combine(Root, "a"))));
+
+            // A log whose data was cleared (an aborted load) is numbered anew when it is added again.
+            Run(() => db.ClearLogEntryData(Path.Combine(Root, "a")));
+            Run(() => a = db.AddLogEntry(new VSILogEntry("a", Path.Combine(Root, "a"))));
+            Assert.Equal(b + 1, a);
             db.CloseDB();
         }
 
@@ -57,6 +62,21 @@ namespace Analyzer.Tests
             DataCorrection["V4MinimumSamplesBeforeFiltering"] = 9;
             Load(lib, log);
             Assert.Equal(1222, Call(() => lib.VSIAverageAtSession(log, 20)));
+        }
+
+        /// <summary>
+        /// Another calculation type than VSImax v4 averages the values of a forward window of
+        /// sessions, up to the last session of a test shorter than the window.
+        /// </summary>
+        [Fact]
+        public void DynamicCalculationTypeAveragesAForwardWindowOfSessions()
+        {
+            Settings["VSICalculationType"] = 2;
+            VSILogEntry log = WriteLog("dynamic", V4Header, 10, (k, j) => 1000);
+            VSILibrary lib = NewLibrary();
+            Load(lib, log);
+
+            Assert.Equal(1000, Scalar(lib, "SELECT `VSIIndex_Calculation` FROM `" + lib.GetTemporaryTableName(log) + "` WHERE `session_count` = ?", 1));
         }
 
         /// <summary>
