@@ -39,8 +39,8 @@ namespace NorreVan
         }
 
         /// <summary>
-        /// Kept separately because moveSerieOfOriginalPointVertical passes a zero X shift, which
-        /// would otherwise lose the horizontal offset.
+        /// Kept so that moveSerieOfOriginalPointVertical, which rebuilds X from the originals as
+        /// well, passes the horizontal offset on instead of losing it.
         /// </summary>
         public int currentDeltaX = 0;   //bijhouden van deltaX zodat dit nog gebruikt kan worden bij selectedChange
         private double _multiplierX = 1.0;  //huidige vermenigvuldinggroote van X-as.
@@ -241,7 +241,7 @@ namespace NorreVan
         /// <param name="deltaY">Verticaal verschuiven.</param>
         public void moveSerieOfOriginalPointVertical(int deltaY)
         {
-            moveSerieOfOriginalPoint(0, deltaY);
+            moveSerieOfOriginalPoint(currentDeltaX, deltaY);
         }
 
         /// <summary>
