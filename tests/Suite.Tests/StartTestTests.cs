@@ -209,6 +209,10 @@ namespace Suite.Tests
             File.WriteAllText(Path.Combine(log, "Results", "LogonTimer", "user0.csv"), "Name,Value\r\nLogon,12\r\n");
             File.SetLastWriteTime(Path.Combine(log, "Results", "LogonTimer", "user0.csv"), DateTime.Now.AddSeconds(-5));
             File.WriteAllText(Path.Combine(log, "Results", "LogonTimer", "user1.csv"), "Name,Value\r\nLogon,20\r\n");
+            File.WriteAllText(Path.Combine(log, "Results", "LogonTimer", "user2.csv"), "Name,Value\r\nLogon,7,\"slow, at 10:02\"\r\n");
+            File.SetLastWriteTime(Path.Combine(log, "Results", "LogonTimer", "user2.csv"), DateTime.Now.AddSeconds(5));
+            // The test was paused before the dashboard opened.
+            File.WriteAllText(Path.Combine(log, "Pause.txt"), "");
             foreach (string dir in new[] { "WorkloadLogs", "ErrorShots", "LauncherLogs" })
                 Directory.CreateDirectory(Path.Combine(log, "Debug", dir));
             File.WriteAllText(Path.Combine(log, "Debug", "ErrorShots", "shot1.png"), "");
@@ -229,10 +233,18 @@ namespace Suite.Tests
                 DataGridView launchers = AppUi.Find<DataGridView>(dash, "dgLaunchers");
                 Assert.Equal(new[] { "LA01 3" }, launchers.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + " " + r.Cells[3].Value));
                 DashboardChart chart = AppUi.Find<DashboardChart>(dash, "chrtLogon");
-                Assert.Equal(new[] { 12, 20 }, (List<int>)typeof(DashboardChart).GetField("lValues", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart));
+                Assert.Equal(new[] { 12, 20, 7 }, (List<int>)typeof(DashboardChart).GetField("lValues", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart));
+
+                // Paused: the launch countdown stands still until the test is resumed.
+                DashboardStatusHeader header = AppUi.Find<DashboardStatusHeader>(dash, "hdrStatus");
+                Button pause = AppUi.Find<Button>(dash, "btnDBPause");
+                Assert.Equal("resume", pause.Text);
+                Assert.Equal("00:00:00", header.StatusHeaders[1].Value);
+                AppUi.Click(pause);
+                Assert.False(File.Exists(Path.Combine(log, "Pause.txt")));
+                Pump(() => header.StatusHeaders[1].Value != "00:00:00");
 
                 // Pause and resume.
-                Button pause = AppUi.Find<Button>(dash, "btnDBPause");
                 AppUi.WithDialogs(() => AppUi.Click(pause), AppUi.Press("OK"));
                 Assert.True(File.Exists(Path.Combine(log, "Pause.txt")));
                 AppUi.Click(pause);

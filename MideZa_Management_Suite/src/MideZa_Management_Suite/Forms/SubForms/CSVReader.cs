@@ -82,9 +82,10 @@ namespace MideZa_Management_Suite.Forms.SubForms
 
                                     Dictionary<string, string> row = new Dictionary<string, string>();
                                     // Fields map to headers by position. A row with fewer fields
-                                    // simply lacks the trailing keys. A row with more fields than
-                                    // headers throws IndexOutOfRangeException.
-                                    for (int x = 0; x < sKeyValues.Length; x++)
+                                    // simply lacks the trailing keys. Fields past the last header
+                                    // (such as the parts of a quoted field with a separator in it)
+                                    // have no key and are left out.
+                                    for (int x = 0; x < sKeyValues.Length && (!bFirstRowContaisHeaders || x < sColumns.Length); x++)
                                     {
                                         // A header name that appears twice makes Add throw
                                         // ArgumentException on the first data row.

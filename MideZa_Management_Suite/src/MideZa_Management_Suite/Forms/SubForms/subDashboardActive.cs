@@ -83,6 +83,13 @@ namespace MideZa_Management_Suite.Forms.SubForms
 
             if (DataManager.Instance.ActiveDataSet.TestSettings.RunningTest)
             {
+                // Get Started test items
+                this.StatusMessage = JALDANIXManagementLibrary.GetRunningTestInfo(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString());
+                // TestSettings is read once at load. Totals and timeouts do not follow changes
+                // made during the run.
+                this.TestSettings = DataManager.Instance.ActiveDataSet.TestSettings.ReadActiveTest();
+                this.ActiveTestName = StatusMessage.TestName;
+
                 // Check for paused file
                 if (File.Exists(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString() + Path.DirectorySeparatorChar + "_VSI_Logfiles" + Path.DirectorySeparatorChar + ActiveTestName + Path.DirectorySeparatorChar + "Pause.txt"))
                 {
@@ -95,13 +102,6 @@ namespace MideZa_Management_Suite.Forms.SubForms
 
                 // Set ctritical condition warning sign
                 pbNotRunning.Image = SystemIcons.Warning.ToBitmap();
-
-                // Get Started test items
-                this.StatusMessage = JALDANIXManagementLibrary.GetRunningTestInfo(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString());
-                // TestSettings is read once at load. Totals and timeouts do not follow changes
-                // made during the run.
-                this.TestSettings = DataManager.Instance.ActiveDataSet.TestSettings.ReadActiveTest();
-                this.ActiveTestName = StatusMessage.TestName;
 
                 // Initial results: get launcher stats
                 this.GetLauncherStats();
@@ -399,13 +399,17 @@ namespace MideZa_Management_Suite.Forms.SubForms
                 }
                 catch (Exception)
                 {
-                    // Try 10 times
-                    for (int i = 0; i < 10; i++)
+                    // Try 10 times, or until the form closes
+                    for (int i = 0; i < 10 && this.bKeepAlive; i++)
                     {
                         // Retries back off linearly: 0, 10, 20 ... 90 seconds, about 450 seconds
                         // in total before giving up. The first retry runs immediately because i is
-                        // 0.
-                        Thread.Sleep(i * 10000);
+                        // 0. The wait is slept in 10 ms slices, like the other loops', so that a
+                        // closing form does not wait for it.
+                        for (int w = 0; w < i * 1000 && this.bKeepAlive; w++)
+                        {
+                            Thread.Sleep(10);
+                        }
                         try
                         {
                             this.StatusMessage = JALDANIXManagementLibrary.GetRunningTestInfo(DataManager.Instance.ActiveDataSet.ApplicationSettings.ApplSettings["VSIShare"].ToString(), ActiveTestName);
@@ -421,7 +425,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
                 // the form is reopened.
                 if (!GotStatus)
                 {
-                    MessageBox.Show(DataManager.Instance.ActiveDataSet.MLT.UpdateText("ErrorGettingActiveTestText"), DataManager.Instance.ActiveDataSet.MLT.UpdateText("ErrorGettingActiveTestTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    if (this.bKeepAlive)
+                        MessageBox.Show(DataManager.Instance.ActiveDataSet.MLT.UpdateText("ErrorGettingActiveTestText"), DataManager.Instance.ActiveDataSet.MLT.UpdateText("ErrorGettingActiveTestTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                     break;
                 }
@@ -1050,8 +1055,8 @@ namespace MideZa_Management_Suite.Forms.SubForms
 
         private void subDashboardActive_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // The flag is cleared before Join so both loops leave their sleep slices. Join can
-            // still wait through a pending retry sleep in CounterThread of up to 90 seconds.
+            // The flag is cleared before Join so both loops leave their sleep slices, the retry
+            // waits in CounterThread included.
             this.bKeepAlive = false;
             if (this.thrdCounter != null)
                 this.thrdCounter.Join();
