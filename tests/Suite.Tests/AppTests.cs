@@ -419,6 +419,7 @@ namespace Suite.Tests
                 try
                 {
                     AppUi.Data.RunningMode = JALDANIXRunningMode.Stand_Alone;
+                    AppUi.Data.ContentLibrary.Content["BBC"] = 3;
                     menu.ActiveIndexHash = 205;
                     DataGridView grid = AppUi.Find<DataGridView>(menu.LoadedForm, "dgDataLibrary");
                     grid.CurrentCell = grid[1, 0];
@@ -429,6 +430,12 @@ namespace Suite.Tests
                     Type(grid, 1, 0, "17");
                     Assert.Equal(17, AppUi.Data.ContentLibrary.Content[name]);
                     Assert.Equal("17", VSIIniReader.GetValue("Library", name, Path.Combine(AppUi.Share, "_VSI_Configuration", "_CurrentTest", "DataLocations.ini"), ""));
+
+                    // A website weight goes to the websites even when a document type has its name.
+                    DataGridView web = AppUi.Find<DataGridView>(menu.LoadedForm, "dgWebLibrary");
+                    Type(web, 1, web.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == "BBC").Index, "9");
+                    Assert.Equal(9, AppUi.Data.ContentLibrary.WebContent["BBC"]);
+                    Assert.Equal(3, AppUi.Data.ContentLibrary.Content["BBC"]);
                 }
                 finally
                 {

@@ -96,18 +96,25 @@ namespace MideZa_Management_Suite.Forms.SubForms
             // stored. RowIndex is -1 for header events.
             if (e.RowIndex >= 0 && e.ColumnIndex > 0)
             {
-                // Both grids share this handler, so the library is found by the name in column 0:
-                // a name present in Content is written there even when the edit came from the web
-                // grid. A name in neither library writes nothing but is still saved.
-                if (DataManager.Instance.ActiveDataSet.ContentLibrary.Content.ContainsKey((sender as FormattedGridView).Rows[e.RowIndex].Cells[0].Value.ToString()))
+                // An empty, non-numeric or out-of-range entry (for example "12a" or "3000000000")
+                // is refused, and the library's value is put back in the cell.
+                int value;
+                if (!int.TryParse(Convert.ToString((sender as FormattedGridView).Rows[e.RowIndex].Cells[1].Value), out value))
                 {
-                    // int.Parse throws on an empty, non-numeric or out-of-range entry (for example
-                    // "12a" or "3000000000"), and the dictionary is left unchanged.
-                    DataManager.Instance.ActiveDataSet.ContentLibrary.Content[(sender as FormattedGridView).Rows[e.RowIndex].Cells[0].Value.ToString()] = int.Parse((sender as FormattedGridView).Rows[e.RowIndex].Cells[1].Value.ToString());
+                    MessageBox.Show(DataManager.Instance.ActiveDataSet.MLT.UpdateText("popOnlyNumberAlowedText"), DataManager.Instance.ActiveDataSet.MLT.UpdateText("popOnlyNumberAlowedTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    (sender as FormattedGridView).Rows[e.RowIndex].Cells[1].Value = (sender == dgWebLibrary ? DataManager.Instance.ActiveDataSet.ContentLibrary.WebContent : DataManager.Instance.ActiveDataSet.ContentLibrary.Content)[(sender as FormattedGridView).Rows[e.RowIndex].Cells[0].Value.ToString()];
+                    return;
+                }
+
+                // Both grids share this handler, so the library is the one of the grid that was
+                // edited. A name in neither library writes nothing but is still saved.
+                if (sender == dgDataLibrary && DataManager.Instance.ActiveDataSet.ContentLibrary.Content.ContainsKey((sender as FormattedGridView).Rows[e.RowIndex].Cells[0].Value.ToString()))
+                {
+                    DataManager.Instance.ActiveDataSet.ContentLibrary.Content[(sender as FormattedGridView).Rows[e.RowIndex].Cells[0].Value.ToString()] = value;
                 }
                 else if (DataManager.Instance.ActiveDataSet.ContentLibrary.WebContent.ContainsKey((sender as FormattedGridView).Rows[e.RowIndex].Cells[0].Value.ToString()))
                 {
-                    DataManager.Instance.ActiveDataSet.ContentLibrary.WebContent[(sender as FormattedGridView).Rows[e.RowIndex].Cells[0].Value.ToString()] = int.Parse((sender as FormattedGridView).Rows[e.RowIndex].Cells[1].Value.ToString());
+                    DataManager.Instance.ActiveDataSet.ContentLibrary.WebContent[(sender as FormattedGridView).Rows[e.RowIndex].Cells[0].Value.ToString()] = value;
                 }
 
                 // Each accepted edit is persisted at once, with no batching or undo.
