@@ -409,22 +409,27 @@ namespace MideZa_Management_Suite.Forms.Wizards.StartTest
             }
             else
             {
-               DataGridViewRow Row = GetLauncherRow(rdpLauncher.Name);
-               // Codes 1722 and 5 get their own text. Any other code shows the number and the
-               // system message for it.
-               switch (errlvl)
+               // The grid belongs to the UI thread, so this workload thread writes the message
+               // through BeginInvoke, as the workflow does with its progress bar.
+               dgLaunchers.BeginInvoke((Action)(() =>
                {
-                  case 1722:
-                     Row.Cells[2].Value = "Launcher workflow: The launcher is either offline or is firewalled.";
-                     break;
-                  case 5:
-                     Row.Cells[2].Value = "Launcher workflow: The current user does not have permission to enumerate and/or logoff the user sessions on the launcher.";
-                     break;
-                  default:
-                     Win32Exception myexc = new Win32Exception(errlvl);
-                     Row.Cells[2].Value = string.Format("Launcher workflow: {0} {1}", errlvl, myexc.Message);
-                     break;
-               }
+                  DataGridViewRow Row = GetLauncherRow(rdpLauncher.Name);
+                  // Codes 1722 and 5 get their own text. Any other code shows the number and the
+                  // system message for it.
+                  switch (errlvl)
+                  {
+                     case 1722:
+                        Row.Cells[2].Value = "Launcher workflow: The launcher is either offline or is firewalled.";
+                        break;
+                     case 5:
+                        Row.Cells[2].Value = "Launcher workflow: The current user does not have permission to enumerate and/or logoff the user sessions on the launcher.";
+                        break;
+                     default:
+                        Win32Exception myexc = new Win32Exception(errlvl);
+                        Row.Cells[2].Value = string.Format("Launcher workflow: {0} {1}", errlvl, myexc.Message);
+                        break;
+                  }
+               }));
             }
          }
 
@@ -452,13 +457,13 @@ namespace MideZa_Management_Suite.Forms.Wizards.StartTest
       }
 
       /// <summary>
-      /// Looks for a single running process named "agent", ignoring case. SingleOrDefault throws if
-      /// several match. With bRestart the found agent is killed, then a new one is started.
+      /// Looks for a running process named "agent", ignoring case; the first one found when several
+      /// run. With bRestart the found agent is killed, then a new one is started.
       /// </summary>
       private void PrepareAgent(bool bRestart)
       {
          Process[] processlist = Process.GetProcesses();
-         Process agent = processlist.SingleOrDefault(p => p.ProcessName.ToLower() == "agent");
+         Process agent = processlist.FirstOrDefault(p => p.ProcessName.ToLower() == "agent");
 
          if (bRestart && agent != null)
          {
