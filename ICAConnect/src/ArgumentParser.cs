@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace ICAConnect
@@ -348,7 +349,7 @@ namespace ICAConnect
 		public Boolean AddArgument(String ArgumentName, String ValidValues)
 		{
 			// Add
-			Boolean HasValue = ((ValidValues.Trim() == "") ? true : false);
+			Boolean HasValue = ((ValidValues.Trim() == "") ? false : true);
 			return AddArgument(ArgumentName, HasValue, ValidValues, false, "", "");
 		}
 
@@ -361,7 +362,7 @@ namespace ICAConnect
 		public Boolean AddArgument(String ArgumentName, String ValidValues, Boolean Mandatory)
 		{
 			// Add
-			Boolean HasValue = ((ValidValues.Trim() == "") ? true : false);
+			Boolean HasValue = ((ValidValues.Trim() == "") ? false : true);
 			return AddArgument(ArgumentName, HasValue, ValidValues, Mandatory, "", "");
 		}
 		
@@ -689,10 +690,10 @@ namespace ICAConnect
 			String Regex = "";
 			if (sValidSplitChar.Length > 0)
 			{
-				// Argument split characters
-				foreach (String SplitChar in sValidSplitChar)
+				// Argument split characters, the longest first, so that "--" is tried before "-"
+				foreach (String SplitChar in sValidSplitChar.OrderByDescending(c => c.Length))
 				{
-					// Produces for example "|^/|^-|^--". The leading "|" is removed before the
+					// Produces for example "|^--|^/|^-". The leading "|" is removed before the
 					// Regex is built.
 					Regex += "|^" + SplitChar;
 				}

@@ -60,6 +60,11 @@ namespace Connectors.Tests
             Assert.Contains("/server SERVER", run.Output);
             Assert.Contains("/rdgatewayUserPassword GATEPASSWORD", run.Output);
             Assert.Empty(run.Opened());
+
+            // ICAConnect takes "--" as well as "/" and "-" before a name.
+            Connector dashed = Connector.Run("ICAConnect.exe", "--help");
+            Assert.Equal(0, dashed.ExitCode);
+            Assert.Contains("/server SERVER", dashed.Output);
         }
     }
 }
