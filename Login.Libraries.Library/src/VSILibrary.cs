@@ -598,6 +598,9 @@ namespace Login.Libraries.Library
                         // corrections. The scalar is parsed through its text form.
                         CurrentCorrectionSessions = (int) CurrentCorrectionSessions +  (int.Parse(_DBManager.ExecuteScalar("SELECT COUNT(*) AS emptyfilecount FROM `" + TableName + "_FileExclusion` WHERE (session_count <= " + CurrentMaxSession + ")").ToString()));
 
+                        // SessionMonitor reads the first result file, so it is read once here
+                        // rather than once per logon file.
+                        bool sessionMonitor = LogEntries[index].SessionMonitor;
                         string[] ActiveSessionsRunningSessions =
                             Directory.GetFiles(LogEntries[index].Path + Path.DirectorySeparatorChar + "Monitor" + Path.DirectorySeparatorChar + "Logon");
 
@@ -620,7 +623,7 @@ namespace Login.Libraries.Library
                             // when its name part before '@' is not a known username and its first
                             // timestamp is at or before the time the maximum was reached. A file
                             // with no lines uses its creation time instead.
-                            if (LogEntries[index].SessionMonitor &&
+                            if (sessionMonitor &&
                                 !(userNames.Contains(Path.GetFileName(ActiveSessionsRunningSessions[i]).Split('@')[0]) ||
                                   !CheckTime))
                             {
@@ -631,7 +634,7 @@ namespace Login.Libraries.Library
                         // With SessionMonitor on, any shortfall of distinct usernames against the
                         // maximum session count is added. With it off, userNames stays empty and
                         // nothing is added.
-                        CurrentCorrectionSessions += LogEntries[index].SessionMonitor && (CurrentMaxSession - userNames.Count) > 0
+                        CurrentCorrectionSessions += sessionMonitor && (CurrentMaxSession - userNames.Count) > 0
                             ? (CurrentMaxSession - userNames.Count)
                             : 0;
                     }
